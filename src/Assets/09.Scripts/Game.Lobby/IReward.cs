@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class IReward : MonoBehaviour
+{
+	public IReward ()
+	{
+	}
+
+	void Start()
+	{
+
+	}
+
+	void Update()
+	{
+	}
+}

@@ -1,0 +1,228 @@
+namespace Game.Lobby
+{
+	public enum DirTypeX
+	{
+		none,
+		left,
+		right
+	}
+	public enum DirTypeY
+	{
+		none,
+		top,
+		bottom
+	}
+	public enum E_AchMain_Tab
+	{
+		None = -1,
+		ACHMAIN_ACH,
+		ACHMAIN_TERM,
+		ACHMAIN_STEP
+	}
+	public enum E_AchSub_Tab
+	{
+		None = -1,
+		SCHSUB_ADV,
+		SCHSUB_DRADEREX,
+		SCHSUB_SOCIAL
+	}
+	public enum E_AchTermSub_Tab
+	{
+		None = -1,
+		TERMSCHSUB_DAY,
+		TERMSCHSUB_WEEK
+	}
+	public enum E_Btn_ComposeState
+	{
+		COMPOSEBTN_STATE_DRADEREX = 1,
+		COMPOSEBTN_STATE_DATA,
+		COMPOSEBTN_STATE_DIGICORE
+	}
+	public enum E_Btn_State
+	{
+		BTN_STATE_DRADEREX = 1,
+		BTN_STATE_DATA,
+		BTN_STATE_DIGICORE
+	}
+	public enum E_ContentsType
+	{
+		DRADEREXDETAILINFOMATION,
+		EVOLUTION,
+		STRENGTHEN,
+		COMPOSE,
+		EGGROOM,
+		DECOMP,
+		DIGISELL,
+		DIGICHANGEPOS
+	}
+	public enum E_FriendSortType
+	{
+		FS_NICK,
+		FS_USERRANK,
+		FS_DRADEREX_LV,
+		FS_LOGINTIME,
+		FS_NONE
+	}
+	public enum E_GUIDetailInfoVisibleState
+	{
+		Normal,
+		TeamSetting,
+		Favor,
+		Evolution,
+		ExceedLimit,
+		Compose
+	}
+	public enum E_GaugeMode
+	{
+		GAUGE_ONLYGREEN,
+		GAUGE_ALLVIEW
+	}
+	public enum E_GaugeType
+	{
+		GAUGE_PURPLE,
+		GAUGE_RED,
+		GAUGE_GREEN
+	}
+	public enum E_HatchReturnType
+	{
+		GACHA_SHOP,
+		MAIL
+	}
+	public enum E_HatchType
+	{
+		ONE_GACHA,
+		TEN_GACHA
+	}
+	public enum E_InfoFrameType
+	{
+		INFO_CURT_ATK,
+		INFO_NEXT_ATK,
+		INFO_CUR_DEF,
+		INFO_NEXT_DEF,
+		INFO_CUR_SPD,
+		INFO_NEXT_SPD,
+		INFO_CUR_HP,
+		INFO_NEXT_HP
+	}
+	public enum E_InformationType
+	{
+		Rank = 0,
+		Exp = 1,
+		Money = 2,
+		Carat = 3,
+		StageStamina = 4,
+		FriendPoint = 5,
+		ReductionPoint = 6,
+		Honor,
+		NickName,
+		EventPoint,
+		InfinityPoint,
+		Max
+	}
+	public enum E_LockBtnState
+	{
+		E_LOCKSTATE_UNLOCK,
+		E_LOCKSTATE_LOCK
+	}
+	public enum E_MailIconType
+	{
+		MAILICONTYPE_GAMEMONEY,
+		MAILICONTYPE_CASH,
+		MAILICONTYPE_FRIENDSHIP_POINT,
+		MAILICONTYPE_EVENT_POINT,
+		MAILICONTYPE_INFINITY_POINT,
+		MAILICONTYPE_DRADEREX_GACHA = 11,
+		MAILICONTYPE_ARTIFACT_GACHA,
+		MAILICONTYPE_RANDOM_GACHA,
+		MAILICONTYPE_DRADEREX = 21,
+		MAILICONTYPE_ARTIFACT,
+		MAILICONTYPE_FAVOR_ITEM,
+		MAILICONTYPE_EMBLEM,
+		MAILICONTYPE_STAMINA_PER = 31,
+		MAILICONTYPE_STAMINA_ADD,
+		MAILICONTYPE_ITEM_SELECT = 41
+	}
+	public enum E_MailType
+	{
+		MAILTYPE_FRIENDSHIP_POINT,
+		MAILTYPE_CASH,
+		MAILTYPE_STAMINA,
+		MAILTYPE_GACHA,
+		MAILTYPE_ITEM,
+		MAILTYPE_MAX
+	}
+	public enum E_Main_Tab
+	{
+		MAINTAB_MANAGE,
+		MAINTAB_CONNECT
+	}
+	
+	public enum E_PriceType
+	{
+		WON,
+		CARAT,
+		MONEY,
+		FriendPoint,
+		REDUCTIONPOINT
+	}
+	
+	public enum E_Sub_Tab
+	{
+		SUBTAB_RANDOM,
+		SUBTAB_INVITE,
+		SUBTAB_INVITED
+	}
+	public enum E_TeamSettingState
+	{
+		NONE,
+		LEADER,
+		POSITION,
+		POSITIONSWAP,
+		REMOVE,
+		FORMATION
+	}
+	public enum MULTIPLE_EVENT
+	{
+		NONE,
+		DECREASE_STAMINA,
+		DECREASE_RUBY,
+		USER_EXP,
+		DRADEREX_EXP,
+		MONEY
+	}
+	public enum MoveType
+	{
+		target,
+		position
+	}
+	public enum eTeamUseType
+	{
+		TS_COMMON,
+		TS_INFINITY,
+		TS_MAX
+	}
+	public enum e_DraderexSortType
+	{
+		IS_DEFAUL,
+		IS_VAC,
+		IS_DAT,
+		IS_VIR,
+		IS_NOATR
+	}
+	public enum e_InvenPropertyType
+	{
+		IPS_HIGH,
+		IPS_LOW
+	}
+	public enum e_InvenSortType
+	{
+		IS_TIME,
+		IS_ATK,
+		IS_DEF,
+		IS_HP,
+		IS_CRI,
+		IS_LV,
+		IS_ENCHANT,
+		IS_GRADE
+	}
+}

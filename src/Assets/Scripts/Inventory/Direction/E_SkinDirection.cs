@@ -1,0 +1,8 @@
+namespace Game.SceneUtility
+{
+	public enum E_SkinDirection
+	{
+		Left,
+		Right
+	}
+}

@@ -1,0 +1,8 @@
+namespace Game.Table
+{
+	public enum E_LoadType
+	{
+		Binary,
+		StaticText
+	}
+}

@@ -1,0 +1,8 @@
+namespace Game.Story
+{
+	public enum E_PropertyResult
+	{
+		Continue,
+		End
+	}
+}

@@ -1,0 +1,18 @@
+namespace Game.User
+{
+	public enum E_MaxCount_table
+	{
+		MAXCOUNT_VALUE1,
+		MAXCOUNT_VALUE2,
+		MAXCOUNT_VALUE3
+	}
+	public enum E_Ach_Category
+	{
+		ACHCATEGORY_DAY,
+		ACHCATEGORY_WEEK,
+		ACHCATEGORY_ADV = 11,
+		ACHCATEGORY_DRADEREX,
+		ACHCATEGORY_SOCIAL,
+		ACHCATEGORY_STEP = 21
+	}
+}

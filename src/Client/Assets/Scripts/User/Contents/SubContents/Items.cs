@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace Game.User
+{
+	public class Items : IContents
+	{
+		public Items()
+		{
+			
+		}			
+			
+		public override void OnRegist()
+		{}
+
+		public override void OnFixedUpdate()
+		{}
+	}
+}

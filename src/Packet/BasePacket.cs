@@ -1,0 +1,15 @@
+namespace Share.Packet
+{
+	public class BasePacket : ICtoSPacket
+	{
+		public BasePacket ()
+		{
+		}
+
+		public override string Url ()
+		{
+			return string.Empty;
+		}
+
+	}
+}

@@ -1,0 +1,7 @@
+namespace Assets.Scripts_Game.Manager.User.Data
+{
+    class CollectEvoInfo
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Game.Lobby
+{
+	class GUIVehicleListEvents : MonoBehaviour
+	{
+
+	}
+}

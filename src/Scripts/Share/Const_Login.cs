@@ -1,0 +1,21 @@
+namespace Share
+{
+	public class Const_Login
+	{
+		public const int VERSION = 20150714;		// GameVersion
+
+		public Const_Login()
+		{
+			
+		}
+
+		public enum E_LoginType
+		{
+			GUEST = 100,
+			GOOGLE = 103,
+			FACEBOOK = 102,
+			ZALVIDOR = 101,
+			APPLE = 104,
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Share.Packet
+{
+	public class ServerError : IStoCPacket
+	{
+		public ServerError ()
+		{
+		}
+
+	}
+}

@@ -1,0 +1,9 @@
+namespace Game
+{
+    class GameState_ResultTrans:GameStateTrans
+    {
+        public GameState_ResultTrans()
+        {
+        }
+    }
+}

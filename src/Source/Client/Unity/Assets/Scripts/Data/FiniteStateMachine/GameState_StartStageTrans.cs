@@ -1,0 +1,9 @@
+namespace Game
+{
+    class GameState_StartStageTrans:GameStateTrans
+    {
+        public GameState_StartStageTrans()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Game;
+using Game.UI;
+namespace Game.TimeScale
+{
+    public class Manager : IManager<Manager>
+    {
+    }
+}

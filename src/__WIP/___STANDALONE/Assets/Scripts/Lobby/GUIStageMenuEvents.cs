@@ -1,0 +1,8 @@
+namespace Game.Lobby
+{
+    using UnityEngine;
+
+    public class GUIStageMenuEvents : MonoBehaviour
+    {
+    }
+}
