@@ -207,12 +207,20 @@ namespace Game.Lobby
 		IS_VAC,
 		IS_DAT,
 		IS_VIR,
-		IS_NOATR
+		IS_NOATR,
+		DRADEREX_BASIC,
+		DRADEREX_TOP
 	}
 	public enum e_InvenPropertyType
 	{
 		IPS_HIGH,
-		IPS_LOW
+		IPS_LOW,
+		IP_FIRE,
+		IP_ICE,
+		IP_THUNDER,
+		IP_MOMENTUM,
+		IP_DARK,
+		IP_NONE
 	}
 	public enum e_InvenSortType
 	{

@@ -17,37 +17,6 @@ using UnityEngine;
 
 namespace Game.Lobby
 {
-    public enum e_InvenSortType
-    {
-        IS_GRADE = 0, //등급
-        IS_LV = 1, // 레벨
-        IS_ATK = 2, // 공격력
-        IS_DEF = 3,     // 방어력
-        IS_HP = 4,      // 체력
-        IS_CRI = 5,     // 크리율
-        IS_ENCHANT = 6,      // 강화횟수
-        IS_TIME = 7          // 획득시간
-    }
-
-    public enum e_InvenPropertyType
-    {
-        IP_FIRE = 0,
-        IP_ICE = 1,
-        IP_THUNDER = 2,
-        IP_MOMENTUM = 3,
-        IP_DARK = 4,
-        IP_NONE = 5
-    }
-
-    public enum e_DraderexSortType
-    {
-        DRADEREX_BASIC,
-        DRADEREX_TOP
-    }
-}
-
-namespace Game.Lobby
-{
     public class Inventory : GameLogicIElement
     {
         private Game.User.Inventory m_inventory = null;
