@@ -33,20 +33,27 @@ namespace UnityEngine
         /// <summary>Runs one frame of the player loop.</summary>
         public static void Frame()
         {
-            foreach (Behaviour b in Live()) if (!b.started && b.isActiveAndEnabled) { b.started = true; Messages.Invoke(b, "Start"); }
+            foreach (Behaviour b in Live()) if (!b.started && b.isActiveAndEnabled) { b.started = true; Guard(() => Messages.Invoke(b, "Start")); }
             Time.Advance(Step);
             frame++;
-            foreach (Behaviour b in Live()) if (b.isActiveAndEnabled) Messages.Invoke(b, "FixedUpdate");
+            foreach (Behaviour b in Live()) if (b.isActiveAndEnabled) Guard(() => Messages.Invoke(b, "FixedUpdate"));
             Input.BeginFrame();
-            foreach (Behaviour b in Live()) if (b.isActiveAndEnabled && b.started) Messages.Invoke(b, "Update");
-            foreach (var t in timers.Where(t => t.at <= Time.time).ToList()) { timers.Remove(t); t.action(); }
-            foreach (MonoBehaviour mb in Live().OfType<MonoBehaviour>()) foreach (Coroutine c in mb.routines.ToList()) c.Step();
-            foreach (Behaviour b in Live()) if (b.isActiveAndEnabled && b.started) Messages.Invoke(b, "LateUpdate");
+            foreach (Behaviour b in Live()) if (b.isActiveAndEnabled && b.started) Guard(() => Messages.Invoke(b, "Update"));
+            foreach (var t in timers.Where(t => t.at <= Time.time).ToList()) { timers.Remove(t); Guard(t.action); }
+            foreach (MonoBehaviour mb in Live().OfType<MonoBehaviour>()) foreach (Coroutine c in mb.routines.ToList()) Guard(() => { try { c.Step(); } catch { c.Stop(); throw; } });
+            foreach (Behaviour b in Live()) if (b.isActiveAndEnabled && b.started) Guard(() => Messages.Invoke(b, "LateUpdate"));
             GUI.BeginPass();
-            try { foreach (Behaviour b in Live()) if (b.isActiveAndEnabled && Messages.Has(b, "OnGUI")) Messages.Invoke(b, "OnGUI"); }
+            try { foreach (Behaviour b in Live()) if (b.isActiveAndEnabled && Messages.Has(b, "OnGUI")) Guard(() => Messages.Invoke(b, "OnGUI")); }
             finally { GUI.EndPass(); }
             Input.EndFrame();
             Application.RunPendingLoad();
+        }
+
+        // As in Unity, a script's exception is logged and the frame goes on with the others.
+        static void Guard(Action call)
+        {
+            try { call(); }
+            catch (Exception e) { Debug.LogException(e); }
         }
 
         /// <summary>True while something waits on the network or a scene load.</summary>

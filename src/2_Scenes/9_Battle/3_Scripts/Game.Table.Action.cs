@@ -14,7 +14,7 @@ namespace Game
             public const int ATTACK_SOUND_MAX = 3;
 
             public int Index;
-            public string Identifier = String.Empty;
+            public string Identifier = System.String.Empty;
             public E_AttackMotion Motion;
             public string ReadyAnimation = string.Empty;
             public string ActionAnimation = string.Empty;

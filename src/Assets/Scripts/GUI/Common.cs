@@ -21,11 +21,11 @@ namespace Game.GUI
 			rootComponent.fitHeight		= true;
 			rootComponent.scalingStyle	= UIRoot.Scaling.ConstrainedOnMobiles;
 			rootComponent.manualWidth	= Screen.width;
-			rootComponent.manualHeight	= (int)Game.GUI.FixedSize.Height;
-			rootComponent.maximumHeight	= (int)Game.GUI.FixedSize.Height;
-			rootComponent.minimumHeight	= (int)Game.GUI.FixedSize.Height;
+			rootComponent.manualHeight	= (int)Game.FixedSize.Height;
+			rootComponent.maximumHeight	= (int)Game.FixedSize.Height;
+			rootComponent.minimumHeight	= (int)Game.FixedSize.Height;
 			
-			rootComponent.gameObject.AddComponent<Game.GUI.ViewportSync>();
+			rootComponent.gameObject.AddComponent<ViewportSync>();
 			
 			UIPanel panel				= root.AddComponent<UIPanel>();
 			panel.depth					= depth;

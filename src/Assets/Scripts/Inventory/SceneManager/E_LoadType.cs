@@ -3,6 +3,7 @@ namespace Game.Table
 	public enum E_LoadType
 	{
 		Binary,
-		StaticText
+		StaticText,
+		StaticBinary
 	}
 }

@@ -1,0 +1,19 @@
+namespace Share.Packet
+{
+	/// <summary>
+	/// 아이템 하나의 정보
+	/// </summary>
+	public class Item
+	{
+		public Item ()
+		{
+			this.ItemID = 0;
+		}
+
+		#region Field
+
+		public long ItemID							{ get; set; }		// 고유 번호
+		#endregion  //Field
+
+	}
+}

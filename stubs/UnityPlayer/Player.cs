@@ -1,0 +1,336 @@
+// Stands in for the Unity player: builds each scene's root object as the scene would, runs the engine's frames,
+// and plays the user's part from commands, one a line (tap, key, call, type, frames, show, quit). Program.cs reads
+// the settings and the script; tests drive a Player in-process.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace UnityPlayer
+{
+    public class Player
+    {
+        /// <summary>The root script of each scene, by simple or full type name (the game's scripts are found by reflection).</summary>
+        public static readonly Dictionary<string, string> SceneScripts = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            ["Title"] = "Game.Logo.TitleFrame",
+            ["Login"] = "LoginFrame",
+            ["Lobby"] = "LobbyFrame",
+            ["Puzzle"] = "GameFrame",
+            ["Tutorial"] = "TutorialMapSetting",
+            ["StoryEditor"] = "GameTool.StoryEditor.MainFrame",
+            ["MapEditor"] = "GameTool.MapEditor.MapEditor",
+        };
+
+        /// <summary>The game server's address (e.g. http://127.0.0.1:8080), set on every live Game.Network.Http; null leaves it.</summary>
+        public string Server { get; set; }
+        /// <summary>The network key and IV (base64), named by the Title scene's "pk32" and "pki16" tagged objects; null: no such object.</summary>
+        public string Key32 { get; set; }
+        public string IV16 { get; set; }
+        /// <summary>Idle: nothing waits on the network or a scene load and the screen (what `show` prints) stays the same this many frames.</summary>
+        public int QuietFrames { get; set; } = 30;
+        /// <summary>At most this many frames after a command.</summary>
+        public int MaxFrames { get; set; } = 2000;
+        /// <summary>Real milliseconds slept after a frame while the engine is busy, so that real HTTP can complete.</summary>
+        public int BusySleepMs { get; set; } = 10;
+        /// <summary>True after `quit` or the game's Application.Quit.</summary>
+        public bool Quit { get; private set; }
+
+        readonly HashSet<string> reported = new HashSet<string>();
+        Type httpType;
+        bool httpLooked, quitAtStart;
+
+        public Player(string server = null, string key32 = null, string iv16 = null)
+        {
+            Server = server; Key32 = key32; IV16 = iv16;
+        }
+
+        // ---- start and frames ----
+
+        /// <summary>A fresh engine, the scene builder installed, the named scene loaded, and frames run until idle.</summary>
+        public void Start(string scene = "Title")
+        {
+            Engine.Reset();
+            Quit = false;
+            quitAtStart = Application.quitRequested;
+            reported.Clear();
+            Engine.SceneBuilder = BuildScene;
+            Application.LoadLevel(scene);
+            RunUntilIdle();
+        }
+
+        /// <summary>Builds a scene's root object: a GameObject named after the scene holding its root script.</summary>
+        public GameObject BuildScene(string scene)
+        {
+            var root = new GameObject(scene);
+            try
+            {
+                if (string.Equals(scene, "Title", StringComparison.OrdinalIgnoreCase))
+                {
+                    // The Title scene held the network key as two tagged objects named by it; TitleFrame reads them in its Awake.
+                    if (Key32 != null) new GameObject(Key32) { tag = "pk32" };
+                    if (IV16 != null) new GameObject(IV16) { tag = "pki16" };
+                }
+                string script = SceneScripts.TryGetValue(scene, out string s) ? s : scene;
+                Type type = FindType(script);
+                if (type == null || !typeof(Component).IsAssignableFrom(type))
+                    Debug.LogError("UnityPlayer: scene " + scene + ": no root script " + script + " in the game");
+                else
+                    root.AddComponent(type);
+            }
+            catch (Exception e) { Report(e); }
+            PointHttp();
+            return root;
+        }
+
+        /// <summary>Points every live Game.Network.Http at the Server setting.</summary>
+        public void PointHttp()
+        {
+            if (Server == null) return;
+            if (!httpLooked) { httpType = FindType("Game.Network.Http"); httpLooked = true; }
+            if (httpType == null) return;
+            PropertyInfo urlBase = httpType.GetProperty("URLBase");
+            if (urlBase == null) return;
+            foreach (Object http in Object.FindObjectsOfType(httpType))
+                if (!Equals(urlBase.GetValue(http), Server)) urlBase.SetValue(http, Server);
+        }
+
+        /// <summary>One frame (the server address set first); an exception in the game's code is logged once, as Unity would.</summary>
+        public void Frame()
+        {
+            try { PointHttp(); Engine.Frame(); }
+            catch (Exception e) { Report(e); }
+            if (Application.quitRequested && !quitAtStart) Quit = true;
+        }
+
+        /// <summary>Runs n frames, sleeping a little while the network works.</summary>
+        public void Frames(int n)
+        {
+            for (int i = 0; i < n && !Quit; i++)
+            {
+                Frame();
+                if (Engine.Busy) Thread.Sleep(BusySleepMs);
+            }
+        }
+
+        /// <summary>Runs frames until the game is idle (see QuietFrames) or MaxFrames have run.</summary>
+        public void RunUntilIdle()
+        {
+            string last = null;
+            int quiet = 0;
+            for (int i = 0; i < MaxFrames && !Quit; i++)
+            {
+                Frame();
+                if (Engine.Busy) { quiet = 0; Thread.Sleep(BusySleepMs); continue; }
+                string screen = Screen();
+                if (screen == last) quiet++;
+                else { quiet = 0; last = screen; }
+                if (quiet >= QuietFrames) return;
+            }
+        }
+
+        void Report(Exception e)
+        {
+            if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+            string key = e.GetType().FullName + ": " + e.Message + " at " + e.TargetSite;
+            if (reported.Add(key)) Debug.LogException(e);
+        }
+
+        // ---- commands ----
+
+        /// <summary>Runs one command line, printing what it prints to output; false once the player should stop.</summary>
+        public bool Run(string line, TextWriter output)
+        {
+            line = (line ?? "").Trim();
+            if (line.Length == 0 || line.StartsWith("#")) return !Quit;
+            string verb = line.Split(new[] { ' ', '\t' }, 2)[0];
+            string rest = line.Substring(verb.Length).Trim();
+            reported.Clear();
+            try
+            {
+                switch (verb.ToLowerInvariant())
+                {
+                    case "tap": Tap(Unquote(rest), output); break;
+                    case "key":
+                        if (Enum.TryParse(rest, true, out KeyCode key) && !int.TryParse(rest, out _)) { Input.Press(key); RunUntilIdle(); }
+                        else output.WriteLine("error: no key " + rest);
+                        break;
+                    case "call":
+                        {
+                            string name, method;
+                            if (rest.StartsWith("\"")) { name = Token(ref rest); method = rest.Trim(); }
+                            else
+                            {
+                                int sp = rest.LastIndexOfAny(new[] { ' ', '\t' });
+                                name = sp < 0 ? rest : rest.Substring(0, sp).Trim();
+                                method = sp < 0 ? "" : rest.Substring(sp + 1);
+                            }
+                            if (method.Length == 0) { output.WriteLine("error: usage: call NAME METHOD"); break; }
+                            GameObject go = FindObject(name);
+                            if (go == null) { output.WriteLine("error: no active object " + name); break; }
+                            go.SendMessage(method);
+                            RunUntilIdle();
+                            break;
+                        }
+                    case "type":
+                        {
+                            string name = Token(ref rest);
+                            string text = Unquote(rest.Trim());
+                            GameObject go = FindObject(name);
+                            UIInput input = go == null ? null : go.GetComponent<UIInput>();
+                            if (go == null) { output.WriteLine("error: no active object " + name); break; }
+                            if (input == null) { output.WriteLine("error: " + name + " has no UIInput"); break; }
+                            input.value = text;
+                            input.Submit();
+                            RunUntilIdle();
+                            break;
+                        }
+                    case "frames":
+                        if (int.TryParse(rest, out int n) && n >= 0) Frames(n);
+                        else output.WriteLine("error: usage: frames N");
+                        break;
+                    case "show": output.Write(Screen()); break;
+                    case "quit": Quit = true; break;
+                    default: output.WriteLine("error: unknown command " + verb); break;
+                }
+            }
+            catch (Exception e) { Report(e); }
+            output.Flush();
+            return !Quit;
+        }
+
+        void Tap(string name, TextWriter output)
+        {
+            GameObject go = FindObject(name);
+            if (go != null)
+            {
+                // A touch on the object: NGUI's generic onClick hears it, then the object's OnClick handlers (UIButton runs its onClick list).
+                UICamera.Notify(go, "OnClick", null);
+                RunUntilIdle();
+            }
+            else if (GUI.DrawnButtons.Contains(name))
+            {
+                GUI.Press(name);
+                RunUntilIdle();
+            }
+            else output.WriteLine("error: no active object or GUI button " + name);
+        }
+
+        /// <summary>The active object of that name, path from a root ("Root/Panel/Button") or end of a path ("Panel/Button").</summary>
+        public static GameObject FindObject(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return null;
+            GameObject go = GameObject.Find(name);
+            if (go != null || !name.Contains("/")) return go;
+            string tail = "/" + name.Trim('/');
+            return ActiveObjects().FirstOrDefault(g => Path(g).EndsWith(tail, StringComparison.Ordinal));
+        }
+
+        static IEnumerable<GameObject> ActiveObjects() { return Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>(); }
+
+        static string Path(GameObject go)
+        {
+            string path = go.name;
+            for (Transform t = go.transform.parent; t != null; t = t.parent) path = t.gameObject.name + "/" + path;
+            return path;
+        }
+
+        // ---- the screen ----
+
+        /// <summary>The active objects as an indented tree, with label texts, sprite names, toggles, inputs and buttons,
+        /// then the texts the last OnGUI pass drew (what `show` prints).</summary>
+        public static string Screen()
+        {
+            var sb = new StringBuilder();
+            foreach (GameObject root in ActiveObjects().Where(g => g.transform.parent == null)) Describe(root, 0, sb);
+            IReadOnlyList<string> buttons = GUI.DrawnButtons;
+            int b = 0;
+            foreach (string text in GUI.DrawnLabels)
+            {
+                bool isButton = b < buttons.Count && buttons[b] == text;
+                if (isButton) b++;
+                sb.Append(isButton ? "gui button " : "gui ").Append(Quote(text)).Append('\n');
+            }
+            return sb.ToString();
+        }
+
+        static void Describe(GameObject go, int depth, StringBuilder sb)
+        {
+            sb.Append(' ', depth * 2).Append(go.name);
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                switch (c)
+                {
+                    case UILabel label: sb.Append(' ').Append(Quote(label.text)); break;
+                    case UISprite sprite: sb.Append(" sprite=").Append(sprite.spriteName); break;
+                    case UI2DSprite sprite2D: sb.Append(" sprite=").Append(sprite2D.sprite2D != null ? sprite2D.sprite2D.name : ""); break;
+                    case UIToggle toggle: sb.Append(toggle.value ? " toggle=on" : " toggle=off"); break;
+                    case UIInput input: sb.Append(" input=").Append(Quote(input.value)); break;
+                    case UIButton button: sb.Append(button.isEnabled ? " [button]" : " [button disabled]"); break;
+                }
+            }
+            sb.Append('\n');
+            foreach (Transform child in go.transform)
+                if (child.gameObject.activeInHierarchy) Describe(child.gameObject, depth + 1, sb);
+        }
+
+        static string Quote(string text)
+        {
+            return "\"" + (text ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n") + "\"";
+        }
+
+        // ---- words and types ----
+
+        static string Unquote(string s)
+        {
+            s = s.Trim();
+            return s.Length >= 2 && s[0] == '"' && s[s.Length - 1] == '"' ? s.Substring(1, s.Length - 2) : s;
+        }
+
+        // The first word of s (or a "quoted" one), s left holding the rest.
+        static string Token(ref string s)
+        {
+            s = s.TrimStart();
+            string word;
+            if (s.StartsWith("\""))
+            {
+                int end = s.IndexOf('"', 1);
+                if (end < 0) end = s.Length;
+                word = s.Substring(1, Math.Max(0, end - 1));
+                s = end < s.Length ? s.Substring(end + 1) : "";
+            }
+            else
+            {
+                int end = s.IndexOfAny(new[] { ' ', '\t' });
+                word = end < 0 ? s : s.Substring(0, end);
+                s = end < 0 ? "" : s.Substring(end + 1);
+            }
+            return word;
+        }
+
+        /// <summary>A type by full or simple name: the game's assembly first, then every loaded one (tests may name their own).</summary>
+        public static Type FindType(string name)
+        {
+            var assemblies = new List<Assembly>();
+            try { assemblies.Add(Assembly.Load("Assembly-CSharp")); } catch (Exception) { }
+            assemblies.AddRange(AppDomain.CurrentDomain.GetAssemblies().Where(a => !assemblies.Contains(a) && !a.IsDynamic
+                && !new[] { "System", "Microsoft", "mscorlib", "netstandard", "xunit", "Newtonsoft" }.Any(p => a.GetName().Name.StartsWith(p))));
+            foreach (Assembly a in assemblies)
+            {
+                Type[] types;
+                try { types = a.GetTypes(); }
+                catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                Type found = types.FirstOrDefault(t => t.FullName == name)
+                    ?? types.FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t))
+                    ?? types.FirstOrDefault(t => t.Name == name);
+                if (found != null) return found;
+            }
+            return null;
+        }
+    }
+}
