@@ -8,6 +8,9 @@ namespace Game.Lobby
     using Game.User;
     using Game.Table;
     using Game.SceneUtility;
+    using TORROVEL;
+    using E_ERROR_CODE = Share.E_ErrorCode;
+    using Achievement = Game.User.Achievement;
 
     public class GUIMainLobby : GameGUIIElement
     {

@@ -60,6 +60,8 @@ namespace UnityPlayer
             quitAtStart = Application.quitRequested;
             reported.Clear();
             Engine.SceneBuilder = BuildScene;
+            // As the editor's development build does: the tables are read from their text files (Resources/Data/Table/*.csv).
+            FindType("Game.InitDefine")?.GetField("IsDev")?.SetValue(null, true);
             Application.LoadLevel(scene);
             RunUntilIdle();
         }

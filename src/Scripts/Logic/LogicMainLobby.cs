@@ -5,6 +5,8 @@ using Game.Table;
 using Game.User;
 using Share;
 using System;
+using Action = System.Action;
+using Team = Game.User.Team;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -4,7 +4,7 @@ using TORROVEL;
 using Game.Network;
 using Game.GUI;
 using Share;
-using Share.Const_Login;
+using static Share.Const_Login;
 using Share.Packet;
 using Share.Packet.CtoS;
 using GooglePlayGames;
@@ -425,7 +425,7 @@ public class GameLoginManager : IManager<GameLoginManager>
     /// <summary>
     /// 이메일 계정 로그인
     /// </summary>
-    public void JalriviaAccountLogin(bool usetoken)
+    public void JalriviaAccountLogin(bool usetoken = false)
     {
         GUIJalriviaLogin jalriviaLogin = LogicManager.Instance.GetCurrentGUI() as GUIJalriviaLogin;
 

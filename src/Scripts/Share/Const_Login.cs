@@ -15,6 +15,7 @@ namespace Share
 			GOOGLE = 103,
 			FACEBOOK = 102,
 			ZALVIDOR = 101,
+			BANDAINAMCO = ZALVIDOR,	// 이메일(잘리비아) 계정
 			APPLE = 104,
 		}
 	}

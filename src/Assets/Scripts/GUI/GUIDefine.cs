@@ -199,7 +199,8 @@ namespace Game.Lobby
 	{
 		TS_COMMON,
 		TS_INFINITY,
-		TS_MAX
+		TS_MAX,
+		ETUT_Max = TS_MAX
 	}
 	public enum e_DraderexSortType
 	{

@@ -1,6 +1,6 @@
 using UnityEngine;
 using Game.Lobby;
-using Share.Const_Tutorial;
+using static Share.Const_Tutorial;
 using Game;
 using System.Collections.Generic;
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using AssetManager = Game.AssetManager;
 
 public class GUIManager : Game.IManager<GUIManager> {
 

@@ -1,6 +1,6 @@
 using Game.UI;
 using Game.Table;
-using GooglePlayServices;
+using static GooglePlayServices;
 using Hive;
 using Share;
 using Share.Const;

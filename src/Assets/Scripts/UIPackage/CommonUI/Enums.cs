@@ -207,7 +207,9 @@ namespace Game
 	public enum E_TeamState
 	{
 		LOCK,
-		UNLOCK
+		UNLOCK,
+		_Default = LOCK,
+		_Open = UNLOCK
 	}
 	public enum E_UnitProperty
 	{

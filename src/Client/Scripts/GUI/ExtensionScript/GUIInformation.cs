@@ -7,6 +7,7 @@ using Game.User;
 using Game.Table;
 using Game.SceneUtility;
 using Game.Network;
+using E_LogicState = LogicState;
 
 namespace Game.Lobby
 {

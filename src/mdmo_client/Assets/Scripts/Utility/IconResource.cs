@@ -1,3 +1,4 @@
+using Debug = UnityEngine.Debug;
 namespace Game.SceneUtility
 {
     /// <summary>

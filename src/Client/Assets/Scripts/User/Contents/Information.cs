@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Game.Lobby;
-using Share.Packet.StoC.ServerEvent;
+using static Share.Packet.StoC.ServerEvent;
 
 namespace Game.User
 {

@@ -6,7 +6,7 @@ using Game.User;
 using Game;
 using Game.Table;
 using Game.Network;
-using Share.Const_Tutorial;
+using static Share.Const_Tutorial;
 using TORROVEL;
 
 namespace Game.Lobby
