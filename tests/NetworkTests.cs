@@ -46,7 +46,8 @@ namespace Tests
                 start.ArgumentList.Add(a);
             process = Process.Start(start);
             string line = process.StandardOutput.ReadLine();
-            Assert.True(line != null && line.Contains("listening"), "GameServer did not start: " + line + process.StandardError.ReadToEnd());
+            if (line == null || !line.Contains("listening"))
+                Assert.Fail("GameServer did not start: " + line + process.StandardError.ReadToEnd());
             process.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
         }
 

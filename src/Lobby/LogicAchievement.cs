@@ -7,7 +7,6 @@ using Game.Table;
 using Game.GUI;
 using Game.Effect;
 using Game.Sound;
-using Game.Path;
 using Game.Network;
 using Game.Battle;
 

@@ -4,7 +4,6 @@ using System.Linq;
 
 using Game.Effect;
 using Game.GUI;
-using Game.Path;
 using Game.Sound;
 using Game.Table;
 
@@ -15,7 +14,6 @@ using Share.Packet;
 using UnityEngine.SocialPlatforms;
 using Game.Server;
 using Share;
-using Game.Mail;
 
 using Game.Localization;
 using Game.Option;

@@ -5,7 +5,6 @@ using Game.Table;
 using Game.GUI;
 using Game.Effect;
 using Game.Sound;
-using Game.Path;
 
 namespace Game.Lobby
 {

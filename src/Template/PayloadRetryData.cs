@@ -1,4 +1,4 @@
-using Share.Const_Shop;
+using static Share.Const_Shop;
 
 public class PayloadRetryData
 {

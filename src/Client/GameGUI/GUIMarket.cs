@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Game;
 using Game.Lobby;
 using Game.Table;
-using Game.Lobby.Information;
 using Game.User;
 using Game.GUI;
 

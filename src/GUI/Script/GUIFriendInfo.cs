@@ -2,6 +2,7 @@ using UnityEngine;
 using Share;
 using Game;
 using Game.Table;
+using Game.Lobby;
 
 namespace Game.GUI
 {

@@ -3,7 +3,7 @@ using Game.Sound;
 using Game.Table;
 using Game.Values;
 using TORROVEL;
-using Log = TORROVEL.Log;
+using Log = Game.Log;
 
 namespace Game.Battle
 {

@@ -135,7 +135,7 @@ namespace Game.Lobby
             var msg = Network.Http.Instance.GetReceivePakcet<Share.Packet.StoC.InvenDraderexSell>("/Inven/DraderexSell");
             if (msg == null || msg.ErrorCode != Share.E_ERR_CODE.ERR_NONE)
                 return;
-            Game.LogicManager.Instance.PopGameLogic();
+            LogicManager.Instance.PopGameLogic();
         }
         bool m_bDisable = false;
         public bool IsDisable { get { return m_bDisable; } }
@@ -202,7 +202,7 @@ namespace Game.Lobby
             }
             else
             {
-                Game.LogicManager logic = Game.LogicManager.Instance;
+                LogicManager logic = LogicManager.Instance;
 
                 TeamSetting setting = logic.Get<TeamSetting>();
                 SetActiveTeamSettingButton(m_selectDraderexID, setting.IsSelect(m_selectDraderexID), false);
@@ -281,7 +281,7 @@ namespace Game.Lobby
             }
 
             int nCheckedTeamIndex = -1;
-            Game.LogicManager logic = Game.LogicManager.Instance;
+            LogicManager logic = LogicManager.Instance;
             TeamSetting teamSetting = logic.Get<TeamSetting>();
             var teamInfo = teamSetting.GetTeamInfo();
             for (int i = 0; i < teamInfo.SlotInfo.Length; ++i)

@@ -31,7 +31,7 @@ namespace Game.Lobby
         public void SetSelectDraderex( long draderexId )
         {
             m_draderexId = draderexId;
-            Game.LogicManager logic = Game.LogicManager.Instance;
+            LogicManager logic = LogicManager.Instance;
             Inventory inventory = logic.Get<Inventory>();
 
             Game.User.DraderexItem unitData = inventory.GetItem(Share.E_Type.DRADEREX, draderexId) as Game.User.DraderexItem;

@@ -5,6 +5,7 @@ using Game.Table;
 using Game.User;
 using Share;
 using Share.Packet;
+using CtoS = Share.Packet.CtoS;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -7,6 +7,7 @@ using Share;
 using System;
 using Action = System.Action;
 using Team = Game.User.Team;
+using Item = Game.Table.Item;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -404,7 +405,7 @@ namespace Game.Lobby
                 m_uiMainLobby.ShowWorldEvent( ((WorldEventReward)item.Value).IsOpen == 1 );
             }
 
-            Shop shoplist = Manager.Get<Shop>(5);
+            Table.Shop shoplist = Manager.Get<Table.Shop>(5);
 
             if ( shoplist != null  )
             {

@@ -17,6 +17,7 @@ namespace Game.Lobby
 	using System.Collections.Generic;
 	using User;
 	using Table;
+	using Game.GUI;
 
     public class GUIFavorGrid : MonoBehaviour
     {

@@ -210,9 +210,9 @@ namespace Game {
                     ,typeof(Area)));
 
             mRegistTables.Add( "Data/Table/item"
-                    ,new TableItem( Item.Parse
+                    ,new TableItem( Table.Item.Parse
                         ,new OneKey()
-                        ,typeof(Item) ) );
+                        ,typeof(Table.Item) ) );
 
             mRegistTables.Add("Data/Table/Love"
                 ,new TableItem(Love.Parse
@@ -341,9 +341,9 @@ namespace Game {
                     , typeof(Table.Sound)));
 
             mRegistTables.Add("Data/Table/Shop"
-                , new TableItem(Shop.Parse
+                , new TableItem(Table.Shop.Parse
                     , new OneKey()
-                    , typeof(Shop)));
+                    , typeof(Table.Shop)));
 
             mRegistTables.Add("Data/Table/ShopProductList"
                 , new TableItem(ShopProductList.Parse
@@ -568,7 +568,7 @@ namespace Game {
             manager.Regist<ArtifactList>();
             manager.Regist<User.Team>();
             manager.Regist<User.Evolution>();
-            manager.Regist<Mail>();
+            manager.Regist<User.Mail>();
             manager.Regist<Friend>();
             manager.Regist<CollectInfo>();
             manager.Regist<User.Achievement>();

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 namespace Game
 {
@@ -12,11 +13,48 @@ namespace Game
         /// </summary>
         public static bool IsInLobby = false;
 
+        /// <summary>
+        /// 다음 씬에서 이어서 할 컨텐츠 (type, param01, param02)
+        /// </summary>
+        private static readonly List<int[]> s_nextContents = new List<int[]>();
+
+        /// <summary>
+        /// 현재 씬의 프레임
+        /// </summary>
+        public static SceneBase Instance { get; private set; }
+
+        public Camera GameViewCamera;
+        public Camera UIViewCamera;
+
+        /// <summary>
+        /// 씬 이동 전에 다음 씬의 프레임이 이어서 할 컨텐츠를 등록한다
+        /// </summary>
+        public static void AddNext(int type, int param01 = 0, int param02 = 0)
+        {
+            s_nextContents.Add(new int[] { type, param01, param02 });
+        }
+
         void Awake()
         {
+            Instance = this;
             OnAwake();
+
+            // 이전 씬에서 등록한 컨텐츠를 새 프레임에 넘긴다
+            int[][] nexts = s_nextContents.ToArray();
+            s_nextContents.Clear();
+            foreach (int[] next in nexts)
+            {
+                OnNextContents(next[0], next[1], next[2]);
+            }
         }
 
         public abstract void OnAwake();
+
+        /// <summary>
+        /// AddNext 로 등록된 컨텐츠로 이동 (필요한 프레임이 재정의한다)
+        /// </summary>
+        public virtual void OnNextContents(int type, int param01, int param02)
+        {
+        }
     }
 }

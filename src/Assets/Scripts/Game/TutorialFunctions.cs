@@ -1,4 +1,5 @@
 using System;
+using Action = System.Action;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,7 +8,7 @@ using Game.Lobby;
 using Game.Table;
 using Game.User;
 using Game.Battle;
-using Share.Const_Tutorial;
+using static Share.Const_Tutorial;
 using Share.Packet;
 using Game.GUI;
 

@@ -2,7 +2,7 @@ using Game.Table;
 
 using System.Collections.Generic;
 
-using Share.Const_GameMode;
+using static Share.Const_GameMode;
 
 
 namespace Game.Battle

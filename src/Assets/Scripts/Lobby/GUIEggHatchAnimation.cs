@@ -4,6 +4,7 @@ namespace Game.Lobby
 	using Game.Table;
 	using Game.User;
 	using System;
+	using Action = System.Action;
 	using System.Collections.Generic;
 	using UnityEngine;
 

@@ -1,4 +1,5 @@
 using System;
+using Action = System.Action;
 using System.Collections.Generic;
 using Game;
 using Game.Network;
@@ -9,6 +10,8 @@ using Game.GUI;
 
 using UnityEngine;
 using Share.Packet;
+using StoC = Share.Packet.StoC;
+using CtoS = Share.Packet.CtoS;
 using Share;
 
 public class GUIEventShop : GameGUIIElement

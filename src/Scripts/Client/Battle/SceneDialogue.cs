@@ -1,4 +1,5 @@
 using System;
+using Action = System.Action;
 using Game.User;
 using Game.Table;
 using Share;

@@ -1,4 +1,6 @@
 using Share.Packet;
+using StoC = Share.Packet.StoC;
+using CtoS = Share.Packet.CtoS;
 using Game.User;
 using Game.GUI;
 

@@ -1,5 +1,6 @@
 using System;
 using Share.Packet;
+using StoC = Share.Packet.StoC;
 using Game.User;
 using Game.Battle;
 using Game.Lobby;

@@ -1,6 +1,7 @@
 using System;
 using Share;
 using Share.Packet;
+using StoC = Share.Packet.StoC;
 using Game.User;
 using Game.Lobby;
 using Game.Table;

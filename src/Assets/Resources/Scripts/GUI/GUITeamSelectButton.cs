@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game.Share;
 
 namespace Game.Lobby
 {

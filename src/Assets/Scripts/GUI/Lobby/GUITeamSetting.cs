@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Game.User;
 using Game.Table;
-using Game.Item;
 using Game.SceneUtility;
 using Game.GUI;
 using Money;

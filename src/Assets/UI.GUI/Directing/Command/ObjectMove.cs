@@ -3,7 +3,7 @@ using Game.Directing;
 
 namespace Game.Battle
 {
-    public class ObjectMove : IElement
+    public class ObjectMove : Game.Directing.IElement
     {
         GameObject m_moveObject;
 

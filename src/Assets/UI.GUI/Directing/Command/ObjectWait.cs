@@ -3,7 +3,7 @@ using Game.Directing;
 
 namespace Game.Battle
 {
-    public class ObjectWait : IElement
+    public class ObjectWait : Game.Directing.IElement
     {
         float m_waitTime;
 

@@ -3,7 +3,7 @@ using Game.Directing;
 
 namespace Game.Battle
 {
-    public class SpriteBlackscreen : IElement
+    public class SpriteBlackscreen : Game.Directing.IElement
     {
         float m_waitTime;
 

@@ -4,7 +4,7 @@ namespace Game.Battle
 {
 	using Game.Directing;
 
-    public class SpriteFadeIn : IElement
+    public class SpriteFadeIn : Game.Directing.IElement
     {
         UIWidget m_Target;
         float m_fadeinTime = 2.0f;

@@ -4,7 +4,7 @@ namespace Game.Battle
 {
 	using Game.Directing;
 
-    public class SpriteFadeOut : IElement
+    public class SpriteFadeOut : Game.Directing.IElement
     {
         UIWidget m_Target;
 

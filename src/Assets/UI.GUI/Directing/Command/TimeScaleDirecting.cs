@@ -4,7 +4,7 @@ namespace Game.Battle
 {
     using Game.Directing;
 
-    public class TimeScaleDirecting : IElement
+    public class TimeScaleDirecting : Game.Directing.IElement
     {
         float m_length = 0;
         float m_scale = 1.0f;

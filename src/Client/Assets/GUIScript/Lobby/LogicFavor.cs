@@ -1,4 +1,5 @@
 using Game.Table;
+using Game.GUI;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -7,6 +7,7 @@ using Game.User;
 using Game.Table;
 using Game.Network;
 using Share;
+using Action = System.Action;
 
 namespace Game.Lobby
 {

@@ -4,6 +4,7 @@ using Game.Table;
 using Game.Relation;
 using Game.Lobby;
 using UnityEngine;
+using GameModeList = Game.Battle.GameMode;
 
 namespace Game.Battle
 {

@@ -3,8 +3,8 @@ using Game.User;
 using Game.SceneUtility;
 using Share.Table;
 using Game.Table;
-using Player;
-using Game.Item;
+using Player = Game.Sound.Player;
+// using Game.Item;  (no such namespace: one of that name would hide the Game.Table.Item class in every Game.* file)
 using Game.GUI;
 using UnityEngine;
 
@@ -93,7 +93,7 @@ namespace Game.Battle
             int second = (int)(PVPMode.BattleTimeLimit % 60f);
             UpdateBattleTimeLimit(minute, second);
 
-            Game.User.Information info = IManager<Game.User.UserManager>.Instance.GetInformation();
+            Game.User.Information info = IManager<UserManager>.Instance.GetInformation();
 
             if(info.TutorialStep == Share.Const_Tutorial.TUTORIAL_STEP.TUTORIAL_DRADEREX_SET_TEAM)
             {

@@ -3,7 +3,7 @@ using Game.Thread;
 using Debug = UnityEngine.Debug;
 using Share;
 using Game.Table;
-using Manager;
+using Manager = Game.Table.Manager;
 using Game.SceneUtility;
 using Game.User;
 using Game.Lobby;

@@ -214,7 +214,7 @@ namespace Game.Battle
             return (m_current.WaveIndex + 1 >= m_waves.Length) ? false : true;
         }
 
-        public void FormationFriendly(eTeamUseType UseType)
+        public void FormationFriendly(Game.Lobby.eTeamUseType UseType)
         {
             var team = IManager<UserManager>.Instance.Get<Team>();
             for (int i = 0; i < 5; i++)

@@ -2,14 +2,14 @@ using Game.Thread;
 using Debug = UnityEngine.Debug;
 using Share;
 using Game.Table;
-using Manager;
+using Manager = Game.Table.Manager;
 using Game.SceneUtility;
 using Game.User;
 using Game.Lobby;
 using UnityEngine;
 using Game.GUI;
 using Game.Sound;
-using Game.Item;
+// using Game.Item;  (no such namespace: one of that name would hide the Game.Table.Item class in every Game.* file)
 
 namespace Game.Battle
 {

@@ -4,6 +4,7 @@ namespace Game.Battle
     using Game.SceneUtility;
     using Game.Table;
     using System;
+    using Action = System.Action;
     using System.Runtime.CompilerServices;
     using UnityEngine;
 

@@ -12,7 +12,7 @@ using Game.Table;
 using Game.User;
 using Game.Network;
 using Game.SceneUtility;
-using Share.Const_Stamina;
+using static Share.Const_Stamina;
 
 namespace Game.Lobby
 {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using Action = System.Action;
 using System.Collections.Generic;
 using Game;
 

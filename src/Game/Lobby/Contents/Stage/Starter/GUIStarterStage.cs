@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Share;
+using String = System.String;
 
 namespace Game.Lobby
 {

@@ -12,7 +12,7 @@ namespace Game.Lobby
 	using TORROVEL;
 	using Share.Packet.StoC;
 	using Share.Const;
-	using Share.Const_Login;
+	using static Share.Const_Login;
 
 	/// <summary>
 	/// 게임 옵션 설정

@@ -1,6 +1,7 @@
 using Game;
 using Game.Lobby;
 using Game.User;
+using Inventory = Game.Lobby.Inventory;
 
 public class LogicDigiVice : GameLogicIElement
 {

@@ -9,7 +9,8 @@ using Game.Network;
 using Game.Scene;
 using Game.Table;
 using Share;
-using Share.Const_Inventory;
+using static Share.Const_Inventory;
+using Action = System.Action;
 using Share.Packet.CtoS;
 
 

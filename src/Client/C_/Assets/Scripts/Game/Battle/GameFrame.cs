@@ -4,14 +4,14 @@ using TORROVEL;
 using Share;
 using Shared;
 using Game.Network;
-using Game.World;
+// using Game.World;  (no such namespace: one of that name would hide the Game.Table.World class in every Game.* file)
 using Game.SceneUtility;
 using Game.Relation;
 using Game.GUI;
 using Game.User;
-using Game.Quest;
+// using Game.Quest;  (no such namespace: one of that name would hide the Game.Table.Quest class in every Game.* file)
 using Game.Gacha;
-using Game.Item;
+// using Game.Item;  (no such namespace: one of that name would hide the Game.Table.Item class in every Game.* file)
 using Game.Effect;
 
 namespace Game.Battle
@@ -109,7 +109,7 @@ namespace Game.Battle
 			TextKeyCountCache dataCache = SingleStatic<TextKeyCountCache>.Instance;
 			dataCache.Clear();
 
-			Game.GUI.Loading _loading = IManager<LogicManager>.Instance.Get<Game.GUI.Loading>();
+			Game.Battle.Loading _loading = IManager<LogicManager>.Instance.Get<Game.Battle.Loading>();
 			if( _loading != null ) _loading.Clear();
 
 			thisFrame = null;

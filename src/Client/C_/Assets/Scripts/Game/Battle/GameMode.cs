@@ -4,7 +4,7 @@ using UnityEngine;
 using TORROVEL;
 using Share;
 using Shared;
-using Game.World;
+// using Game.World;  (no such namespace: one of that name would hide the Game.Table.World class in every Game.* file)
 using Game.GUI;
 using Game.User;
 

@@ -8,6 +8,8 @@ using Game.Table;
 using Game.Network;
 using static Share.Const_Tutorial;
 using TORROVEL;
+using Action = System.Action;
+using Manager = Game.Table.Manager;
 
 namespace Game.Lobby
 {

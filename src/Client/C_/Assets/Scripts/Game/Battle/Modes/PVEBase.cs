@@ -2,8 +2,8 @@ using UnityEngine;
 using Shared;
 using Share;
 using Net;
-using Game.World;
-using Game.Item;
+// using Game.World;  (no such namespace: one of that name would hide the Game.Table.World class in every Game.* file)
+// using Game.Item;  (no such namespace: one of that name would hide the Game.Table.Item class in every Game.* file)
 using Game.Dungeon;
 
 namespace Game.Battle

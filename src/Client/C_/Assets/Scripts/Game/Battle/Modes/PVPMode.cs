@@ -74,7 +74,7 @@ namespace Game.Battle
 			if( remainMin == 0 && remainSec == 0 )
 				EndBattleTime();
 
-			Game.GUI.GUIGamePanel _gp = IManager<Game.GUI.GUIManager>.Instance.GetGUIElement<Game.GUI.GUIGamePanel>();
+			Game.GUI.GUIGamePanel _gp = IManager<GUIManager>.Instance.GetGUIElement<Game.GUI.GUIGamePanel>();
 			_gp.UpdateBattleTimeLimit( remainMin, remainSec );
 		}
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using Game.Share;
+using Share;
 
 namespace Game.Lobby
 {

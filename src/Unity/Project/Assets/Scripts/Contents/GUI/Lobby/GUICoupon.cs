@@ -2,8 +2,6 @@ using UnityEngine;
 using TORROVEL;
 using Game.GUI;
 using Game.User;
-using Game.Event;
-using Game.Share;
 using Packet;
 
 namespace Game.Lobby

@@ -13,6 +13,7 @@ namespace Game.Battle
     public class Handler
     {
         public const int INVALID_ACTOR_INDEX = -1;
+        public const int MAX_ACTORS = 6;
 
         Actor m_targetActor = null;
 
@@ -263,7 +264,7 @@ namespace Game.Battle
         {
             handler.Foreach<Actor>(actor => 
             {
-                if(actor.ActorType == E_ActorType.FRIEND)
+                if(actor.ActorType == E_ActorType.FRIENDLY)
                 {
                     var status = actor.GetElement<Status>();
                     status.UpdateStatus();

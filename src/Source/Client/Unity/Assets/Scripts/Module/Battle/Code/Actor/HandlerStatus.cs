@@ -4,6 +4,7 @@ using Game.Lobby;
 using Game.Table;
 using Game.User;
 using UnityEngine;
+using Team = Game.User.Team;
 
 namespace Game.Battle
 {

@@ -1,0 +1,9 @@
+namespace Game
+{
+    class GameState_BattleTrans:GameStateTrans
+    {
+        public GameState_BattleTrans()
+        {
+        }
+    }
+}

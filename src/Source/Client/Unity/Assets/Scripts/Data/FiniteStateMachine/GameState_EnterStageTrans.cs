@@ -1,0 +1,9 @@
+namespace Game
+{
+    class GameState_EnterStageTrans:GameStateTrans
+    {
+        public GameState_EnterStageTrans()
+        {
+        }
+    }
+}

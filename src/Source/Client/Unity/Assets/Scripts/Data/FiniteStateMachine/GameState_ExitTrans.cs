@@ -1,0 +1,9 @@
+namespace Game
+{
+    class GameState_ExitTrans:GameStateTrans
+    {
+        public GameState_ExitTrans()
+        {
+        }
+    }
+}

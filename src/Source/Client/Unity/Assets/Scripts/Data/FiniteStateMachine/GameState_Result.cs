@@ -1,0 +1,119 @@
+using Game.Battle;
+using Game.GUI;
+using Game.User;
+using Share;
+using UnityEngine;
+
+namespace Game
+{
+    /// GameState_Result.
+    /// 게임 : 전투 결과 상태 (승리/패배/나가기에 따라 결과 화면을 띄운다)
+    public class GameState_Result : GameState
+    {
+        public enum eResultType
+        {
+            NONE = 0,
+            WIN,                    // PVP 결과 화면의 승리
+            LOSE,                   // PVP 결과 화면의 패배
+            BATTLE_WIN,
+            BATTLE_LOSE,
+            BATTLE_FORCE_EXIT,      // 전투 중 나가기
+        }
+
+        public const string USER_EXP_GAGE_SOUND = "Data/Sound/Effect/Result_ExpGage.wav";
+        public const string GET_REWARD_SOUND = "Data/Sound/Effect/Result_GetReward.wav";
+
+        // 로비가 돌아와서 보는 결과: 보상을 받았는가, 가방이 가득 차 우편으로 갔는가
+        public static bool InventoryWasFullRefreshMail = false;
+        public static bool IsRewardItem = false;
+
+        private eResultType m_result = eResultType.NONE;
+
+        public GameState_Result(PVEBase ModeBaseClass)
+            : base((int)State.Result)
+        {
+            m_ModeBaseClass = ModeBaseClass;
+        }
+
+        public eResultType Result
+        {
+            get { return m_result; }
+        }
+
+        public void SetResult(eResultType result)
+        {
+            m_result = result;
+        }
+
+        public override void Initialize()
+        {
+            m_result = eResultType.NONE;
+        }
+
+        public override void OnMessage(string Message, params object[] p)
+        {
+        }
+
+        public override void Uninitialize()
+        {
+            base.Uninitialize();
+        }
+
+        public override void OnEnter()
+        {
+            base.OnEnter();
+
+            // 결과가 나면 자동 진행과 배속을 멈춘다
+            TimeController.Instance.SetTimeScale(1f);
+
+            GUIManager guiManager = IManager<GUIManager>.Instance;
+            GUIGamePanel gamePanel = guiManager.GetGUIElement<GUIGamePanel>();
+            if (gamePanel)
+                gamePanel.Hide();
+
+            if (m_result == eResultType.BATTLE_FORCE_EXIT || m_result == eResultType.NONE)
+            {
+                GameState_Exit exitState = GetFSM().GetState(State.Exit) as GameState_Exit;
+                exitState.SetExitTraceType(GameState_Exit.eExitTrace.ET_FORCE_EXIT);
+                GetFSM().NextStateGoalID = (int)State.Exit;
+                return;
+            }
+
+            bool isWin = (m_result == eResultType.BATTLE_WIN || m_result == eResultType.WIN);
+
+            if (m_ModeBaseClass.GetModeType() == Const_GameMode.E_GameMode.PVP)
+            {
+                Information information = IManager<UserManager>.Instance.Get<Information>();
+                GUIGamePVPReward pvpReward = guiManager.GetGUIElement<GUIGamePVPReward>();
+                pvpReward.SetRewardData(isWin ? eResultType.WIN : eResultType.LOSE,
+                                        information.PVPPoint, 0, information.PVPPoint);
+                pvpReward.UpdateUI();
+                pvpReward.Show();
+                return;
+            }
+
+            Reward reward = IManager<LogicManager>.Instance.Get<Reward>();
+            GUIGameReward uiReward = guiManager.GetGUIElement<GUIGameReward>();
+            uiReward.Show();
+            if (isWin)
+            {
+                reward.Show();
+            }
+            else
+            {
+                uiReward.ShowFailed();
+            }
+            uiReward.SetButtonEnable(isWin);
+        }
+
+        public override void OnLeave()
+        {
+            base.OnLeave();
+        }
+
+        public override void UpdateState(float deltaTime)
+        {
+            base.UpdateState(deltaTime);
+        }
+    }
+}
