@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-using Game.Battle.Reward;
+using static Game.Battle.Reward;
 using Share;
 
 namespace Game.Battle
