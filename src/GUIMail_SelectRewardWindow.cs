@@ -11,6 +11,8 @@ namespace Game.Lobby
     using Game.Table;
     using Share;
     using Share.Packet.CtoS;
+    using Manager = Game.Table.Manager;
+    using Mail = Game.User.Mail;
     public class GUIMail_SelectRewardWindow : GameGUIIElement
     {
         public UIGrid EXT_SelectRewardItemGrid;

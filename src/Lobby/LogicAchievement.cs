@@ -12,6 +12,8 @@ using Game.Battle;
 
 using Share;
 using Share.Packet;
+using ErrorCode = Share.E_ErrorCode;
+using E_AchTerm_Tab = Game.Lobby.E_AchTermSub_Tab;
 
 namespace Game.Lobby
 {

@@ -6,6 +6,7 @@ using Game.Effect;
 using Game.GUI;
 using Game.Sound;
 using Game.Table;
+using Manager = Game.Table.Manager;
 
 using Game.User;
 using Game.Network;

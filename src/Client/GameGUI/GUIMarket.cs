@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Game;
 using Game.Lobby;
 using Game.Table;
+using Manager = Game.Table.Manager;
 using Game.User;
 using Game.GUI;
 
@@ -86,7 +87,7 @@ public class GUIMarket : GameGUIIElement , GUIMarketBase
 
     void CheckTableWorldEvent()
     {
-        Shop shop = Manager.Get<Shop>(5);
+        Game.Table.Shop shop = Manager.Get<Game.Table.Shop>(5);
         if (shop == null) { return; }
 
         List<ShopProduct> productList = Shop.GetShopProductList(shop.ProductGroup);

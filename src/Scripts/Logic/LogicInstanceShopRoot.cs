@@ -81,7 +81,7 @@ public class LogicInstanceShopRoot : GameLogicIElement
         switch (ShopOpenType)
         {
             case OpenType.Login:
-                foreach (var item in Game.Table.Manager.GetTable<ShopInstance>().Elements.Values)
+                foreach (ShopInstance item in Game.Table.Manager.GetTable<ShopInstance>().Elements.Values)
                 {
                     if (item.ShopType == ShopInstance.ShopInstantType.Login ||
                         item.ShopType == ShopInstance.ShopInstantType.LoginEscalate)
@@ -92,7 +92,7 @@ public class LogicInstanceShopRoot : GameLogicIElement
                 break;
 
             case OpenType.EnterShop:
-                foreach (var item in Game.Table.Manager.GetTable<ShopInstance>().Elements.Values)
+                foreach (ShopInstance item in Game.Table.Manager.GetTable<ShopInstance>().Elements.Values)
                 {
                     if (item.ShopType == ShopInstance.ShopInstantType.ShopEnter )
                     {

@@ -18,6 +18,7 @@ namespace Game.Lobby
 	using User;
 	using Table;
 	using Game.GUI;
+	using Item = Game.Table.Item;
 
     public class GUIFavorGrid : MonoBehaviour
     {
@@ -48,7 +49,7 @@ namespace Game.Lobby
         public void RefreshList()
         {
 
-            Inventory AllInventory = IManager<UserManager>.Instance.Get<Inventory>();
+            Game.User.Inventory AllInventory = IManager<UserManager>.Instance.Get<Game.User.Inventory>();
             //获取物品信息列表
             List<IItem> AllItemList = new List<IItem>();
             AllItemList = AllInventory.GetAllItemList(E_Type.MATERIAL);

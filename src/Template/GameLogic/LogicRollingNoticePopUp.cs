@@ -5,6 +5,7 @@ using Game.User;
 using Game.Lobby;
 using Game.Network;
 using Share.Packet.StoC;
+using ServerNotice = Share.Packet.StoC.ServerNotice;
 
 public class LogicRollingNoticePopUp : GameLogicIElement
 {

@@ -1,6 +1,7 @@
 using Game.User;
 using Game.Table;
 using UnityEngine;
+using Team = Game.User.Team;
 
 namespace Game.Lobby
 {

@@ -9,6 +9,7 @@ using Share;
 using Share.Packet.StoC;
 using TORROVEL;
 using Object = UnityEngine.Object;
+using Manager = Game.Table.Manager;
 
 namespace Game.Lobby
 {

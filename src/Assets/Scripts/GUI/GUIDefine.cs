@@ -17,20 +17,25 @@ namespace Game.Lobby
 		None = -1,
 		ACHMAIN_ACH,
 		ACHMAIN_TERM,
-		ACHMAIN_STEP
+		ACHMAIN_STEP,
+		ACHMAIN_SOCIAL = ACHMAIN_ACH,
+		ACHMAIN_MOTION = ACHMAIN_ACH
 	}
 	public enum E_AchSub_Tab
 	{
 		None = -1,
 		SCHSUB_ADV,
 		SCHSUB_DRADEREX,
-		SCHSUB_SOCIAL
+		SCHSUB_SOCIAL,
+		SCHSUB_ADVENTURE = SCHSUB_ADV
 	}
 	public enum E_AchTermSub_Tab
 	{
 		None = -1,
 		TERMSCHSUB_DAY,
-		TERMSCHSUB_WEEK
+		TERMSCHSUB_WEEK,
+		ACHTERM_DAY = TERMSCHSUB_DAY,
+		ACHTERM_WEEK = TERMSCHSUB_WEEK
 	}
 	public enum E_Btn_ComposeState
 	{
@@ -149,7 +154,24 @@ namespace Game.Lobby
 		MAILTYPE_STAMINA,
 		MAILTYPE_GACHA,
 		MAILTYPE_ITEM,
-		MAILTYPE_MAX
+		MAILTYPE_MAX,
+
+		// 메일 하나의 종류 (서버의 Share.Const_Mail 번호) : LogicMail.GetMailTabType 이 탭으로 나눈다
+		MONEY = 0,
+		CASH = 1,
+		FRIENDSHIP_POINT = 2,
+		INFINITY_POINT = 4,
+		DIGITAMA_CASH_ITEM = 11,
+		ARTIFACT_CASH_ITEM = 12,
+		Emblem_CASH = 13,
+		DIGITAMA_TAIMER_POINT_ITEM = 14,
+		DIGITAMA_ITEM = 21,
+		ARTIFACT_ITEM = 22,
+		MATERIAL_ITEM = 23,
+		Emblem_Item = 24,
+		SUBSCRIPTION_GIFT_ITEM_REWARD = 25,
+		STAGE_STAMINA = 31,
+		PVP_STAMINA = 32,
 	}
 	public enum E_Main_Tab
 	{
@@ -170,7 +192,8 @@ namespace Game.Lobby
 	{
 		SUBTAB_RANDOM,
 		SUBTAB_INVITE,
-		SUBTAB_INVITED
+		SUBTAB_INVITED,
+		SUBTAB_RECOMMEND = SUBTAB_RANDOM
 	}
 	public enum E_TeamSettingState
 	{
@@ -200,7 +223,10 @@ namespace Game.Lobby
 		TS_COMMON,
 		TS_INFINITY,
 		TS_MAX,
-		ETUT_Max = TS_MAX
+		ETUT_Max = TS_MAX,
+		COUNT = TS_MAX,
+		TS_TEST = TS_MAX,			// 사용처를 도는 반복의 끝
+		TS_NORMAL = TS_COMMON
 	}
 	public enum e_DraderexSortType
 	{

@@ -197,7 +197,7 @@ namespace Game.Battle
 			if (actionData.Motion == E_AttackMotion.LASER)
 			{
 				int projectileIndex = actionData.ActionProjectileValue;
-				Projectile projectileData = Manager.Get<Projectile>(new int[] { projectileIndex });
+				Game.Table.Projectile projectileData = Manager.Get<Game.Table.Projectile>(new int[] { projectileIndex });
 				repeatCount = TextKeyCountCacheHelperUtil.Cache(projectileData.AnimationPath
 					, projectileData.AnimationName,
 					"a");

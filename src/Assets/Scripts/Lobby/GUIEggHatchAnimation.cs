@@ -2,6 +2,7 @@ namespace Game.Lobby
 {
 	using Game.GUI;
 	using Game.Table;
+	using Manager = Game.Table.Manager;
 	using Game.User;
 	using System;
 	using Action = System.Action;
@@ -280,7 +281,7 @@ namespace Game.Lobby
 
 				OpenButton(index.Index);
 
-				if (m_hatchDraderex[index.Index].EvGrade >= E_Grade.A && !contain)
+				if (m_hatchDraderex[index.Index].EvGrade >= E_DraderexGrade.MATURE && !contain)
 				{
 					// 고급 이상의 디지몬이 들어 있으면 다른 버튼 비활성화
 					m_render.ShowTenOfOne(m_hatchDraderex[index.Index], index.Index);

@@ -5,6 +5,7 @@ namespace Game.Lobby
     using Game.Table;
     using Game.User;
     using UnityEngine;
+    using Manager = Game.Table.Manager;
 
     public class GUIFavor_bg : GameGUIIElement
     {
@@ -41,7 +42,7 @@ namespace Game.Lobby
                 EXT_FavorGauge.gameObject.SetActive(true);
                 EXT_FavorLevel.gameObject.SetActive(true);
 
-                Inventory inventory = IManager<UserManager>.Instance.Get<Inventory>();
+                Game.User.Inventory inventory = IManager<UserManager>.Instance.Get<Game.User.Inventory>();
                 DraderexItem draderex = inventory.GetItem(E_Type.DRADEREX, inventory.GetCurrentDraderexID()) as DraderexItem;
 
                 SetLoveHall();

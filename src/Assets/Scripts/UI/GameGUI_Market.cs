@@ -6,6 +6,7 @@ using Game;
 using Game.GUI;
 using Game.Lobby;
 using Game.Table;
+using Manager = Game.Table.Manager;
 using Game.SceneUtility;
 
 public interface GUIMarketBase

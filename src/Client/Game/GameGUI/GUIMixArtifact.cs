@@ -4,6 +4,7 @@ using Game.GUI;
 using Game.SceneUtility;
 using Game.Table;
 using Game.GameDefine;
+using Manager = Game.Table.Manager;
 
 namespace Game.Lobby
 {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Game;
 using Game.Network;
 using Game.Table;
+using Manager = Game.Table.Manager;
 using Game.Lobby;
 using Game.SceneUtility;
 using Game.GUI;

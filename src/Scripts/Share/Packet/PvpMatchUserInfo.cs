@@ -15,7 +15,7 @@ namespace Share.Packet
 
 		#region Field
 
-		public long AccountID						{ get; set; }
+		public int AccountID							{ get; set; }
 		public string NickName						{ get; set; }
 		public int UserRank							{ get; set; }
 		public int PvpRank							{ get; set; }

@@ -24,7 +24,7 @@ namespace Game.Battle
             var targets = targetData.targets;
 
             //プロジェクタイルデータ
-            var projectileData = Table.Manager.Get<Projectile>(actionData.ActionProjectileValue);
+            var projectileData = Table.Manager.Get<Table.Projectile>(actionData.ActionProjectileValue);
             var renderProjectile = GameRenderManager.Instance.Get<RenderProjectile>();
             GameObject laserObject = null;
 

@@ -25,7 +25,7 @@ namespace Game.Battle
             var targets = targetData.targets;
 
             //プロジェクタイルデータ
-            var projectileData = Table.Manager.Get<Projectile>(actionData.ActionProjectileValue);
+            var projectileData = Table.Manager.Get<Table.Projectile>(actionData.ActionProjectileValue);
             var renderProjectile = GameRenderManager.Instance.Get<RenderProjectile>();
             
             var group = new SortGroupDirecting();
@@ -77,7 +77,7 @@ namespace Game.Battle
             IManager<Directing.Manager>.Instance.AddMultiple(group, motionEnd);
         }
 
-        public bool IsPlayExplosionEffect(Projectile data)
+        public bool IsPlayExplosionEffect(Table.Projectile data)
         {
             if (data.EffectPath.Length <= 0 || data.HitEffectName.Length <= 0)
             {

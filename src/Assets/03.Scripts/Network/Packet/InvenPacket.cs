@@ -7,6 +7,7 @@ using Game.Lobby;
 using Game.Table;
 using Game.GUI;
 using UnityEngine;
+using Manager = Game.Table.Manager;
 
 namespace Game.Network
 {

@@ -1,6 +1,7 @@
 using Share.Packet;
 using StoC = Share.Packet.StoC;
 using Game.User;
+using Game.Lobby;
 
 namespace Game.Network
 {

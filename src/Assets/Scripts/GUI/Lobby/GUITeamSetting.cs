@@ -7,6 +7,8 @@ using Game.SceneUtility;
 using Game.GUI;
 using Money;
 using Meta;
+using Manager = Game.Table.Manager;
+using Team = Game.User.Team;
 
 namespace Game.Lobby
 {

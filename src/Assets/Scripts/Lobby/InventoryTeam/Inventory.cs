@@ -539,6 +539,11 @@ namespace Game.Lobby
             m_uiInventory.SetNoItemListText();
         }
 
+        public void InventoryUpdate(eTeamUseType UseType)
+        {
+            InventoryUpdate(UseType, CurrentTabType);
+        }
+
         public void InventoryUpdate(eTeamUseType UseType, Share.Const_Inventory.E_Type type)
         {
             Game.User.IItem item = null;

@@ -73,7 +73,7 @@ namespace Game.Lobby
                 anim = effectTrans.gameObject.AddComponent<SkeletonAnimation>();
             }
             
-            SkeletonDataAsset newAsset = Game.SceneUtility.IManager<Game.SceneUtility.AssetManager>.Instance.Load<SkeletonDataAsset>("Data/GUI/Effect/attendance_SkeletonData.asset");
+            SkeletonDataAsset newAsset = IManager<AssetManager>.Instance.Load<SkeletonDataAsset>("Data/GUI/Effect/attendance_SkeletonData.asset");
             anim.skeletonDataAsset = newAsset;
             anim.Reset();
             anim.Update();

@@ -187,7 +187,8 @@ namespace Game
 		TUTORIALSTAGE,
 		BOSS,
 		MAX,
-		NONE = 10
+		NONE = 10,
+		NORMAL = MAIN
 	}
 	public enum E_StrongMotion
 	{
@@ -209,7 +210,8 @@ namespace Game
 		LOCK,
 		UNLOCK,
 		_Default = LOCK,
-		_Open = UNLOCK
+		_Open = UNLOCK,
+		LOCKED = LOCK
 	}
 	public enum E_UnitProperty
 	{

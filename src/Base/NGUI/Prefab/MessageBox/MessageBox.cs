@@ -79,7 +79,7 @@ namespace Game.GUI
             IsActive = true;
         }
 
-        public static void ShowOKCancel(string text, System.Action okProc, System.Action cancelProc, int okText=70030, int cancelText=70031, bool IsCloseButton = true, NGUIText.Alignment align = NGUIText.Alignment.Automatic)
+        public static void ShowOKCancel(string text, System.Action okProc, System.Action cancelProc = null, int okText=70030, int cancelText=70031, bool IsCloseButton = true, NGUIText.Alignment align = NGUIText.Alignment.Automatic)
         {
             var box = m_pool.Request();
 
@@ -127,7 +127,7 @@ namespace Game.GUI
             IsActive = true;
         }
 
-        public static GameObject ShowError(string text, System.Action confirmProc)
+        public static GameObject ShowError(string text, System.Action confirmProc = null)
         {
             var box = m_pool.Request();
 
@@ -173,7 +173,7 @@ namespace Game.GUI
             return box;
         }
 
-        public static void ShowOK(string text, System.Action confirmProc, System.Action cancelProc = null)
+        public static void ShowOK(string text, System.Action confirmProc = null, System.Action cancelProc = null)
         {
             var box = m_pool.Request();
 

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using Manager = Game.Table.Manager;
 
 namespace Game.Lobby
 {

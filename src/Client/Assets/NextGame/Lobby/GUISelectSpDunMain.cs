@@ -7,6 +7,7 @@ using Game.User;
 using Share.Packet;
 using Share.Packet.CtoS;
 using Share.Packet.StoC;
+using CtoS = Share.Packet.CtoS;
 
 
 public class GUISelectSpDunMain : GameGUIIElement
@@ -108,7 +109,7 @@ public class GUISelectSpDunMain : GameGUIIElement
 		{
 			PvPInformation.SendPvPRankInfo(GUIPvPMain.mCurRankPage, false);
 
-			IManager<LogicManager>.Instance.PushGameLogic<Game.Lobby.LogicPvPMain>(true);
+			IManager<LogicManager>.Instance.PushGameLogic<LogicPvPMain>(true);
 		}
 	}
 }

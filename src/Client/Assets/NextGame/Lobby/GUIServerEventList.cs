@@ -6,6 +6,7 @@ using Game;
 using Share.Packet;
 using Share.Packet.StoC;
 using Game.Network;
+using PacketError = Share.E_ErrorCode;
 
 namespace Game.Lobby
 {

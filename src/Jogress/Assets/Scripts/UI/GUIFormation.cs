@@ -7,6 +7,7 @@ namespace Game.Lobby
     using System.Collections.Generic;
     using System.Linq;
     using UnityEngine;
+    using Manager = Game.Table.Manager;
 
     public class GUIFormation : GameGUIIElement
     {

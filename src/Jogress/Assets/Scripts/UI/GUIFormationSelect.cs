@@ -4,6 +4,7 @@ namespace Game.Lobby
     using Game.User;
     using Game.Table;
     using Game.GUI;
+    using Manager = Game.Table.Manager;
 
     public class GUIFormationSelect : MonoBehaviour
     {

@@ -51,7 +51,7 @@ namespace Game.Lobby
         /// </summary>
         public void RefreshList()
         {
-            Inventory Inven = IManager<UserManager>.Instance.Get<Inventory>();
+            Game.User.Inventory Inven = IManager<UserManager>.Instance.Get<Game.User.Inventory>();
 
             foreach (var item in m_ObjList)
             {

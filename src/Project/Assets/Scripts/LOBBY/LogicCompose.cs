@@ -67,7 +67,7 @@ namespace Game.Lobby
 
 		public float GetNextExp()
 		{
-			Inventory cInventory = IManager<UserManager>.Instance.Get<Game.User.Inventory>();
+			Game.User.Inventory cInventory = IManager<UserManager>.Instance.Get<Game.User.Inventory>();
 			if( cInventory == null )
 				return 0f;
 

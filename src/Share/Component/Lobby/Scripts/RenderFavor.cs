@@ -1,5 +1,6 @@
 using Game.SceneUtility;
 using UnityEngine;
+using Animation = Game.SceneUtility.Animation;
 
 namespace Game.Lobby
 {

@@ -2,6 +2,7 @@ using System.Collections;
 using Game.SceneUtility;
 using Spine;
 using UnityEngine;
+using Animation = Game.SceneUtility.Animation;
 using AnimationState = Spine.AnimationState;
 
 namespace Game.Lobby

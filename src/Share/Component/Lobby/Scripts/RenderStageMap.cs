@@ -1,6 +1,7 @@
 using Game;
 using Game.SceneUtility;
 using UnityEngine;
+using Animation = Game.SceneUtility.Animation;
 
 namespace Game.Lobby
 {

@@ -113,7 +113,7 @@ namespace Game.Lobby
 
             EXT_NoCountLabel.gameObject.SetActive(count == 0);
 
-            var inventory = UserManager.Instance.Get<Inventory>();
+            var inventory = UserManager.Instance.Get<Game.User.Inventory>();
             if (count == 0)
             {
                 EXT_ColletionCount.text = "[" + count + "/" + inventory.ArtifactSlotCount.ToString() + "]";

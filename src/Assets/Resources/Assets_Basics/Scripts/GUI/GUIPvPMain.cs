@@ -12,7 +12,16 @@ using Game.Table;
 using Game.User;
 using Game.Network;
 using Game.SceneUtility;
+using FriendGetList = Share.Packet.StoC.FriendGetList;
+using Friend = Game.User.Friend;
 using static Share.Const_Stamina;
+using PvPMyRanking = Share.Packet.StoC.PvPMyRanking;
+using PvPTopRanking = Share.Packet.StoC.PvPTopRanking;
+using PvPReward = Share.Packet.CtoS.PvPReward;
+using ErrorCode = Share.E_ErrorCode;
+using Manager = Game.Table.Manager;
+using Action = System.Action;
+using String = System.String;
 
 namespace Game.Lobby
 {

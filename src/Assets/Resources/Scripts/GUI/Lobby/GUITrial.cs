@@ -5,6 +5,8 @@ using System;
 using System.Collections.Generic;
 using Game.Table;
 using Game.User;
+using Manager = Game.Table.Manager;
+using String = System.String;
 
 namespace Game.Lobby
 {

@@ -6,6 +6,7 @@ using Share.Packet;
 using Share.Packet.CtoS;
 using Game.Network;
 using Game.User;
+using BatchInfo = Game.User.BatchInfo;
 
 namespace Game.Lobby
 {

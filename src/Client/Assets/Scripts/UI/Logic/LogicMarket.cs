@@ -8,6 +8,7 @@ using Share;
 using Game.GUI;
 using Game.Network;
 using Game.Table;
+using Manager = Game.Table.Manager;
 using Game.User;
 public class LogicMarket : GameLogicIElement
     {

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Share;
 using String = System.String;
+using Team = Game.User.Team;
 
 namespace Game.Lobby
 {

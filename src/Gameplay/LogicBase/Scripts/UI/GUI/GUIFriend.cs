@@ -13,6 +13,11 @@ namespace Game.Lobby
 	using Share.Const;
 	using Share.Packet.CtoS;
 	using Share.Packet.StoC;
+	using Share;
+	using GUIFriendInfo = Game.GUI.GUIFriendInfo;
+	using FriendGetList = Share.Packet.StoC.FriendGetList;
+	using FriendGetInviteList = Share.Packet.StoC.FriendGetInviteList;
+	using FriendGetInvitedList = Share.Packet.StoC.FriendGetInvitedList;
 	using TORROVEL;
 	using Game.SceneUtility;
 

@@ -11,6 +11,9 @@ namespace Game.Lobby
 	using Share.Packet.CtoS;
 	using TORROVEL;
 	using Share.Packet.StoC;
+	using Share;
+	using AccountChange = Share.Packet.StoC.AccountChange;
+	using AnotherLogin = Share.Packet.CtoS.AnotherLogin;
 	using Share.Const;
 	using static Share.Const_Login;
 

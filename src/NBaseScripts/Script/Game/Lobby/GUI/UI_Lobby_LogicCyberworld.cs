@@ -4,6 +4,7 @@ using Game.User;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using Team = Game.User.Team;
 
 namespace Game.Lobby
 {

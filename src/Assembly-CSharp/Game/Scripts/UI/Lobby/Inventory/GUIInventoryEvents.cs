@@ -507,7 +507,7 @@ namespace Game.Lobby
             if (item == null)
                 return;
 
-            if (inventory.CurrentTabType == E_ContentsType.DRADEREX && item.Type == Share.E_Type.EGG)
+            if (inventory.CurrentTabType == Share.Const_Inventory.E_Type.DRADEREX && item.Type == Share.E_Type.EGG)
                 return;
 
             Action onClickOK = () =>
@@ -659,7 +659,7 @@ namespace Game.Lobby
             if (item == null)
                 return;
 
-            if (inventory.CurrentTabType != E_ContentsType.DRADEREX)
+            if (inventory.CurrentTabType != Share.Const_Inventory.E_Type.DRADEREX)
                 return;
 
             DraderexItem draderexItem = item as DraderexItem;
@@ -702,7 +702,7 @@ namespace Game.Lobby
             if (item == null)
                 return;
 
-            if (inventory.CurrentTabType != E_ContentsType.DRADEREX)
+            if (inventory.CurrentTabType != Share.Const_Inventory.E_Type.DRADEREX)
                 return;
 
             var gui = IManager<GUIManager>.Instance.GetGUIElement<GUIInventory>();
@@ -725,7 +725,7 @@ namespace Game.Lobby
             if (item == null)
                 return;
 
-            if (inventory.CurrentTabType != E_ContentsType.DRADEREX)
+            if (inventory.CurrentTabType != Share.Const_Inventory.E_Type.DRADEREX)
                 return;
 
             var gui = IManager<GUIManager>.Instance.GetGUIElement<GUIInventory>();

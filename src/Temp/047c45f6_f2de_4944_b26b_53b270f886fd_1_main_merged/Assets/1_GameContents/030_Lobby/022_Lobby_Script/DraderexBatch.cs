@@ -6,6 +6,7 @@ using Game.User;
 using TORROVEL;
 using Game.Transcendence;
 using Game.Table;
+using Team = Game.User.Team;
 namespace Game.Lobby
 {
 	public class DraderexBatch : MonoBehaviour 

@@ -127,7 +127,7 @@ namespace Game.Lobby
 
         public void SetReceiveGacha( int type, long itemIndex, int value1, int value2 )
         {
-            Inventory inventory = IManager<UserManager>.Instance.GetInventory();
+            Game.User.Inventory inventory = IManager<UserManager>.Instance.GetInventory();
             if (inventory == null)
                 return;
             if (type == (int)E_MailType.DIGITAMA_CASH_ITEM)
@@ -170,7 +170,7 @@ namespace Game.Lobby
 
         public void SetReceiveItem( int type, long itemIndex, int value1, int value2 )
         {
-            Inventory inventory = UserManager.Instance.Get<Inventory>();
+            Game.User.Inventory inventory = UserManager.Instance.Get<Game.User.Inventory>();
             if (type == (int)E_MailType.MONEY)
             {
                 Information information = IManager<UserManager>.Instance.GetInformation();

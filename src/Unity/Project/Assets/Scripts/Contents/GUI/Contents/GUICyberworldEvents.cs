@@ -3,6 +3,7 @@ using UnityEngine;
 using Game.GUI;
 using Game.User;
 using Game.Table;
+using Manager = Game.Table.Manager;
 
 namespace Game.Lobby
 {

@@ -6,6 +6,7 @@ using UnityEngine;
 using Game.SceneUtility;
 using Game.Table;
 using Game.User;
+using Evolution = Game.Table.Evolution;
 
 namespace Game.Lobby
 {

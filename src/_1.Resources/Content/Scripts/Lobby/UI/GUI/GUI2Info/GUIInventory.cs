@@ -16,6 +16,7 @@ namespace Game.Lobby
     using System.Collections.Generic;
     using System.Linq;
     using UnityEngine;
+    using Team = Game.User.Team;
 
     /// <summary>
     /// 인벤토리 GUI
@@ -438,8 +439,8 @@ namespace Game.Lobby
         /// <param name="itemList"></param>
         public void UIUpdate_Infinity(System.Collections.Generic.List<IItem> itemList)
         {
-            Game.User.Inventory inven = IManager<LogicManager>.Instance.Get<Game.User.Inventory>();
-            Game.User.TeamSetting _teamSetting = IManager<LogicManager>.Instance.Get<Game.User.TeamSetting>();
+            Game.Lobby.Inventory inven = IManager<LogicManager>.Instance.Get<Game.Lobby.Inventory>();
+            Game.Lobby.TeamSetting _teamSetting = IManager<LogicManager>.Instance.Get<Game.Lobby.TeamSetting>();
 
             //먼저 정렬이 필요할 수 있음.
             this.m_invenitemList = itemList.FindAll(x =>
@@ -521,7 +522,7 @@ namespace Game.Lobby
             guiItemInfo.SetInfo(item, m_teamuseType);
 
             Team team = IManager<UserManager>.Instance.GetTeam();
-            Game.User.TeamSetting teamSetting = IManager<LogicManager>.Instance.Get2<Game.User.TeamSetting>();
+            Game.Lobby.TeamSetting teamSetting = IManager<LogicManager>.Instance.Get2<Game.Lobby.TeamSetting>();
 
             int teamIndex = team.GetRegistTeamIndex(item.ID, teamSetting.SelectTeamIndex(m_teamuseType));   //해당 부대설정에서 index를 가져옴.
 
@@ -700,8 +701,8 @@ namespace Game.Lobby
         /// <param name="itemList"></param>
         public void UIUpdate(System.Collections.Generic.List<IItem> itemList)
         {
-            Game.User.Inventory inven = IManager<LogicManager>.Instance.Get<Game.User.Inventory>();
-            Game.User.TeamSetting teamSetting = IManager<LogicManager>.Instance.Get<Game.User.TeamSetting>();
+            Game.Lobby.Inventory inven = IManager<LogicManager>.Instance.Get<Game.Lobby.Inventory>();
+            Game.Lobby.TeamSetting teamSetting = IManager<LogicManager>.Instance.Get<Game.Lobby.TeamSetting>();
 
             //먼저 정렬이 필요할 수 있음.
             this.m_invenitemList = itemList.FindAll(x =>

@@ -83,7 +83,7 @@ namespace Game.Battle
 
         public void SetVisible(bool visible)
         {
-            foreach (Renderer r in GetComponentsInChildren<Renderer>())
+            foreach (UnityEngine.Renderer r in GetComponentsInChildren<UnityEngine.Renderer>())
                 r.enabled = visible;
         }
 

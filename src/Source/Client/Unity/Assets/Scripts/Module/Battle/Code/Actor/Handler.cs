@@ -113,11 +113,11 @@ namespace Game.Battle
                     actor.SetEnable(enable);
             });
         }
-        public void SetEnableObserver(bool enable)
+        public void SetEnableObserver(bool enabled)
         {
             Foreach<Actor>(actor => 
             {
-                actor.Observer.SetEnable(enable);
+                actor.Observer.SetEnable(enabled);
             });
         }
         

@@ -1,0 +1,56 @@
+using System;
+using Game;
+using Game.User;
+using Game.Lobby;
+using Share;
+using Share.Packet;
+using StoC = Share.Packet.StoC;
+using UnityEngine;
+
+namespace Game.Network
+{
+	/// <summary>
+	/// 보유 드라덱스와 팀 편성 정보 수신
+	/// </summary>
+	public class DraderexPacket : IHttpReceive
+	{
+		public override void OnRegist(Http manager)
+		{
+			manager.AddReceive(UrlCollection.DraderexInfo, new Action<StoC.DraderexInfo>(OnDraderexInfo));
+		}
+
+		public void OnDraderexInfo(StoC.DraderexInfo packet)
+		{
+			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
+			{
+				RecvErrorProcess.ErrorDialog(packet.ErrorCode);
+				return;
+			}
+
+			var inventory = IManager<UserManager>.Instance.Get<Game.User.Inventory>();
+			foreach (Share.Packet.Draderex data in packet.ListDraderex)
+			{
+				DraderexItem item = DraderexItem.Generate(data.DraderexIndex, data.Level, 0, data.LeaderSkillLevel, data.Skill1Level, data.Skill2Level);
+				if (item == null)
+				{
+					continue;
+				}
+
+				item.ID = data.DraderexID;
+				inventory.RemoveItem(E_Type.DRADEREX, data.DraderexID);
+				inventory.AddItem(item);
+			}
+
+			var team = IManager<UserManager>.Instance.Get<Game.User.Team>();
+			foreach (Share.Packet.TeamInfo info in packet.ListTeam)
+			{
+				team.SetBatch(eTeamUseType.TS_COMMON, info.TeamIndex, info.BatchIndex);
+				team.SetLeaderSlot(eTeamUseType.TS_COMMON, info.TeamIndex, info.LeaderSlotIndex);
+				foreach (var slot in info.DictionarySlotDraderex)
+				{
+					team.SetDraderex(eTeamUseType.TS_COMMON, info.TeamIndex, slot.Key, inventory.GetItem(E_Type.DRADEREX, slot.Value) as DraderexItem);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,35 @@
+using System;
+using Game;
+using Share;
+using Share.Packet;
+
+namespace Game.Network
+{
+	/// <summary>
+	/// 상점 구매, 결제 결과 수신
+	/// (응답 내용의 처리는 해당 콘텐츠가 들어올 때 : 지금은 결과 코드만 확인한다)
+	/// </summary>
+	public class ShopPacket : IHttpReceive
+	{
+		public override void OnRegist(Http manager)
+		{
+			manager.AddReceive(UrlCollection.PurchaseCashShop, new Action<ServerError>(OnResult));
+			manager.AddReceive(UrlCollection.RequestPayload, new Action<ServerError>(OnResult));
+			manager.AddReceive(UrlCollection.PurchaseCheckOut, new Action<ServerError>(OnResult));
+			manager.AddReceive(UrlCollection.PurchaseNormalShop, new Action<ServerError>(OnResult));
+			manager.AddReceive(UrlCollection.PurchaseGetDailyReward, new Action<ServerError>(OnResult));
+			manager.AddReceive(UrlCollection.PayloadList, new Action<ServerError>(OnResult));
+			manager.AddReceive(UrlCollection.PurchaseCancel, new Action<ServerError>(OnResult));
+			manager.AddReceive(UrlCollection.PurchaseHold, new Action<ServerError>(OnResult));
+			manager.AddReceive(UrlCollection.PurchasedLimitedProductList, new Action<ServerError>(OnResult));
+		}
+
+		public void OnResult(ServerError packet)
+		{
+			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
+			{
+				RecvErrorProcess.ErrorDialog(packet.ErrorCode);
+			}
+		}
+	}
+}
