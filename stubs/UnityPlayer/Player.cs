@@ -164,18 +164,12 @@ namespace UnityPlayer
                         break;
                     case "call":
                         {
-                            string name, method;
-                            if (rest.StartsWith("\"")) { name = Token(ref rest); method = rest.Trim(); }
-                            else
-                            {
-                                int sp = rest.LastIndexOfAny(new[] { ' ', '\t' });
-                                name = sp < 0 ? rest : rest.Substring(0, sp).Trim();
-                                method = sp < 0 ? "" : rest.Substring(sp + 1);
-                            }
-                            if (method.Length == 0) { output.WriteLine("error: usage: call NAME METHOD"); break; }
+                            // call NAME METHOD [ARG]: what a prefab's button binding does, with the binding's argument if it has one.
+                            string name = Token(ref rest), method = Token(ref rest), arg = Unquote(rest.Trim());
+                            if (method.Length == 0) { output.WriteLine("error: usage: call NAME METHOD [ARG]"); break; }
                             GameObject go = FindObject(name);
                             if (go == null) { output.WriteLine("error: no active object " + name); break; }
-                            go.SendMessage(method);
+                            if (arg.Length == 0) go.SendMessage(method); else go.SendMessage(method, arg);
                             RunUntilIdle();
                             break;
                         }

@@ -1,6 +1,7 @@
 using Game.Table;
 
 using System.Collections.Generic;
+using Debug = UnityEngine.Debug;
 
 using static Share.Const_GameMode;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Game.Table;
 using Game.Battle;
+using Debug = UnityEngine.Debug;
 
 namespace Game.Battle
 {

@@ -7,6 +7,7 @@ using Manager = Game.Table.Manager;
 using Game.SceneUtility;
 using Game.User;
 using Game.Lobby;
+using Team = Game.User.Team;
 using System.Linq;
 
 namespace Game.Battle
@@ -301,7 +302,7 @@ namespace Game.Battle
             if (actionData.Motion == E_AttackMotion.LASER)
             {
                 int projectileIndex = actionData.ActionProjectileValue;
-                Projectile projectile = Game.Table.Manager.Get<Projectile>(projectileIndex);
+                Table.Projectile projectile = Game.Table.Manager.Get<Table.Projectile>(projectileIndex);
 
                 addNotNull(projectile.AnimationPath);
             }

@@ -123,14 +123,14 @@ namespace Game.Battle
             myTeamHandler.Foreach<Actor>((actor) =>
             {
                 Status status = actor.GetElement<Status>();
-                mTotalMyTeamHP += status.HP;
+                mTotalMyTeamHP += (int)status.HP;
             });
 
             Handler enemyTeamHandler = GetHandler(E_ActorType.ENEMY);
             enemyTeamHandler.Foreach<Actor>((actor) =>
             {
                 Status status = actor.GetElement<Status>();
-                mTotalEnemyTeamHP += status.HP;
+                mTotalEnemyTeamHP += (int)status.HP;
             });
         }
 
@@ -216,7 +216,7 @@ namespace Game.Battle
 
         public void FormationFriendly(Game.Lobby.eTeamUseType UseType)
         {
-            var team = IManager<UserManager>.Instance.Get<Team>();
+            var team = IManager<UserManager>.Instance.Get<Game.User.Team>();
             for (int i = 0; i < 5; i++)
             {
                 var draderex = team.GetDraderex(UseType, team.GetSelectTeamIndex(UseType), i);
@@ -250,11 +250,11 @@ namespace Game.Battle
                 Status status = actor.GetElement<Status>();
                 if (eActorType == E_ActorType.FRIENDLY)
                 {
-                    mTotalCurMyTeamHP += status.HP;
+                    mTotalCurMyTeamHP += (int)status.HP;
                 }
                 else if (eActorType == E_ActorType.ENEMY)
                 {
-                    mTotalCurEnemyTeamHP += status.HP;
+                    mTotalCurEnemyTeamHP += (int)status.HP;
                 }
             });
         }

@@ -84,7 +84,7 @@ namespace Game.Lobby
             UIPool.Pooling(TRIALDUNGEONITEM_ID,
                             EXT_TrialDungeon,
                             onCreateTrialDungeon,
-                            isEnable: true);
+                            true);
             
             // 초기필터를 모든 스테이지 그룹으로 설정 (그룹 인덱스 0인 애들이 모든 스테이지 그룹임)
             m_trialFilter = 0;

@@ -292,7 +292,7 @@ namespace Game.Lobby
 
 		public void SetFormationName(int stringIndex)
 		{
-			EXT_FormationName.text = Game.SceneUtility.GameText.GetText(stringIndex);
+			EXT_FormationName.text = Game.GameText.GetText(stringIndex);
 		}
 
 		public void EnableTeamTabButton(int index, bool isEnable)
@@ -319,13 +319,13 @@ namespace Game.Lobby
 			if( leaderSkill == null )
 			{
 				EXT_SkillInfoName.text = string.Empty;
-				EXT_SkillInfoText.text = Game.SceneUtility.GameText.GetText(204);
+				EXT_SkillInfoText.text = Game.GameText.GetText(204);
 				EXT_SkillIcon.sprite2D = null;
 			}
 			else
 			{
 				EXT_SkillIcon.sprite2D = IconResource.CreateIconSprite( leaderSkill.LeaderSkillIconPath );
-				EXT_SkillInfoName.text = Game.SceneUtility.GameText.GetText(leaderSkill.NameStringIndex);
+				EXT_SkillInfoName.text = Game.GameText.GetText(leaderSkill.NameStringIndex);
 				EXT_SkillInfoText.text = DraderexItem.GetPassiveSkillString(leaderSkill);
 			}
 		}
@@ -478,9 +478,9 @@ namespace Game.Lobby
 				updateRewardList(stageData);
 			}
 
-			EXT_DungeonTitleText.text = Game.SceneUtility.GameText.GetText(stageData.StringIndex);
+			EXT_DungeonTitleText.text = Game.GameText.GetText(stageData.StringIndex);
 			EXT_DungeonInfoText.text = string.Format("{0}"
-			                                         , Game.SceneUtility.GameText.GetText(stageData.GetDifficultStringIndex())
+			                                         , Game.GameText.GetText(stageData.GetDifficultStringIndex())
 			                                         )
 			;
 
@@ -666,7 +666,7 @@ namespace Game.Lobby
 				EXT_RewardItems[i].gameObject.AddComponent<Game.GUI.TooltipComponent>();
 			}
 
-			UIPool.Pooling(POOL_PVP_BUFF_ITEM_ID, EXT_PvPBuffPrefabItem);
+			UIPool.Pooling(POOL_PVP_BUFF_ITEM_ID, EXT_PvPBuffPrefabItem, null);
 
 			HideToolTip();
 		}
