@@ -13,6 +13,8 @@ namespace Game.Lobby
     using Share.Packet.CtoS;
     using Manager = Game.Table.Manager;
     using Mail = Game.User.Mail;
+    using TORROVEL;
+    using E_ERROR_CODE = Share.E_ErrorCode;
     public class GUIMail_SelectRewardWindow : GameGUIIElement
     {
         public UIGrid EXT_SelectRewardItemGrid;

@@ -36,7 +36,6 @@ namespace Money { }
 namespace Meta { }
 namespace Global { }
 namespace GameMessage { }
-namespace Game.GameDefine { }
 namespace Game.User.Protocol { }
 namespace Game.Transcendence { }
 namespace Game.UI { }

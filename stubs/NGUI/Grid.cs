@@ -175,6 +175,12 @@ public class UIScrollView : MonoBehaviour
     public void DisableSpring() { currentMomentum = Vector3.zero; }
 }
 
+// Lets a widget drag its scroll view; a disabled one no longer does.
+public class UIDragScrollView : MonoBehaviour
+{
+    public UIScrollView scrollView;
+}
+
 public class UICenterOnChild : MonoBehaviour
 {
     public GameObject centeredObject { get; private set; }

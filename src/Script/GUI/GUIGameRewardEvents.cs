@@ -101,7 +101,7 @@ namespace Game.Battle
 			}
 			else
 			{
-				int num = Reward.FindNextStage(element);
+				int num = Game.Network.Process.Reward.FindNextStage(element);
 				if (num == 0)
 				{
 					num = stageIndex;

@@ -123,7 +123,7 @@ namespace Game.Lobby
         void OnInvenDraderexLock()
         {
             var msg = Network.Http.Instance.GetReceivePakcet<Share.Packet.StoC.InvenDraderexLock>("/Inven/DraderexLock");
-            if (msg == null || msg.ErrorCode != Share.E_ERR_CODE.ERR_NONE)
+            if (msg == null || msg.ErrorCode != Share.E_ErrorCode.SUCCESS)
                 return;
 
             Share.E_DraderexState state = msg.IsLock ? Share.E_DraderexState.Lock_ON : Share.E_DraderexState.Lock_OFF;
@@ -133,7 +133,7 @@ namespace Game.Lobby
         void OnInvenDraderexSell()
         {
             var msg = Network.Http.Instance.GetReceivePakcet<Share.Packet.StoC.InvenDraderexSell>("/Inven/DraderexSell");
-            if (msg == null || msg.ErrorCode != Share.E_ERR_CODE.ERR_NONE)
+            if (msg == null || msg.ErrorCode != Share.E_ErrorCode.SUCCESS)
                 return;
             LogicManager.Instance.PopGameLogic();
         }

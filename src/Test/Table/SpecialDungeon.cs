@@ -17,6 +17,7 @@ namespace Game.Table
 
         public int Index;
         public StageType Stage_type;
+        public int Week_type;       // 요일 던전이 열리는 요일 (DayOfWeek)
         public int StageID;
         public int ZoneIndex;
         public int StringIndex;
@@ -49,6 +50,7 @@ namespace Game.Table
             var result = new SpecialDungeon();
             result.Index = reader.GetInt(line, column++);
             result.Stage_type = (StageType)reader.GetInt(line, column++);
+            result.Week_type = reader.GetInt(line, column++);
             result.StageID = reader.GetInt(line, column++);
             result.ZoneIndex = reader.GetInt(line, column++);
             result.StringIndex = reader.GetInt(line, column++);

@@ -39,6 +39,7 @@ namespace Game.Table
         public string FrontEffectPath = string.Empty;
         public string FrontEffectName = string.Empty;
         public string Weather = string.Empty;
+        public E_StageEntryType EntryType;
 
         /// <summary>난이도 이름의 문자열 번호 (보통, 어려움, ... 이 100번부터 차례로).</summary>
         public int GetDifficultStringIndex()
@@ -93,6 +94,7 @@ namespace Game.Table
             result.FrontEffectPath = reader.GetString(line, column++);
             result.FrontEffectName = reader.GetString(line, column++);
             result.Weather = reader.GetString(line, column++);
+            result.EntryType = (E_StageEntryType)reader.GetInt(line, column++);
             return result;
         }
     }

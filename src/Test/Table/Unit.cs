@@ -5,6 +5,12 @@ namespace Game.Table
     /// </summary>
     public class Unit : ITableItem
     {
+        public enum EEnemyType
+        {
+            MONSTER,
+            BOSS
+        }
+
         private const int SKILL_MAX = 2;
 
         public int Index;
@@ -41,6 +47,14 @@ namespace Game.Table
         public bool TeamsetAble;
         public string FaceName = string.Empty;
         public string UnitPath = string.Empty;
+        public EEnemyType EnemyType;
+
+        // 레벨마다 오르는 능력치
+        public int LevelPerHP { get { return GrowHP; } }
+        public int LevelPerAttack { get { return GrowAttack; } }
+        public int LevelPerDefense { get { return GrowDefense; } }
+        public int LevelPerTurnSpeed { get { return GrowTurnSpeed; } }
+        public int Cost;
 
         public int HP(int level) { return BaseHP + GrowHP * levelUp(level); }
         public int Attack(int level) { return BaseAttack + GrowAttack * levelUp(level); }
@@ -100,6 +114,8 @@ namespace Game.Table
             result.TeamsetAble = reader.GetBool(line, column++);
             result.FaceName = reader.GetString(line, column++);
             result.UnitPath = reader.GetString(line, column++);
+            result.EnemyType = (EEnemyType)reader.GetInt(line, column++);
+            result.Cost = reader.GetInt(line, column++);
             return result;
         }
     }

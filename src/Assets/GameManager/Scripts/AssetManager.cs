@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.IO;
+using System.Collections.Generic;
 
 namespace Game
 {
@@ -10,10 +11,31 @@ namespace Game
     {
         string m_patchURL = string.Empty;
         VersionHeader m_header = null;
+        Dictionary<string, AssetBundle> m_bundles = new Dictionary<string, AssetBundle>();
 
         public string PatchURL
         {
             get { return m_patchURL; }
+        }
+
+        /// <summary>
+        /// 받은 번들들 (파일 이름 -> 번들). Load 는 번들을 먼저 찾는다
+        /// </summary>
+        public Dictionary<string, AssetBundle> GetBundleTree()
+        {
+            return m_bundles;
+        }
+
+        public void ClearBundles()
+        {
+            foreach (AssetBundle bundle in m_bundles.Values)
+            {
+                if (bundle != null)
+                {
+                    bundle.Unload(true);
+                }
+            }
+            m_bundles.Clear();
         }
 
         public void SetPatchURL(string url)
@@ -49,6 +71,14 @@ namespace Game
             if (Path.HasExtension(resourcePath))
             {
                 resourcePath = resourcePath.Substring(0, resourcePath.Length - Path.GetExtension(resourcePath).Length);
+            }
+
+            foreach (AssetBundle bundle in m_bundles.Values)
+            {
+                if (bundle != null && bundle.Contains(resourcePath))
+                {
+                    return bundle.LoadAsset<T>(resourcePath);
+                }
             }
 
             T asset = Resources.Load<T>(resourcePath);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Game
 {
@@ -7,8 +8,34 @@ namespace Game
     /// </summary>
     public class VersionHeader
     {
+        /// <summary>
+        /// 패치 파일(번들) 하나
+        /// </summary>
+        public class Entity
+        {
+            public string name;
+            public int version;
+            public uint CRCCode;
+            public long fileSize;
+        }
+
+        List<Entity> m_list = new List<Entity>();
+
         public string VersionName { get; set; }
         public string OldVersionName { get; set; }
+
+        public List<Entity> GetList()
+        {
+            return m_list;
+        }
+
+        /// <summary>
+        /// 작은 파일부터 받도록 정렬
+        /// </summary>
+        public void SortLowFileSize()
+        {
+            m_list.Sort((a, b) => a.fileSize.CompareTo(b.fileSize));
+        }
 
         public string GetOldVersionName()
         {

@@ -10,6 +10,10 @@ using Game.User;
 using Game.Battle;
 using static Share.Const_Tutorial;
 using Share.Packet;
+using CtoS = Share.Packet.CtoS;
+using Inventory = Game.User.Inventory;
+using Manager = Game.Table.Manager;
+using Const_Int = Share.Const_IntegerValue.E_Type;
 using Game.GUI;
 
 namespace Game
@@ -175,7 +179,7 @@ namespace Game
                         Inventory draderexInventory = IManager<UserManager>.Instance.Get<Inventory>();
                         DraderexItem item = draderexInventory.GetItem(Share.E_Type.DRADEREX, index) as DraderexItem;
 
-                        if (item != null && item.Index() == GameInt.GetInt((int)Const_Int.TUTORIAL_LEVELUP_DRADEREX_ID))
+                        if (item != null && item.Index() == GameInt.GetInt((int)Const_Int.TUTORIAL_LEVELUP_DRADEREX_INDEX))
                         {
                             //드래그 스크롤 이후 인덱스 변경됐을수 있기떄문에 체크
                             GameUtil.CheckTutorialScrollDrag(AddObj);

@@ -43,7 +43,7 @@ namespace Game.Lobby
                 EXT_FavorLevel.gameObject.SetActive(true);
 
                 Game.User.Inventory inventory = IManager<UserManager>.Instance.Get<Game.User.Inventory>();
-                DraderexItem draderex = inventory.GetItem(E_Type.DRADEREX, inventory.GetCurrentDraderexID()) as DraderexItem;
+                DraderexItem draderex = inventory.GetItem(Share.E_Type.DRADEREX, inventory.GetCurrentDraderexID()) as DraderexItem;
 
                 SetLoveHall();
         }

@@ -44,7 +44,7 @@ namespace Game.Battle
                 return HitEffect(actor, path, name, targetData.targets.ElementAt(0) + offset, hitCallback, endCallback);
             }
 
-            if(playType == E_EffectPlayType.ONE)
+            if(playType == E_EffectPlayType.SINGLE)
             {
                 return HitEffect(actor, path, name, targetData.movePosition + offset, hitCallback, endCallback);
             }

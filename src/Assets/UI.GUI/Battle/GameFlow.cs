@@ -5,6 +5,7 @@ namespace Game.Battle
 {
     using Table;
     using GUI;
+    using Manager = Game.Table.Manager;
 
     public class GameFlow : GameLogicIElement
     {

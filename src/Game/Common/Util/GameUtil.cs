@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// 공용 유틸리티
 /// </summary>
-public static class GameUtil
+public static partial class GameUtil
 {
 	/// <summary>
 	/// 객체를 json 문자열로 (패킷 전송용)
@@ -39,5 +39,25 @@ public static class GameUtil
 		{
 			SetGameObjectLayer(trans.GetChild(i).gameObject, layer);
 		}
+	}
+
+	/// <summary>
+	/// 드라덱스 속성의 이름 (무속성, 백신, 데이터, 바이러스)
+	/// </summary>
+	public static string GetPropertyName(Game.E_UnitProperty property)
+	{
+		switch (property)
+		{
+			case Game.E_UnitProperty.NONE:
+				return Game.GameText.GetText(237);
+			case Game.E_UnitProperty.VACCINE:
+				return Game.GameText.GetText(238);
+			case Game.E_UnitProperty.VIRUS:
+				return Game.GameText.GetText(240);
+			case Game.E_UnitProperty.DATA:
+				return Game.GameText.GetText(239);
+		}
+
+		return string.Empty;
 	}
 }

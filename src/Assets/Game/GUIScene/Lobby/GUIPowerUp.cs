@@ -196,7 +196,7 @@ namespace Game.Lobby
             EXT_Button.isEnabled = false;
 
             DraderexItem d = item as DraderexItem;
-            EXT_Money.text = (GameInt.GetInt((int)IntIndex.POINT_POWERUP) * (d.PowerUp + 1)).ToString();
+            EXT_Money.text = (GameInt.GetInt((int)Const_IntegerValue.E_Type.POWERUP_UNIT_PRICE) * (d.PowerUp + 1)).ToString();
 
             IsPowerUpDirect = false;
             EXT_UIRoot.SetActive(true);

@@ -11,6 +11,7 @@ using Boomlagoon.JSON;
 using Share;
 using Game;
 using Game.Table;
+using SceneUtility = Game.SceneUtility;
 
 public class TestBundleLoad : MonoBehaviour  {
 

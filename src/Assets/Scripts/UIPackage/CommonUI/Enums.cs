@@ -167,7 +167,8 @@ namespace Game
 	{
 		WAIT,
 		ENTER,
-		TUTORIAL
+		TUTORIAL,
+		NORMAL = WAIT
 	}
 	public enum E_StagePointType
 	{

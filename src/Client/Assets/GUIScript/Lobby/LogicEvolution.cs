@@ -185,7 +185,7 @@ namespace Game.Lobby
 
 		bool IsMeterial(DraderexItem draderexItem)
 		{
-			EvolutionMaterial materialInfo = Manager.Get<EvolutionMaterial>((int)(draderexItem.Data.EvGrade));
+			Table.EvolutionMaterial materialInfo = Manager.Get<Table.EvolutionMaterial>((int)(draderexItem.Data.EvGrade));
 			if (materialInfo.MaterialIndex != draderexItem.Index())
 				return false;
 

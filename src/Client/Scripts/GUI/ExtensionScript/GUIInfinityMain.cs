@@ -75,7 +75,7 @@ namespace Game.Lobby
 
         public void ClickTeamSetting()
         {
-            LogicDigiVice.PushDigiVice(Share.Const_Team.eTeamUseType.TS_INFINITY);
+            LogicDigiVice.PushDigiVice(eTeamUseType.TS_INFINITY);
         }
 
         public void ClickGotoExchageMarket()

@@ -44,7 +44,7 @@ namespace Game.Lobby
                     if (string.IsNullOrEmpty(artifactInfo_table.IconRes))
                         iconSpr[i].sprite2D = null;
                     else
-                        iconSpr[i].sprite2D = IconResource.CreateIconSprite(artifactInfo_table.IconRes);
+                        iconSpr[i].sprite2D = Game.SceneUtility.IconResource.CreateIconSprite(artifactInfo_table.IconRes);
                 }
             }
         }

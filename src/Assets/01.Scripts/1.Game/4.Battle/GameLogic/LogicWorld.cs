@@ -1,6 +1,7 @@
 using Game.Directing;
 using Game.Relation;
 using Share;
+using UnitData = Game.Table.Unit;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -411,7 +412,7 @@ namespace Game.Battle
                 ui_gamePanel.SetWave(m_current.WaveIndex + 1);
             });
 
-            fade.FadeOut();
+            fade.FadeOut(null);
             fade.FadeIn(nextStep);
         }
         

@@ -50,7 +50,7 @@ namespace Game.Battle
         }
 
 
-        public void SetInformation(Spell spellData)
+        public void SetInformation(Table.Spell spellData)
         {
             GUISpellButton button = this.m_spellButton[spellData.SpellType];
             button.EXT_LevelText.text = this.getLevelText(spellData.SpellLevel);
@@ -81,7 +81,7 @@ namespace Game.Battle
             }
         }
 
-        public void SetSelectSpell(Spell spellData, bool isUse)
+        public void SetSelectSpell(Table.Spell spellData, bool isUse)
         {
             this.EXT_SelectSpell.EXT_LevelText.text = this.getLevelText(spellData.SpellLevel);
             this.EXT_NeedMoneyLabel.text = spellData.SpellCost.ToString();

@@ -3,6 +3,7 @@ namespace Game.Battle
     using Game.GUI;
     using Game.SceneUtility;
     using Game.Table;
+    using Manager = Game.Table.Manager;
     using System;
     using Action = System.Action;
     using System.Runtime.CompilerServices;
@@ -19,7 +20,7 @@ namespace Game.Battle
         public void Begin(E_ActorType actorType, int dialogueIndex, Action endProc)
         {
             base.gameObject.SetActive(true);
-            if (actorType == E_ActorType.PLAYER)
+            if (actorType == E_ActorType.FRIENDLY)
             {
                 this.EXT_Roots[0].SetActive(true);
                 this.EXT_Roots[1].SetActive(false);
@@ -32,7 +33,7 @@ namespace Game.Battle
 
             Typewriter writterEffect = this.EXT_TypeWirterEffect[(int) actorType];
             writterEffect.AllEndEffectCallBack = new Action(this.EndTypeWirter);
-            SceneDialogue dataByTableKey = Manager.Get<SceneDialogue>(dialogueIndex); 
+            Game.Table.SceneDialogue dataByTableKey = Manager.Get<Game.Table.SceneDialogue>(dialogueIndex); 
             base.gameObject.transform.localPosition = Vector3.zero;
             base.gameObject.transform.localScale = Vector3.one;
             this.m_endProc = endProc;

@@ -21,7 +21,7 @@ namespace Game.Lobby
             UIPool.Pooling(VEHICLEITEMLIST_POOL,
                             EXT_VehicleListItemPrefab,
                             onSettingVehicleItem,
-                            isEnable: true);
+                            autoActivate: true);
 
             Hide();
 

@@ -7,6 +7,7 @@ using Share.Packet.CtoS;
 using Game.Network;
 using Game.User;
 using BatchInfo = Game.User.BatchInfo;
+using LeaderSkill = Game.Table.LeaderSkill;
 
 namespace Game.Lobby
 {
@@ -937,7 +938,7 @@ namespace Game.Lobby
 				if (draderex == null) continue;
 				Table.Unit unit = Table.Manager.Get<Table.Unit>(new int[] { draderex.Data.Index });
 				if (unit == null) continue;
-				if (draderex.Data.EvGrade < E_EvGrade.ASC_2_STEP) return -1; //2차승단 체크
+				if (draderex.Data.EvGrade < E_DraderexGrade.MATURE) return -1; //2차승단 체크
 				if (draderex.Level < unit.MaxLevel) return -2; //최대 레벨 체크
 				int curningAccum = info.GetInfinityAccDamageRatio(draderex.ID);
 				if (curningAccum >= Share.Const_IntegerValue.INFINITY_HP_SAVE_RATIO)

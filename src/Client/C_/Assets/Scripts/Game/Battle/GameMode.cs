@@ -118,7 +118,7 @@ namespace Game.Battle
 				return;
 			}
 			
-			Game.GUI.SceneDialogue logic = IManager<LogicManager>.Instance.Get<Game.GUI.SceneDialogue>();
+			Game.Battle.SceneDialogue logic = IManager<LogicManager>.Instance.Get<Game.Battle.SceneDialogue>();
 			logic.Show();
 
 			//队长昵称

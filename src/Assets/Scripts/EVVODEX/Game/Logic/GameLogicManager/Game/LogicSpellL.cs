@@ -22,9 +22,9 @@ namespace Game.Lobby
 
 			var spellGui = GetGUIElement<GUISpellL>(-1, string.Empty);
 
-			for (var spellType = TORROVEL.EnumIterator<E_SpellType>.First(E_SpellType.CATEGORY_NAT_STD);
+			for (var spellType = EnumIterator<E_SpellType>.First();
 				 spellType != E_SpellType.NONE;
-				 spellType = TORROVEL.EnumIterator<E_SpellType>.Next())
+				 spellType = EnumIterator<E_SpellType>.Next())
 			{
 				var spellData = player.GetSpell(spellType);
 

@@ -74,7 +74,7 @@ namespace Game.Battle
 			if( remainMin == 0 && remainSec == 0 )
 				EndBattleTime();
 
-			Game.GUI.GUIGamePanel _gp = IManager<GUIManager>.Instance.GetGUIElement<Game.GUI.GUIGamePanel>();
+			Game.Battle.GUIGamePanel _gp = IManager<GUIManager>.Instance.GetGUIElement<Game.Battle.GUIGamePanel>();
 			_gp.UpdateBattleTimeLimit( remainMin, remainSec );
 		}
 

@@ -106,6 +106,14 @@ namespace Game
             uiReward.SetButtonEnable(isWin);
         }
 
+        // 무한의 탑: 서버가 결과(점수, 골드, 체력)를 확정하면 결과 화면의 버튼을 연다
+        public void UpdateGameResult(Share.Packet.StoC.InfinityTowerEnd packet)
+        {
+            GUIGameReward uiReward = IManager<GUIManager>.Instance.GetGUIElement<GUIGameReward>();
+            uiReward.SetNoneClickBox(false);
+            uiReward.SetButtonEnable(m_result == eResultType.BATTLE_WIN);
+        }
+
         public override void OnLeave()
         {
             base.OnLeave();

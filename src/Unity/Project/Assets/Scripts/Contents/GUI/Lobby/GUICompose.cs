@@ -156,7 +156,7 @@ namespace Game.Lobby
                 return;
             }
 
-            UnitLevel info = Table.Manager.Get<UnitLevel>(draderexItem.Data.LevelGroup, draderexItem.Level);
+            Table.UnitLevel info = Table.Manager.Get<Table.UnitLevel>(draderexItem.Data.LevelGroup, draderexItem.Level);
             if (info == null)
             {
                 return;

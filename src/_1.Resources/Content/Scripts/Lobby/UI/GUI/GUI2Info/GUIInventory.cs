@@ -459,7 +459,7 @@ namespace Game.Lobby
                     return false;
                 }
 
-                if (unitItem.EvGrade < 4)
+                if ((int)unitItem.EvGrade < 4)
                 {
                     return false;
                 }

@@ -63,7 +63,7 @@ namespace Game.Battle
                 float y = UnityEngine.Random.Range(-10, -20);
 
                 end = start + new Vector3(sign * range, y);
-                ObjectCurveMove oc = new ObjectCurveMove(obj, endTime, height, start, end);
+                ObjectCurveMove oc = new ObjectCurveMove(obj, endTime, height, start, end, null);
                 sortDrecting.Add(oc);
 
                 m_objects.Add(obj);

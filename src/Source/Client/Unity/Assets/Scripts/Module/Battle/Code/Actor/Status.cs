@@ -11,6 +11,13 @@ namespace Game.Battle
 
         public float DifficultMulti = 1.0f;
 
+        // PVP 상점 버프(%)의 합과 PVP 체력 배수(0 이면 배수 없음)
+        public int SumPvPBuffAtk = 0;
+        public int SumPvPBuffDef = 0;
+        public int SumPvPBuffHP = 0;
+        public int SumPvPBuffSpd = 0;
+        public float PvPMulHPValue = 0.0f;
+
         public float Attack { get; private set; }
         public float Defense { get; private set; }
         public float Critical { get; private set; }
@@ -113,7 +120,14 @@ namespace Game.Battle
                 if (down != null) spdMul -= down.Value;
             }
 
+            hpMul += SumPvPBuffHP;
+            atkMul += SumPvPBuffAtk;
+            defMul += SumPvPBuffDef;
+            spdMul += SumPvPBuffSpd;
+
             m_hpMax = Mathf.Max(1.0f, ((unit.HP + hpAdd) * (100 + hpMul) / 100) * DifficultMulti);
+            if (PvPMulHPValue > 0.0f)
+                m_hpMax *= PvPMulHPValue;
             Attack = Mathf.Max(0.0f, ((unit.Attack + atkAdd) * (100 + atkMul) / 100) * DifficultMulti);
             Defense = Mathf.Max(0.0f, ((unit.Defense + defAdd) * (100 + defMul) / 100) * DifficultMulti);
             Critical = unit.Critical + criAdd;
