@@ -257,8 +257,9 @@ namespace UnityEngine
             MethodInfo[] methods = Find(target.GetType(), name);
             if (methods.Length == 0) return false;
             MethodInfo m = methods.FirstOrDefault(x => x.GetParameters().Length == 1 && value != null && x.GetParameters()[0].ParameterType.IsInstanceOfType(value))
-                ?? methods.FirstOrDefault(x => x.GetParameters().Length == (value == null ? 0 : 1))
-                ?? methods[0];
+                ?? methods.FirstOrDefault(x => x.GetParameters().Length == 1 && value == null && !x.GetParameters()[0].ParameterType.IsValueType)
+                ?? methods.FirstOrDefault(x => x.GetParameters().Length == 0);
+            if (m == null) return false;
             object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
             object result;
             try { result = m.Invoke(target, args); }
