@@ -42,6 +42,7 @@ public class EventDelegate
     public Parameter[] parameters { get; set; }
 
     public EventDelegate() { }
+    internal object MemberwiseCopy() { return MemberwiseClone(); }
     public EventDelegate(Callback call) { Set(call); }
     public EventDelegate(MonoBehaviour target, string methodName) { Set(target, methodName); }
 

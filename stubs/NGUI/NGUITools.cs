@@ -37,7 +37,9 @@ public static class NGUITools
     // A copy of an event list for a copied component, so the copy and the original don't share one list.
     internal static List<EventDelegate> CopyList(List<EventDelegate> list)
     {
-        return list == null ? new List<EventDelegate>() : new List<EventDelegate>(list);
+        var copy = new List<EventDelegate>();
+        if (list != null) foreach (EventDelegate d in list) copy.Add((EventDelegate)d.MemberwiseCopy());
+        return copy;
     }
 }
 

@@ -69,6 +69,15 @@ namespace UnityEngine
             SceneLoaded?.Invoke(name);
         }
 
+        /// <summary>A scene object built as a prefab is (DESIGN's prefab lines), its fields set before its scripts wake.</summary>
+        public static GameObject BuildObject(string name, params string[] lines)
+        {
+            GameObject template = Resources.BuildPrefab(name, lines);
+            GameObject made = (GameObject)Object.Instantiate(template);
+            template.DestroyTree();
+            return made;
+        }
+
         /// <summary>Forgets every object and timer (for a fresh start).</summary>
         public static void Reset()
         {

@@ -227,7 +227,22 @@ namespace UnityEngine
                         foreach (object e in list) nl.Add(e != null && map.TryGetValue(e, out object ne) ? ne : e);
                         f.SetValue(c, nl);
                     }
+                    else if (v is IList handlers && v.GetType().IsGenericType && !v.GetType().GetGenericArguments()[0].IsValueType)
+                        foreach (object e in handlers) if (e != null) RemapHandler(e, map);
                 }
+        }
+
+        // A handler in a copied component's list (NGUI's EventDelegate): its target inside the copied tree becomes the copy.
+        static void RemapHandler(object handler, Dictionary<object, object> map)
+        {
+            foreach (FieldInfo f in handler.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                object v = f.GetValue(handler);
+                if (v is Delegate d && d.Target != null && map.TryGetValue(d.Target, out object nt))
+                    f.SetValue(handler, Delegate.CreateDelegate(d.GetType(), nt, d.Method));
+                else if (v is Object && map.TryGetValue(v, out object nv))
+                    f.SetValue(handler, nv);
+            }
         }
     }
 

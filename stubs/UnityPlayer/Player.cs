@@ -27,6 +27,14 @@ namespace UnityPlayer
             ["MapEditor"] = "GameTool.MapEditor.MapEditor",
         };
 
+        /// <summary>The other objects that a scene holds, by name, with their script (the game finds them by name).</summary>
+        public static readonly Dictionary<string, string[]> SceneObjects = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase)
+        {
+            ["Lobby"] = new[] { "EvolutionUnit: RenderEvolution", "HatchAnimation: RenderHatch", "DraderexDetailUnit: RenderDraderexDetailUnit",
+                "RenderFavorUnit: RenderFavor", "RenderCompose: RenderCompose", "RenderStageMap: RenderStageMap", "RenderCollectionUnit: RenderCollection" },
+            ["Puzzle"] = new[] { "RenderActors: RenderActors", "RenderMap: RenderMap", "RenderProjectile: RenderProjectile", "RenderStageState: RenderStageState" },
+        };
+
         /// <summary>The game server's address (e.g. http://127.0.0.1:8080), set on every live Game.Network.Http; null leaves it.</summary>
         public string Server { get; set; }
         /// <summary>The network key and IV (base64), named by the Title scene's "pk32" and "pki16" tagged objects; null: no such object.</summary>
@@ -69,7 +77,7 @@ namespace UnityPlayer
         /// <summary>Builds a scene's root object: a GameObject named after the scene holding its root script.</summary>
         public GameObject BuildScene(string scene)
         {
-            var root = new GameObject(scene);
+            GameObject root = null;
             try
             {
                 if (string.Equals(scene, "Title", StringComparison.OrdinalIgnoreCase))
@@ -78,16 +86,25 @@ namespace UnityPlayer
                     if (Key32 != null) new GameObject(Key32) { tag = "pk32" };
                     if (IV16 != null) new GameObject(IV16) { tag = "pki16" };
                 }
+                // As in a loaded scene, every object exists, its fields set, before the scripts' Awake.
+                if (SceneObjects.TryGetValue(scene, out string[] objects))
+                    foreach (string o in objects)
+                    {
+                        string[] parts = o.Split(':');
+                        Type t = FindType(parts[1].Trim());
+                        if (t == null) Debug.LogError("UnityPlayer: scene " + scene + ": no script " + parts[1].Trim() + " in the game");
+                        else Engine.BuildObject(parts[0], t.FullName);
+                    }
                 string script = SceneScripts.TryGetValue(scene, out string s) ? s : scene;
                 Type type = FindType(script);
                 if (type == null || !typeof(Component).IsAssignableFrom(type))
                     Debug.LogError("UnityPlayer: scene " + scene + ": no root script " + script + " in the game");
                 else
-                    root.AddComponent(type);
+                    root = Engine.BuildObject(scene, type.FullName);
             }
             catch (Exception e) { Report(e); }
             PointHttp();
-            return root;
+            return root ?? new GameObject(scene);
         }
 
         /// <summary>Points every live Game.Network.Http at the Server setting.</summary>
