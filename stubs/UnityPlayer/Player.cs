@@ -31,8 +31,17 @@ namespace UnityPlayer
         public static readonly Dictionary<string, string[]> SceneObjects = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase)
         {
             ["Lobby"] = new[] { "EvolutionUnit: RenderEvolution", "HatchAnimation: RenderHatch", "DraderexDetailUnit: RenderDraderexDetailUnit",
-                "RenderFavorUnit: RenderFavor", "RenderCompose: RenderCompose", "RenderStageMap: RenderStageMap", "RenderCollectionUnit: RenderCollection" },
-            ["Puzzle"] = new[] { "RenderActors: RenderActors", "RenderMap: RenderMap", "RenderProjectile: RenderProjectile", "RenderStageState: RenderStageState" },
+                "RenderFavorUnit: RenderFavor", "RenderCompose: RenderCompose", "RenderStageMap: RenderStageMap", "RenderCollectionUnit: RenderCollection",
+                "900_InventoryContents: GUIInventoryContents", "4000_Inventory: GUIInventory", "1100_TeamSetting: GUITeamSetting",
+                "7000_EvolutionAnimation: GUIEvolutionAnimation", "2900_Achievement: GUIAchievement", "10501_Jalrivia: GUIJalriviaLogin",
+                "10500_Option: GUIGameOption", "10501_coupon: GUICoupon", "1000000_TutorialStencilBox: Game.Battle.GUITutorialStencilBox",
+                "7500_GooglePlayOption: GUIGooglePlayBoard", "7000_HatchAnimation: GUIEggHatchAnimation" },
+            ["Puzzle"] = new[] { "RenderActors: RenderActors", "RenderMap: RenderMap", "RenderProjectile: RenderProjectile", "RenderStageState: RenderStageState",
+                "9900_GameRewardResult: GUIGameReward", "9000_BlackScreen: GUIBlackScreen", "950_ActorStatus: GUIActorStatus",
+                "5000_DamageNumbers: GUIDamageNumbers", "1000_GamePanel: GUIGamePanel", "9999_Loading: GUILoading", "9999_PVPLoading: GUIPVPLoading",
+                "9900_GamePVPRewardResult: GUIGamePVPReward", "8700_UnitSkillPanel: GUIUnitSkillContainer", "1000000_TutorialStencilBox: GUITutorialStencilBox" },
+            ["Tutorial"] = new[] { "10001_SceneDialogue: GUISceneDialogue", "9000_BlackScreen: GUIBlackScreen",
+                "ParticleEmitterManager: ParticleEmitterManager", "GameCamera: GameCamera" },
         };
 
         /// <summary>The game server's address (e.g. http://127.0.0.1:8080), set on every live Game.Network.Http; null leaves it.</summary>
@@ -93,7 +102,12 @@ namespace UnityPlayer
                         string[] parts = o.Split(':');
                         Type t = FindType(parts[1].Trim());
                         if (t == null) Debug.LogError("UnityPlayer: scene " + scene + ": no script " + parts[1].Trim() + " in the game");
-                        else Engine.BuildObject(parts[0], t.FullName);
+                        else
+                        {
+                            // A GUI placed in the scene is an instance of that GUI's prefab, where there is one.
+                            string prefab = System.IO.Path.Combine(Resources.Root, "GUI/Prefabs/" + t.Name + ".prefab");
+                            Engine.BuildObject(parts[0], System.IO.File.Exists(prefab) ? System.IO.File.ReadAllLines(prefab) : new[] { t.FullName });
+                        }
                     }
                 string script = SceneScripts.TryGetValue(scene, out string s) ? s : scene;
                 Type type = FindType(script);

@@ -42,6 +42,7 @@ namespace Game.Network
 			}
 
 			var team = IManager<UserManager>.Instance.Get<Game.User.Team>();
+			team.CreateTeamInformation(eTeamUseType.TS_COMMON);
 			foreach (Share.Packet.TeamInfo info in packet.ListTeam)
 			{
 				team.SetBatch(eTeamUseType.TS_COMMON, info.TeamIndex, info.BatchIndex);

@@ -15,6 +15,15 @@ namespace Game.Network
 		public override void OnRegist(Http manager)
 		{
 			manager.AddReceive(UrlCollection.MailList, new Action<StoC.MailList>(OnMailList));
+			manager.AddReceive(UrlCollection.MailReceive, new Action<StoC.MailReceive>(OnMailReceive));
+		}
+
+		public void OnMailReceive(StoC.MailReceive packet)
+		{
+			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
+			{
+				RecvErrorProcess.ErrorDialog(packet.ErrorCode);
+			}
 		}
 
 		public void OnMailList(StoC.MailList packet)

@@ -14,10 +14,10 @@ namespace Game.Network
 		public override void OnRegist(Http manager)
 		{
 			manager.AddReceive(UrlCollection.PurchaseGacha, new Action<ServerError>(OnResult));
-			manager.AddReceive(UrlCollection.ChangeEventReward, new Action<ServerError>(OnResult));
+			manager.AddReceive(UrlCollection.ChangeEventReward, new Action<Share.Packet.StoC.ChangeEventReward>(OnResult));
 		}
 
-		public void OnResult(ServerError packet)
+		public void OnResult(IStoCPacket packet)
 		{
 			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
 			{

@@ -13,13 +13,13 @@ namespace Game.Network
 	{
 		public override void OnRegist(Http manager)
 		{
-			manager.AddReceive(UrlCollection.TeamSettingDraderex, new Action<ServerError>(OnResult));
-			manager.AddReceive(UrlCollection.TeamUseSelect, new Action<ServerError>(OnResult));
+			manager.AddReceive(UrlCollection.TeamSettingDraderex, new Action<Share.Packet.StoC.TeamSettingDraderex>(OnResult));
+			manager.AddReceive(UrlCollection.TeamUseSelect, new Action<Share.Packet.StoC.TeamUseSelect>(OnResult));
 			manager.AddReceive(UrlCollection.TeamChangeHelper, new Action<ServerError>(OnResult));
 			manager.AddReceive(UrlCollection.TeamInformation, new Action<ServerError>(OnResult));
 		}
 
-		public void OnResult(ServerError packet)
+		public void OnResult(IStoCPacket packet)
 		{
 			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
 			{

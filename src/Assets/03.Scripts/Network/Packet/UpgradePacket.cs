@@ -14,13 +14,13 @@ namespace Game.Network
 		public override void OnRegist(Http manager)
 		{
 			manager.AddReceive(UrlCollection.DraderexLevelUp, new Action<ServerError>(OnResult));
-			manager.AddReceive(UrlCollection.DraderexPowerUp, new Action<ServerError>(OnResult));
-			manager.AddReceive(UrlCollection.DraderexSkillUp, new Action<ServerError>(OnResult));
-			manager.AddReceive(UrlCollection.DraderexSkillReset, new Action<ServerError>(OnResult));
-			manager.AddReceive(UrlCollection.LovePointUp, new Action<ServerError>(OnResult));
+			manager.AddReceive(UrlCollection.DraderexPowerUp, new Action<Share.Packet.StoC.DraderexPowerUp>(OnResult));
+			manager.AddReceive(UrlCollection.DraderexSkillUp, new Action<Share.Packet.StoC.DraderexSkillUp>(OnResult));
+			manager.AddReceive(UrlCollection.DraderexSkillReset, new Action<Share.Packet.StoC.DraderexSkillReset>(OnResult));
+			manager.AddReceive(UrlCollection.LovePointUp, new Action<Share.Packet.StoC.LovePointUp>(OnResult));
 		}
 
-		public void OnResult(ServerError packet)
+		public void OnResult(IStoCPacket packet)
 		{
 			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
 			{
