@@ -10,7 +10,6 @@ public enum LogicState
     Notice,
     LNotice,
     EventPopup,
-    Login,
     LoginSelect,
     JalriviaLogin,
     Agreement,
@@ -19,6 +18,7 @@ public enum LogicState
 
     // 로비
     MainLobby,
+    Login = MainLobby,      // 로그인 뒤 첫 화면 (정보창이 이 이름으로 부른다)
     RollingNoticePopup,
     GameOption,
     PlayOption,
