@@ -79,8 +79,27 @@ namespace UnityPlayer
             Engine.SceneBuilder = BuildScene;
             // As the editor's development build does: the tables are read from their text files (Resources/Data/Table/*.csv).
             FindType("Game.InitDefine")?.GetField("IsDev")?.SetValue(null, true);
+            // A start is a fresh launch, as a new process of the game would be: after an earlier start in this process,
+            // the game's statics go back to their first values (fields cleared, static constructors run again).
+            if (launched) ResetGameStatics();
+            launched = true;
             Application.LoadLevel(scene);
             RunUntilIdle();
+        }
+
+        static bool launched;
+
+        static void ResetGameStatics()
+        {
+            Type initializer = FindType("Game.Initializer");
+            if (initializer == null) return;
+            foreach (Type t in initializer.Assembly.GetTypes())
+            {
+                if (t.ContainsGenericParameters || t.IsEnum || t.IsInterface) continue;
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+                t.TypeInitializer?.Invoke(null, null);
+            }
         }
 
         /// <summary>Builds a scene's root object: a GameObject named after the scene holding its root script.</summary>
@@ -252,10 +271,23 @@ namespace UnityPlayer
         public static GameObject FindObject(string name)
         {
             if (string.IsNullOrEmpty(name)) return null;
+            // "NAME#N": the N-th (from 0) active object of that name or path end, where a list holds several of one name.
+            int hash = name.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out int nth))
+                return InScreenOrder(ActiveObjects().Where(g => g.transform.parent == null)).Where(g => ("/" + Path(g)).EndsWith("/" + name.Substring(0, hash).Trim('/'), StringComparison.Ordinal)).ElementAtOrDefault(nth);
             GameObject go = GameObject.Find(name);
             if (go != null || !name.Contains("/")) return go;
             string tail = "/" + name.Trim('/');
             return ActiveObjects().FirstOrDefault(g => Path(g).EndsWith(tail, StringComparison.Ordinal));
+        }
+
+        static IEnumerable<GameObject> InScreenOrder(IEnumerable<GameObject> objects)
+        {
+            foreach (GameObject go in objects)
+            {
+                yield return go;
+                foreach (GameObject child in InScreenOrder(go.transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeInHierarchy))) yield return child;
+            }
         }
 
         static IEnumerable<GameObject> ActiveObjects() { return Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>(); }

@@ -14,6 +14,7 @@ namespace Share
 
 		E_Request_ConnectLock = 100,		// 서버 점검
 		E_Login_Session_Error = 101,		// 세션 불일치
+		E_Login_AccountExit = 102,			// 탈퇴 신청 중인 계정 (철회 사유 입력 창)
 
 		E_Inven_NoMoreExpandDraderexSlot = 300,
 

@@ -27,6 +27,7 @@ namespace TORROVEL
             m_onRequest = onRequest;
             m_onReturn = onReturn;
             m_autoActivate = autoActivate;
+            if (autoActivate && prefab != null) prefab.SetActive(false);   // 씬에 놓인 원본은 숨겨 둔다
         }
 
         public GameObject Request()

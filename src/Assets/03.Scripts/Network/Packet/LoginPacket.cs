@@ -126,6 +126,14 @@ namespace Game.Network
 		/// </summary>
 		public void OnLogin(StoC.Login packet)
 		{
+			if (packet.ErrorCode == E_ErrorCode.E_Login_AccountExit)
+			{
+				// 탈퇴 신청 중인 계정 : 철회 사유 창 (철회하면 OptionPacket 이 로그인을 이어간다)
+				IManager<GameLoginManager>.Instance.LoginUSNFail();
+				IManager<LogicManager>.Instance.PushGameLogic<LogicExitCancelReason>(true);
+				return;
+			}
+
 			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
 			{
 				IManager<GameLoginManager>.Instance.LoginUSNFail();

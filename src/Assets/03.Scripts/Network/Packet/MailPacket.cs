@@ -23,7 +23,16 @@ namespace Game.Network
 			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
 			{
 				RecvErrorProcess.ErrorDialog(packet.ErrorCode);
+				return;
 			}
+
+			// 받은 메일은 지우고, 그 보상을 유저 정보에 더한다 (모두 받기는 다음 메일로 넘어간다)
+			IManager<UserManager>.Instance.Get<Game.User.Mail>().RemoveMailData(packet.DeleteMailIndex);
+			if (IManager<LogicManager>.Instance.IsElement<Game.Lobby.LogicMail>() == false)
+				return;
+			var logicMail = IManager<LogicManager>.Instance.Get2<Game.Lobby.LogicMail>();
+			logicMail.SetReceiveMailInfo(packet.DeleteMailIndex, packet.MailType, packet.ItemIndex, packet.Value1, packet.Value2, packet.StaminaUpdateTime, packet.PvpStaminaUpdateTime);
+			logicMail.SetPreCurIndex(logicMail.GetAllCurIndex());
 		}
 
 		public void OnMailList(StoC.MailList packet)

@@ -13,7 +13,7 @@ namespace Game.Network
 	{
 		public override void OnRegist(Http manager)
 		{
-			manager.AddReceive(UrlCollection.PurchaseGacha, new Action<ServerError>(OnResult));
+			manager.AddReceive(UrlCollection.PurchaseGacha, new Action<Share.Packet.StoC.PurchaseGacha>(OnPurchaseGacha));
 			manager.AddReceive(UrlCollection.ChangeEventReward, new Action<Share.Packet.StoC.ChangeEventReward>(OnResult));
 		}
 
@@ -23,6 +23,20 @@ namespace Game.Network
 			{
 				RecvErrorProcess.ErrorDialog(packet.ErrorCode);
 			}
+		}
+
+		// 가챠 값을 치르고 얻은 드라덱스를 부화 연출로 보여준다
+		public void OnPurchaseGacha(Share.Packet.StoC.PurchaseGacha packet)
+		{
+			if (packet.ErrorCode != E_ErrorCode.SUCCESS || packet.DraderexIndexList.Count == 0)
+			{
+				OnResult(packet);
+				return;
+			}
+			IManager<LogicManager>.Instance.Get2<LogicMarket>().EndGacha(packet.GroupID);
+			var hatch = IManager<GUIManager>.Instance.GetGUIElement<Game.Lobby.GUIEggHatchAnimation>();
+			if (packet.DraderexIndexList.Count == 1) hatch.PlayOneHatchAnimation(packet.DraderexIndexList[0], false, "Market");
+			else hatch.PlayTenHatchAnimation(packet.DraderexIndexList);
 		}
 	}
 }

@@ -14,7 +14,7 @@ namespace Game.Network
 		public override void OnRegist(Http manager)
 		{
 			manager.AddReceive(UrlCollection.PurchaseCashShop, new Action<ServerError>(OnResult));
-			manager.AddReceive(UrlCollection.RequestPayload, new Action<ServerError>(OnResult));
+			manager.AddReceive(UrlCollection.RequestPayload, new Action<Share.Packet.StoC.RequestPayload>(OnRequestPayload));
 			manager.AddReceive(UrlCollection.PurchaseCheckOut, new Action<ServerError>(OnResult));
 			manager.AddReceive(UrlCollection.PurchaseNormalShop, new Action<ServerError>(OnResult));
 			manager.AddReceive(UrlCollection.PurchaseGetDailyReward, new Action<ServerError>(OnResult));
@@ -30,6 +30,18 @@ namespace Game.Network
 			{
 				RecvErrorProcess.ErrorDialog(packet.ErrorCode);
 			}
+		}
+
+		// 발급된 payload 로 결제를 이어간다
+		public void OnRequestPayload(Share.Packet.StoC.RequestPayload packet)
+		{
+			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
+			{
+				RecvErrorProcess.ErrorDialog(packet.ErrorCode);
+				IManager<LogicManager>.Instance.Get2<LogicMarket>().LockMarket(false);
+				return;
+			}
+			IManager<LogicManager>.Instance.Get2<LogicMarket>().RecvPayload(packet.Payload);
 		}
 	}
 }

@@ -95,6 +95,8 @@ namespace Game.Network
 			info.StaminaContainer.SetStamina(Const_Stamina.E_StaminaType.RAID_STAMINA, packet.RaidStaminaUpdateTime, packet.RaidStaminaCount, ref oldTime);
 			info.StaminaContainer.SetStamina(Const_Stamina.E_StaminaType.PVP_STAMINA, packet.PvPStaminaUpdateTime, packet.PvPStaminaCount, ref oldTime);
 			info.DailyDungeonClearCount = packet.PlayDailyDungeon;
+			info.CleaMaps();
+			foreach (var stage in packet.ListStage) info.AddMaps(stage.StageIndex, stage.isClearCondition1, stage.isClearCondition2);
 
 			info.UpdateInformation();
 		}

@@ -19,6 +19,17 @@ namespace Game.Lobby
             LogicDigiVice.PushDigiVice(eTeamUseType.TS_COMMON);
         }
 
+        public void OnMailBtn()
+        {
+            IManager<LogicManager>.Instance.PushGameLogic<LogicMail>(true);
+        }
+
+        // 친구 목록을 받으면 GUIInformation 이 친구 화면을 연다
+        public void OnFriendBtn()
+        {
+            SingleMonoBehaviour<Http>.Instance.Send(new FriendGetList(), true, null);
+        }
+
         public void OnQuestBtn()
         {
         }
