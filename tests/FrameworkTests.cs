@@ -14,15 +14,25 @@ namespace Tests
 {
     public class FrameworkTests
     {
+        static GameObject title;
+
+        /// <summary>The game started in this test process, once (as a process of the game starts once): the Title scene's
+        /// root object holding TitleFrame, as the start builds it. Tests that play the game run the player's own process.</summary>
+        internal static GameObject StartedGame()
+        {
+            if (title != null) return title;
+            Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "framework-tests-" + Guid.NewGuid() + ".json"));
+            PlayerPrefs.Reload();
+            InitDefine.IsDev = true;
+            title = new GameObject("Title");
+            title.AddComponent<Game.Logo.TitleFrame>();
+            return title;
+        }
+
         [Fact]
         public void TitleFrameRunsInitializerBeginWhichRegistersTheManagersAndTheUsersContents()
         {
-            Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "framework-tests-" + Guid.NewGuid() + ".json"));
-            InitDefine.IsDev = true;
-
-            // As the Title scene does: its root object holds TitleFrame (Awake -> OnAwake -> Initializer.Begin).
-            var root = new GameObject("Title");
-            root.AddComponent<Game.Logo.TitleFrame>();
+            GameObject root = StartedGame();
 
             Assert.True(Initializer.IsInitialized);
             Assert.False(SceneBase.IsInLobby);
@@ -94,6 +104,7 @@ namespace Tests
         public void LogicManagerPushesAndPopsLogicsByTheirKind()
         {
             bool inLobby = SceneBase.IsInLobby;
+            LogicManager gameLogic = IManager<LogicManager>.Instance;
             SceneBase.IsInLobby = false;
             try
             {
@@ -144,6 +155,7 @@ namespace Tests
             }
             finally
             {
+                gameLogic.SetInstance(gameLogic);
                 SceneBase.IsInLobby = inLobby;
             }
         }

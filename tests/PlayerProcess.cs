@@ -40,6 +40,26 @@ tap EXT_OKButton
 type EXT_Input Tamer
 ";
 
+        /// <summary>A player's session: each step replays the commands so far from a new start (a new process, a new player)
+        /// and gives the screen after them; the player reports no missing object.</summary>
+        public sealed class Session
+        {
+            readonly GameServerProcess server;
+            string script;
+            public string PrefsFile { get; private set; }
+
+            public Session(GameServerProcess server, string start = TitleToLobby) { this.server = server; script = start; }
+
+            public string Run(params string[] lines)
+            {
+                script += string.Join("\n", lines) + "\n";
+                PrefsFile = Path.Combine(Path.GetTempPath(), "player-" + Guid.NewGuid() + ".json");
+                string output = PlayerProcess.Run(server, script + "show", PrefsFile);
+                Assert.DoesNotContain("error:", output);
+                return output;
+            }
+        }
+
         static string PlayerDll()
         {
             var testDir = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));

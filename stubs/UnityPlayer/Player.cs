@@ -39,7 +39,8 @@ namespace UnityPlayer
             ["Puzzle"] = new[] { "RenderActors: RenderActors", "RenderMap: RenderMap", "RenderProjectile: RenderProjectile", "RenderStageState: RenderStageState",
                 "9900_GameRewardResult: GUIGameReward", "9000_BlackScreen: GUIBlackScreen", "950_ActorStatus: GUIActorStatus",
                 "5000_DamageNumbers: GUIDamageNumbers", "1000_GamePanel: GUIGamePanel", "9999_Loading: GUILoading", "9999_PVPLoading: GUIPVPLoading",
-                "9900_GamePVPRewardResult: GUIGamePVPReward", "8700_UnitSkillPanel: GUIUnitSkillContainer", "1000000_TutorialStencilBox: GUITutorialStencilBox" },
+                "9900_GamePVPRewardResult: GUIGamePVPReward", "8700_UnitSkillPanel: GUIUnitSkillContainer", "1000000_TutorialStencilBox: GUITutorialStencilBox",
+                "10001_SceneDialogue: GUISceneDialogue", "ParticleEmitterManager: ParticleEmitterManager", "ParticleManager: ParticleManager" },
             ["Tutorial"] = new[] { "10001_SceneDialogue: GUISceneDialogue", "9000_BlackScreen: GUIBlackScreen",
                 "ParticleEmitterManager: ParticleEmitterManager", "GameCamera: GameCamera" },
         };
@@ -79,8 +80,7 @@ namespace UnityPlayer
             Engine.SceneBuilder = BuildScene;
             // As the editor's development build does: the tables are read from their text files (Resources/Data/Table/*.csv).
             FindType("Game.InitDefine")?.GetField("IsDev")?.SetValue(null, true);
-            // A start is a fresh launch, as a new process of the game would be: after an earlier start in this process,
-            // the game's statics go back to their first values (fields cleared, static constructors run again).
+            // A start is a fresh launch, as a new process of the game would be (after an earlier start in this process).
             if (launched) ResetGameStatics();
             launched = true;
             Application.LoadLevel(scene);
@@ -89,16 +89,21 @@ namespace UnityPlayer
 
         static bool launched;
 
+        /// <summary>What a new process would start with: the game set up once more, its static tables and lists empty.</summary>
         static void ResetGameStatics()
         {
             Type initializer = FindType("Game.Initializer");
             if (initializer == null) return;
+            initializer.GetField("m_initialized", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, false);
+            // Prefabs load afresh too (a loaded prefab's objects may hold what an earlier start put in them).
+            (typeof(Resources).GetField("prefabs", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null) as System.Collections.IDictionary)?.Clear();
             foreach (Type t in initializer.Assembly.GetTypes())
             {
-                if (t.ContainsGenericParameters || t.IsEnum || t.IsInterface) continue;
+                if (t.ContainsGenericParameters) continue;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-                t.TypeInitializer?.Invoke(null, null);
+                    if (!f.IsLiteral && typeof(System.Collections.ICollection).IsAssignableFrom(f.FieldType) && !f.FieldType.IsArray)
+                        try { object c = f.GetValue(null); if (c != null) c.GetType().GetMethod("Clear", Type.EmptyTypes)?.Invoke(c, null); }
+                        catch (Exception) { }   // a type whose set-up fails on its own is left as it is
             }
         }
 
@@ -133,7 +138,11 @@ namespace UnityPlayer
                 if (type == null || !typeof(Component).IsAssignableFrom(type))
                     Debug.LogError("UnityPlayer: scene " + scene + ": no root script " + script + " in the game");
                 else
-                    root = Engine.BuildObject(scene, type.FullName);
+                {
+                    // The root too, from its script's prefab where there is one (the other components that the scene's root holds).
+                    string prefab = System.IO.Path.Combine(Resources.Root, "GUI/Prefabs/" + type.Name + ".prefab");
+                    root = Engine.BuildObject(scene, System.IO.File.Exists(prefab) ? System.IO.File.ReadAllLines(prefab) : new[] { type.FullName });
+                }
             }
             catch (Exception e) { Report(e); }
             PointHttp();

@@ -204,6 +204,7 @@ namespace Game
 			Loading  loading = IManager<LogicManager>.Instance.Get<Loading>();
 			switch(gameModeType)
 			{
+				case Share.Const_GameMode.E_GameMode.STAGE:
 				case Share.Const_GameMode.E_GameMode.PVE:
 			    {
 					IManager<Game.Relation.Manager>.Instance.IsPvPMode = false;

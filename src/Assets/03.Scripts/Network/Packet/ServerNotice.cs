@@ -22,7 +22,9 @@ namespace Game.Network
 			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
 			{
 				RecvErrorProcess.ErrorDialog(packet.ErrorCode);
+				return;
 			}
+			IManager<LogicManager>.Instance.Get2<LogicRollingNoticePopUp>().OnRecvNoticeMsg(packet);
 		}
 
 		public void OnServerNoticeIndex(StoC.ServerNoticeIndex packet)
@@ -30,7 +32,9 @@ namespace Game.Network
 			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
 			{
 				RecvErrorProcess.ErrorDialog(packet.ErrorCode);
+				return;
 			}
+			IManager<LogicManager>.Instance.Get2<LogicRollingNoticePopUp>().OnRecvNoticeMsgIndex(packet);
 		}
 	}
 }

@@ -30,6 +30,11 @@ namespace Game.Lobby
             SingleMonoBehaviour<Http>.Instance.Send(new FriendGetList(), true, null);
         }
 
+        public void OnOptionBtn()
+        {
+            IManager<LogicManager>.Instance.PushGameLogic<LogicGameOption>(true);
+        }
+
         public void OnQuestBtn()
         {
         }

@@ -87,9 +87,9 @@ namespace Game.Battle
             if (!isNormal)
                 damage = damage * CombatCalculate.GetSkillDamagedMul(actorPassive, targetPassive) / 100;
 
-            isCritical = Random.Range(0, 100) < CombatCalculate.GetCriticalRate(Parent, target, actorPassive);
+            isCritical = Random.Range(0, 10000) < CombatCalculate.GetCriticalRate(Parent, target, actorPassive);
             if (isCritical)
-                damage = damage * Mathf.Max(100, CombatCalculate.GetCriticalMul(Parent, target, actorPassive)) / 100;
+                damage = damage * Mathf.Max(10000, CombatCalculate.GetCriticalMul(Parent, target, actorPassive)) / 10000;   // 1/100 % (15000: 150%)
 
             if (damage < 1)
                 damage = 1;

@@ -1,0 +1,147 @@
+// The lobby's shops and social screens (issue 5) as a player sees them: the player's process runs the game
+// against the GameServer process, from the title to the main lobby and on into each screen; then the rules they rest on.
+using System;
+using System.IO;
+using Game;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class ShopSocialTests
+    {
+        static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
+        static string Answers => File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json"));
+
+        /// <summary>A new player in the main lobby against that server.</summary>
+        static PlayerProcess.Session InLobby(GameServerProcess server) { return new PlayerProcess.Session(server); }
+
+        static string Run(PlayerProcess.Session player, params string[] lines) { return player.Run(lines); }
+
+        /// <summary>The answers file with one URL's answer replaced.</summary>
+        static string AnswersWith(string url, string answer)
+        {
+            var all = Newtonsoft.Json.Linq.JObject.Parse(Answers);
+            all[url] = Newtonsoft.Json.Linq.JObject.Parse(answer);
+            return all.ToString();
+        }
+
+        [Fact]
+        public void TheMarketShowsItsTabsAndGoodsFromTheTables()
+        {
+            using var server = new GameServerProcess(Answers);
+            string screen = Run(InLobby(server), "tap ShopBtn");
+            Assert.Contains("GUIMarket", screen);
+            Assert.Contains("EXT_TabText0 \"Eggs\"", screen);
+            Assert.Contains("EXT_TabText1 \"Goods\"", screen);
+            Assert.Contains("EXT_TitleText \"Money egg\"", screen);
+            Assert.Contains("EXT_TitleText \"100 Carat\"", screen);
+            Assert.Contains("EXT_ProductText \"1000\"", screen);
+        }
+
+        [Fact]
+        public void BuyingWithMoneyAsksFirstAndSendsThePurchase()
+        {
+            using var server = new GameServerProcess(Answers);
+            var player = InLobby(server);
+            string screen = Run(player, "tap ShopBtn", "tap EXT_Tab1", "tap EXT_ProductGrid1/EXT_BaseProductPrefab");
+            Assert.Contains("EXT_Text \"Buy this product?\"", screen);
+            screen = Run(player, "tap EXT_OKButton");
+            Assert.DoesNotContain("MessageBox", screen);
+            Assert.Contains("GUIMarket", screen);
+        }
+
+        [Fact]
+        public void APurchaseThatTheServerRefusesShowsItsErrorText()
+        {
+            using var server = new GameServerProcess(AnswersWith("/Shop/PurchaseNormalShop", "{ \"ErrorCode\": 1, \"Version\": \"\" }"));
+            var player = InLobby(server);
+            string screen = Run(player, "tap ShopBtn", "tap EXT_Tab1", "tap EXT_ProductGrid1/EXT_BaseProductPrefab", "tap EXT_OKButton");
+            Assert.Contains("EXT_Text \"An error occurred.\"", screen);
+        }
+
+        [Fact]
+        public void ACashPurchaseEndsUnpaidAndUnlocksTheMarket()
+        {
+            using var server = new GameServerProcess(Answers);
+            var player = InLobby(server);
+            string screen = Run(player, "tap ShopBtn", "tap EXT_Tab2", "tap EXT_ProductGrid2/EXT_BaseProductPrefab", "tap EXT_OKButton");
+            // The payload came and billing answered "canceled": the market is back, its processing block hidden again.
+            Assert.Contains("GUIMarket", screen);
+            Assert.EndsWith("\nGUICashProcessBlock\n", screen);
+        }
+
+        [Fact]
+        public void AGachaDrawFromTheMarketHatchesItsDraderex()
+        {
+            using var server = new GameServerProcess(Answers);
+            string screen = Run(InLobby(server), "tap ShopBtn", "tap EXT_ProductGrid0/EXT_BaseProductPrefab", "tap EXT_OKButton");
+            Assert.Contains("7000_HatchAnimation", screen);
+            Assert.Contains("EXT_Name \"Agumon\"", screen);
+        }
+
+        [Fact]
+        public void TheFriendButtonListsTheFriendsOfTheAnswer()
+        {
+            using var server = new GameServerProcess(Answers);
+            string screen = Run(InLobby(server), "tap FriendBtn");
+            Assert.Contains("GUIFriend", screen);
+            Assert.Contains("EXT_UserName \"Sora\"", screen);
+            Assert.Contains("EXT_DraderexName \"Gabumon\"", screen);
+            Assert.Contains("EXT_CurFriend \"2\"", screen);
+            Assert.Contains("EXT_MaxFriend \"30\"", screen);
+        }
+
+        [Fact]
+        public void TheAchievementListShowsTheUsersProgress()
+        {
+            using var server = new GameServerProcess(Answers);
+            string screen = Run(InLobby(server), "tap AchBtn");
+            Assert.Contains("EXT_Title \"Reach rank 5\"", screen);
+            Assert.Contains("EXT_Count \"3/5\"", screen);
+        }
+
+        [Fact]
+        public void TheOptionScreenKeepsThePushSettingInPlayerPrefs()
+        {
+            using var server = new GameServerProcess(Answers);
+            var player = InLobby(server);
+            string screen = Run(player, "tap OptionBtn", "tap EXT_PushAlarm", "tap OKButton");
+            Assert.Contains("EXT_UserNickname \"Tamer\"", screen);
+            Assert.Contains("EXT_PushAlarm toggle=on", screen);
+            Assert.Contains("\"Push_Alarm_Setting\":\"1\"", File.ReadAllText(player.PrefsFile));
+        }
+
+        [Fact]
+        public void APriceComesFromTheNormalOrTheCashTableAndALimitedGroupIsRefused()
+        {
+            FrameworkTests.StartedGame();
+            var shop = new Shop();
+            Assert.Equal(1000, shop.GetBuyValue(1001));
+            Assert.Equal(1100, shop.GetBuyValue(2001));
+            var info = IManager<UserManager>.Instance.GetInformation();
+            Assert.False(LogicMarket.IsLimited(7));
+            info.LimitiedPurchase = new System.Collections.Generic.List<int> { 7 };
+            Assert.True(LogicMarket.IsLimited(7));
+            Assert.False(LogicMarket.IsLimited(0));
+        }
+
+        [Fact]
+        public void TheCollectionBookShowsEveryTeamDraderexAsAnIcon()
+        {
+            using var server = new GameServerProcess(Answers);
+            string screen = Run(InLobby(server), "tap GuideBtn");
+            Assert.Contains("GUICollectionBook", screen);
+            Assert.Contains("EXT_Icon sprite=Face_Agumon", screen);
+            Assert.Contains("EXT_Icon sprite=Face_Gabumon", screen);
+        }
+
+        [Fact]
+        public void TheLobbyRollsTheServerNotices()
+        {
+            using var server = new GameServerProcess(Answers);
+            string screen = Run(InLobby(server), "frames 10");
+            Assert.Matches("EXT_RollingMsg \"(Server maintenance on Monday at 3 AM.|The winter event has begun!)\"", screen);
+        }
+    }
+}
