@@ -4,50 +4,46 @@ using System;
 using System.IO;
 using Game.Table;
 using UnityEngine;
-using UnityPlayer;
 using Xunit;
 
 namespace Tests
 {
-    public class ToolsTests : IDisposable
+    public class ToolsTests
     {
-        /// <summary>After each test: the engine reset, no scene left for the next test.</summary>
-        public void Dispose() { Engine.Reset(); }
-
-        static void Run(Player p, string command) { p.Run(command, TextWriter.Null); }
+        static string Answers => File.ReadAllText(Path.Combine(Resources.Root, "..", "stubs", "GameServer", "answers.json"));
 
         [Fact]
         public void StoryEditorPlaysTheStoryAndReturnReloadsIt()
         {
-            var p = new Player(null, null, null);
-            p.Start("StoryEditor");
-            p.Frames(150);
-            Assert.Contains("Talk \"Now they wake.\"", Player.Screen());
-
-            Run(p, "key Return");
-            Assert.Contains("Talk \"Long ago, the dragons slept.\"", Player.Screen());
+            using var server = new GameServerProcess(Answers);
+            string output = PlayerProcess.Run(server, "frames 150\nshow\nkey Return\nshow", scene: "StoryEditor");
+            int reload = output.LastIndexOf("\nStoryEditor\n", StringComparison.Ordinal);
+            Assert.Contains("Talk \"Now they wake.\"", output.Substring(0, reload));
+            Assert.Contains("Talk \"Long ago, the dragons slept.\"", output.Substring(reload));
         }
 
         [Fact]
         public void MapEditorCreatesMapData()
         {
-            var p = new Player(null, null, null);
-            p.Start("MapEditor");
-            var editor = Player.FindObject("MapEditor").GetComponent<GameTool.MapEditor.MapEditor>();
-            Assert.Null(editor.CurrentData);
-
-            Run(p, "call MapEditor LoadWorkGroup Data/Map");
-            Run(p, "call MapEditor CreateMapData");
-            Assert.NotNull(editor.CurrentData);
-            Assert.Empty(editor.CurrentData.Objects);
+            // The map editor's scene root, as the start builds it (its fields set before it wakes).
+            GameObject scene = Engine.BuildObject("MapEditor", "GameTool.MapEditor.MapEditor");
+            try
+            {
+                var editor = scene.GetComponent<GameTool.MapEditor.MapEditor>();
+                Assert.Null(editor.CurrentData);
+                scene.SendMessage("LoadWorkGroup", "Data/Map");
+                scene.SendMessage("CreateMapData");
+                Assert.NotNull(editor.CurrentData);
+                Assert.Empty(editor.CurrentData.Objects);
+            }
+            finally { UnityEngine.Object.Destroy(scene); }
         }
 
         [Fact]
         public void TutorialMapSceneTalksThroughToTheLobby()
         {
             // A new player whose tutorial isn't done goes from the name input to the tutorial map, then to the lobby.
-            string answers = File.ReadAllText(Path.Combine(Resources.Root, "..", "stubs", "GameServer", "answers.json"))
-                .Replace("\"TutorialStep\": 7", "\"TutorialStep\": 2");
+            string answers = Answers.Replace("\"TutorialStep\": 7", "\"TutorialStep\": 2");
             using var server = new GameServerProcess(answers);
             string screens = PlayerProcess.Run(server, PlayerProcess.TitleToLobby + "show\ntap Touch\nframes 90\nshow\ntap Touch\nframes 90\ntap Touch\ntap Touch\nframes 120\nshow\n");
             Assert.Contains("You are in the Digital World.", screens);
