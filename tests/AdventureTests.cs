@@ -1,0 +1,162 @@
+// The adventure (issue 6) and the battle (issue 7) as a player sees them: the player's process runs the game
+// against the GameServer process, from the main lobby to the world map, a stage, the stage starter and the battle
+// scene, to the battle's result and back to the lobby; then a rule of the battle through the game's own classes.
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using Game;
+using Game.Battle;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class AdventureTests
+    {
+        static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
+
+        /// <summary>stubs/GameServer/answers.json, with the stage stamina the server reports and the team it keeps.</summary>
+        static string Answers(int stamina = 25, bool weakTeam = false, bool towerTeam = false)
+        {
+            JsonNode answers = JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json")));
+            answers["/User/BattleStatus"]["StaminaCount"] = stamina;
+            if (weakTeam)
+            {
+                // The team is one level-1 Agumon alone.
+                answers["/Draderex/DraderexInfo"]["ListDraderex"][0]["Level"] = 1;
+                answers["/Draderex/DraderexInfo"]["ListTeam"][0]["DictionarySlotDraderex"] = JsonNode.Parse(@"{""0"":1}");
+            }
+            if (towerTeam)
+            {
+                // The tower's team: a mature Greymon (ID 4) at its highest level.
+                answers["/Draderex/DraderexInfo"]["ListDraderex"].AsArray().Add(JsonNode.Parse(
+                    @"{""DraderexID"":4,""DraderexIndex"":1003,""Level"":20,""LovePoint"":0,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1}"));
+                answers["/InfinityTower/Info"]["DicSlotDraderex"] = JsonNode.Parse(@"{""0"":4}");
+            }
+            answers["/Push/Remove"] ??= JsonNode.Parse(@"{""ErrorCode"":0,""Version"":""""}");
+            return answers.ToJsonString();
+        }
+
+        /// <summary>A new player in the main lobby, against that server.</summary>
+        static PlayerProcess.Session InLobby(GameServerProcess server) { return new PlayerProcess.Session(server); }
+
+        /// <summary>The stage zone of the first world's first section: stage 10101 cleared (two stars), 10102 new, 10103 locked.</summary>
+        static string ToStageZone(PlayerProcess.Session player)
+        {
+            string world = player.Run("tap ADVStartBtn");
+            Assert.Contains("EXT_ZoneTitle \"File Island\"", world);
+            Assert.Contains("Label \"Beginning Zone\"", world);
+            return player.Run("tap EXT_ButtonPanel/EXT_SectionButtonPrefab");
+        }
+
+        [Fact]
+        public void TheWorldMapShowsTheStagesWithStarsAndLocksAndRefusesALockedStage()
+        {
+            using var server = new GameServerProcess(Answers());
+            var player = InLobby(server);
+            string zone = ToStageZone(player);
+            string stages = zone.Substring(zone.IndexOf("EXT_StageZoneName \"Native Forest\""));
+            Assert.Contains("EXT_Clear\n    EXT_Stars0\n    EXT_Stars1\n", stages.Replace("\r", ""));
+            Assert.Contains("EXT_New", stages);
+            Assert.Contains("EXT_Lock", stages);
+
+            string screen = player.Run("tap GUIStageZone/EXT_StagePrefab#2");
+            Assert.Contains("EXT_Text \"Clear the previous stage first.\"", screen);
+            Assert.DoesNotContain("GUIStarterStage", screen);
+        }
+
+        [Fact]
+        public void TheStageStarterShowsTheTeamAndStartsTheBattleScene()
+        {
+            using var server = new GameServerProcess(Answers());
+            var player = InLobby(server);
+            ToStageZone(player);
+            string starter = player.Run("tap GUIStageZone/EXT_StagePrefab#1");
+            Assert.Contains("EXT_Icon sprite=Face_Agumon", starter);
+            Assert.Contains("EXT_Icon sprite=Face_Gabumon", starter);
+            Assert.Contains("EXT_DungeonStaminaText \"5\"", starter);
+
+            string battle = player.Run("tap StartBtn");
+            Assert.Contains("\nPuzzle\n", battle.Replace("\r", ""));
+            Assert.Contains("FRIENDLY_0_1001", battle);
+            Assert.Contains("ENEMY_0_1002", battle);
+        }
+
+        [Fact]
+        public void WithoutEnoughStaminaTheStarterSaysSoAndDoesNotStart()
+        {
+            using var server = new GameServerProcess(Answers(stamina: 2));
+            var player = InLobby(server);
+            ToStageZone(player);
+            string screen = player.Run("tap GUIStageZone/EXT_StagePrefab#1", "tap StartBtn");
+            Assert.Contains("Not enough stamina.", screen);
+            Assert.DoesNotContain("\nPuzzle\n", screen.Replace("\r", ""));
+        }
+
+        [Fact]
+        public void ABattleIsWonWithTheAutoButtonAndGoesBackToTheLobby()
+        {
+            using var server = new GameServerProcess(Answers());
+            var player = InLobby(server);
+            ToStageZone(player);
+            string result = player.Run("tap GUIStageZone/EXT_StagePrefab#1", "tap StartBtn", "tap AutoButton", "frames 3000");
+            Assert.Contains("9900_GameRewardResult", result);
+            Assert.Contains("EXT_NextButton [button]", result);   // won: the next stage is open
+
+            string lobby = player.Run("tap EXT_LobbyButton");
+            Assert.Contains("GUIMainLobby", lobby);
+            Assert.DoesNotContain("\nPuzzle\n", lobby.Replace("\r", ""));
+        }
+
+        [Fact]
+        public void ALostBattleShowsTheDefeatAndGoesBackToTheLobby()
+        {
+            using var server = new GameServerProcess(Answers(weakTeam: true));
+            var player = InLobby(server);
+            ToStageZone(player);
+            string result = player.Run("tap GUIStageZone/EXT_StagePrefab#1", "tap StartBtn", "frames 3000");
+            Assert.Contains("EXT_NextButton [button disabled]", result);   // lost: no next stage
+            Assert.Contains("EXT_LobbyButton [button]", result);
+
+            Assert.Contains("GUIMainLobby", player.Run("tap EXT_LobbyButton"));
+        }
+
+        [Fact]
+        public void TheTowerRefusesATeamThatIsNotMatureAndAtItsHighestLevel()
+        {
+            using var server = new GameServerProcess(Answers());   // the tower's team: Gabumon at level 3 of 20
+            var player = InLobby(server);
+            string screen = player.Run("tap BattleStartBtn", "tap InfinityBtn", "tap EXT_CenterBox", "tap StartBtn");
+            Assert.Contains("Only mature Draderex at their highest level can climb the tower.", screen);
+            Assert.DoesNotContain("\nPuzzle\n", screen.Replace("\r", ""));
+        }
+
+        [Fact]
+        public void TheInfinityTowerShowsItsFloorsAndStartsAFloorsBattle()
+        {
+            using var server = new GameServerProcess(Answers(towerTeam: true));
+            var player = InLobby(server);
+            string tower = player.Run("tap BattleStartBtn", "tap InfinityBtn");
+            Assert.Contains("EXT_TitleLabel \"1F\"", tower);
+            Assert.Contains("EXT_TitleLabel \"2F\"", tower);
+            Assert.Contains("EXT_TitleLabel \"3F\"", tower);
+
+            // The tower's team is the mature Draderex at its highest level that /InfinityTower/Info names.
+            string battle = player.Run("tap EXT_CenterBox", "tap StartBtn");
+            Assert.Contains("\nPuzzle\n", battle.Replace("\r", ""));
+            Assert.Contains("FRIENDLY_0_1003", battle);
+            Assert.Contains("ENEMY_0_1001", battle);
+        }
+
+        [Fact]
+        public void TheSpecialDungeonScreenListsTheOpenTrialDungeon()
+        {
+            using var server = new GameServerProcess(Answers());
+            var player = InLobby(server);
+            string screen = player.Run("tap BattleStartBtn", "tap SpDungeonBtn");
+            Assert.Contains("GUITrial", screen);
+            Assert.Contains("EXT_TrialDungeon [button]", screen);   // sp_stage 11: open until 2099, its stage's previous stage cleared
+        }
+    }
+}
