@@ -80,31 +80,8 @@ namespace UnityPlayer
             Engine.SceneBuilder = BuildScene;
             // As the editor's development build does: the tables are read from their text files (Resources/Data/Table/*.csv).
             FindType("Game.InitDefine")?.GetField("IsDev")?.SetValue(null, true);
-            // A start is a fresh launch, as a new process of the game would be (after an earlier start in this process).
-            if (launched) ResetGameStatics();
-            launched = true;
             Application.LoadLevel(scene);
             RunUntilIdle();
-        }
-
-        static bool launched;
-
-        /// <summary>What a new process would start with: the game set up once more, its static tables and lists empty.</summary>
-        static void ResetGameStatics()
-        {
-            Type initializer = FindType("Game.Initializer");
-            if (initializer == null) return;
-            initializer.GetField("m_initialized", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, false);
-            // Prefabs load afresh too (a loaded prefab's objects may hold what an earlier start put in them).
-            (typeof(Resources).GetField("prefabs", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null) as System.Collections.IDictionary)?.Clear();
-            foreach (Type t in initializer.Assembly.GetTypes())
-            {
-                if (t.ContainsGenericParameters) continue;
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsLiteral && typeof(System.Collections.ICollection).IsAssignableFrom(f.FieldType) && !f.FieldType.IsArray)
-                        try { object c = f.GetValue(null); if (c != null) c.GetType().GetMethod("Clear", Type.EmptyTypes)?.Invoke(c, null); }
-                        catch (Exception) { }   // a type whose set-up fails on its own is left as it is
-            }
         }
 
         /// <summary>Builds a scene's root object: a GameObject named after the scene holding its root script.</summary>

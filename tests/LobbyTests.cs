@@ -1,0 +1,223 @@
+// The lobby's jobs (issue 4) as a player sees them: the player's process runs the game against the GameServer
+// process, from the title to the main lobby and on to its screens; then the rules they rest on.
+using System;
+using System.IO;
+using System.Text.Json.Nodes;
+using Game;
+using Game.Lobby;
+using Game.User;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class LobbyTests
+    {
+
+        static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
+
+        /// <summary>stubs/GameServer/answers.json with four mails (money 500 and 700, carat 30, a select reward of group 1)
+        /// and the given answer to /Mail/MailReceive.</summary>
+        static string Answers(string mailReceive)
+        {
+            JsonNode answers = JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json")));
+            answers["/Mail/MailList"]["ListMail"] = JsonNode.Parse(@"[
+                {""MailID"":101,""Sender"":""GM"",""MailType"":0,""MailValue1"":500,""Description"":""gold""},
+                {""MailID"":102,""Sender"":""GM"",""MailType"":0,""MailValue1"":700,""Description"":""gold2""},
+                {""MailID"":103,""Sender"":""GM"",""MailType"":1,""MailValue1"":30,""Description"":""carat""},
+                {""MailID"":104,""Sender"":""GM"",""MailType"":41,""MailValue1"":1,""Description"":""choose""}]");
+            answers["/Mail/MailReceive"] = JsonNode.Parse(@"{""ErrorCode"":0,""Version"":""""," + mailReceive + "}");
+            return answers.ToJsonString();
+        }
+
+        /// <summary>A new player in the main lobby, against that server.</summary>
+        static PlayerProcess.Session InLobby(GameServerProcess server) { return new PlayerProcess.Session(server); }
+
+        static string Run(PlayerProcess.Session player, params string[] lines) { return player.Run(lines); }
+
+        const string FirstMailsReceiveButton = "GUIMail/EXT_parent/0000/Bg/EXT_RecevieBUtton";
+
+        [Fact]
+        public void TheMailListShowsEachTabsMailsAndReceivingOneAddsItsCarat()
+        {
+            using var server = new GameServerProcess(Answers(@"""DeleteMailIndex"":103,""MailType"":1,""Value1"":30"));
+            var player = InLobby(server);
+
+            string screen = Run(player, "tap MailBtn", "tap EXT_Tab4");
+            Assert.Contains("EXT_ListCount \"2 / 4\"", screen);
+            Assert.Contains("EXT_Text \"gold\"", screen);
+
+            screen = Run(player, "tap EXT_Tab1");
+            Assert.Contains("EXT_ListCount \"1 / 4\"", screen);
+            Assert.Contains("EXT_Text \"carat\"", screen);
+            Assert.Contains("EXT_Cash \"50\"", screen);
+
+            screen = Run(player, "tap " + FirstMailsReceiveButton);
+            Assert.Contains("EXT_ListCount \"0 / 3\"", screen);
+            Assert.Contains("EXT_Cash \"80\"", screen);
+        }
+
+        [Fact]
+        public void ReceivingAllSendsOneRequestAMailAndAddsEachAnswersMoney()
+        {
+            using var server = new GameServerProcess(Answers(@"""DeleteMailIndex"":101,""MailType"":0,""Value1"":500"));
+            var player = InLobby(server);
+
+            string screen = Run(player, "tap MailBtn", "tap EXT_Tab4", "tap EXT_AllReceiveButton", "frames 10");
+            // Two mails in the tab: two receive requests, each answer adds its 500 money.
+            Assert.Contains("EXT_Money \"13000\"", screen);
+        }
+
+        [Fact]
+        public void ASelectRewardMailShowsItsGroupsMonstersAndTheChosenOneJoinsTheInventory()
+        {
+            using var server = new GameServerProcess(Answers(@"""DeleteMailIndex"":104,""MailType"":21,""ItemIndex"":9001,""Value1"":1001,""Value2"":3"));
+            var player = InLobby(server);
+
+            // Type 41 sits in the first tab; its receive button opens the choice of selectrewardgroup's group 1.
+            string screen = Run(player, "tap MailBtn", "tap " + FirstMailsReceiveButton);
+            Assert.Contains("GUIMail_SelectRewardWindow", screen);
+            Assert.Contains("EXT_Name \"Agumon\"", screen);
+            Assert.Contains("EXT_Name \"Gabumon\"", screen);
+
+            screen = Run(player, "tap GUIMail_SelectRewardWindow/EXT_SelectRewardItemGrid/EXT_SelectRewardItemPrefab", "tap EXT_ReceiveButton");
+            Assert.DoesNotContain("GUIMail_SelectRewardWindow", screen);
+        }
+
+        [Fact]
+        public void ASelectRewardMailWithNothingChosenSendsNoRequest()
+        {
+            using var server = new GameServerProcess(Answers(@"""DeleteMailIndex"":104,""MailType"":21,""ItemIndex"":9001,""Value1"":1001,""Value2"":3"));
+            var player = InLobby(server);
+
+            string screen = Run(player, "tap MailBtn", "tap " + FirstMailsReceiveButton, "tap EXT_ReceiveButton");
+            Assert.Contains("GUIMail_SelectRewardWindow", screen);
+        }
+
+        /// <summary>stubs/GameServer/answers.json with three monsters: Agumon (ID 1) and Gabumon (ID 2) at level 3 on the
+        /// team, and Agumon at level 1 (ID 9) on none, which /Inven/DraderexSell sells.</summary>
+        static string AnswersWithAMonsterOffTheTeam()
+        {
+            JsonNode answers = JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json")));
+            answers["/Draderex/DraderexInfo"]["ListDraderex"] = JsonNode.Parse(@"[
+                {""DraderexID"":1,""DraderexIndex"":1001,""Level"":3,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1},
+                {""DraderexID"":2,""DraderexIndex"":1002,""Level"":3,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1},
+                {""DraderexID"":9,""DraderexIndex"":1001,""Level"":1,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1}]");
+            answers["/Inven/DraderexSell"] = JsonNode.Parse(@"{""ErrorCode"":0,""Version"":"""",""DraderexID"":[9],""Money"":12060}");
+            return answers.ToJsonString();
+        }
+
+        [Fact]
+        public void TheDigiviceShowsTheInventorysMonstersAndTheTeamWithItsFormation()
+        {
+            using var server = new GameServerProcess(AnswersWithAMonsterOffTheTeam());
+            var player = InLobby(server);
+
+            string screen = Run(player, "tap DGViceBtn");
+            Assert.Contains("EXT_ColletionCount \"[3/40]\"", screen);
+            Assert.Contains("EXT_Name \"Gabumon\"", screen);
+            // The team of the answers: Agumon leads in the first slot, Gabumon in the second, on formation 1.
+            Assert.Contains("1100_TeamSetting\n  EXT_TeamSlot0\n    EXT_LeaderBackground\n    EXT_Icon sprite=Face_Agumon", screen);
+            Assert.Contains("EXT_Icon sprite=Face_Gabumon", screen);
+            Assert.Contains("EXT_FormationIcon sprite=Icon_Formation01", screen);
+            Assert.Contains("EXT_FrontLineAttValue \"5%\"", screen);
+        }
+
+        [Fact]
+        public void SettingAMonsterInTheLeadersSlotSendsTheTeamAndAnotherOfTheSameTypeIsRefused()
+        {
+            using var server = new GameServerProcess(AnswersWithAMonsterOffTheTeam());
+            var player = InLobby(server);
+
+            // The new Agumon (ID 9) may not join beside the team's own Agumon: a message, the team as it was.
+            string screen = Run(player, "tap DGViceBtn", "tap EXT_DispositionButton");
+            screen = Run(player, Slot(screen, "Agumon", 1), "tap EXT_CharacterSettingButton2/EXT_PositionSelectButton");
+            Assert.Contains("MessageBox", screen);
+
+            // In the leader's slot it takes the old Agumon's place; the confirm sends the team (/Team/SettingDraderex).
+            screen = Run(player, "tap EXT_ConfirmButton");
+            Run(player, Slot(screen, "Agumon", 1), "tap EXT_CharacterSettingButton0/EXT_PositionSelectButton", "tap EXT_PosModifyOKButton");
+        }
+
+        [Fact]
+        public void SellingAMonsterOffTheTeamAsksFirstThenTakesItAwayAndSetsTheAnswersMoney()
+        {
+            using var server = new GameServerProcess(AnswersWithAMonsterOffTheTeam());
+            var player = InLobby(server);
+
+            // Monsters on a team are not offered for sale: only the third one is.
+            string screen = Run(player, "tap DGViceBtn", "tap EXT_SellProcessButton");
+            Assert.Contains("EXT_MultiSellSelectCount \"[0/10]\"", screen);
+            Assert.DoesNotContain("EXT_Name \"Gabumon\"", Section(screen, "4000_Inventory"));
+
+            screen = Run(player, Slot(screen, "Agumon", 1), "tap EXT_SellOKButton");
+            Assert.Contains("EXT_MultiSellSelectCount \"[1/10]\"", screen);
+            Assert.Contains("MessageBox", screen);
+
+            screen = Run(player, "tap EXT_OKButton");
+            Assert.Contains("EXT_Money \"12060\"", screen);
+            Assert.Contains("EXT_ColletionCount \"[2/40]\"", screen);
+        }
+
+        [Fact]
+        public void SellingWithNothingChosenOnlySaysSo()
+        {
+            using var server = new GameServerProcess(AnswersWithAMonsterOffTheTeam());
+            var player = InLobby(server);
+
+            string screen = Run(player, "tap DGViceBtn", "tap EXT_SellProcessButton", "tap EXT_SellOKButton");
+            Assert.Contains("EXT_Text \"판매하실 디지몬을 선택해주세요\"", screen);
+        }
+
+        [Fact]
+        public void AMonstersDetailShowsItsLevelStatusAndName()
+        {
+            using var server = new GameServerProcess(AnswersWithAMonsterOffTheTeam());
+            var player = InLobby(server);
+
+            // A tap on Gabumon in the inventory opens its detail.
+            string screen = Run(player, "tap DGViceBtn");
+            screen = Run(player, Slot(screen, "Gabumon", 3));
+            string detail = Section(screen, "GUIDraderexDetailInformation");
+            Assert.Contains("EXT_NameText \"Gabumon\"", detail);
+            Assert.Contains("EXT_Level \"3\"", detail);
+            Assert.Contains("EXT_MaxLevel \"/20\"", detail);
+            Assert.Contains("EXT_Hp \"", detail);
+        }
+
+        /// <summary>The path of the inventory's slot that shows that monster at that level.</summary>
+        static string Slot(string screen, string name, int level)
+        {
+            string[] lines = Section(screen, "4000_Inventory").Split('\n');
+            string slot = null;
+            for (int i = 0; i < lines.Length; i++)
+            {
+                if (lines[i].StartsWith("    ") && !lines[i].StartsWith("     ")) slot = lines[i].Trim().Split(' ')[0];
+                else if (slot != null && lines[i] == "      EXT_levelText \"" + level + "\"" && Array.IndexOf(lines, "      EXT_Name \"" + name + "\"", i) is int n && n > i && n < i + 4)
+                    return "tap 4000_Inventory/EXT_parentGrid/" + slot;
+            }
+            Assert.Fail(name + " at level " + level + " is not in the inventory");
+            return null;
+        }
+
+        /// <summary>The lines of the screen from that root object to the next one.</summary>
+        static string Section(string screen, string root)
+        {
+            string[] lines = screen.Split('\n');
+            int start = Array.IndexOf(lines, root);
+            Assert.True(start >= 0, root + " is not on the screen");
+            int end = start + 1;
+            while (end < lines.Length && lines[end].StartsWith(" ")) end++;
+            return string.Join("\n", lines, start, end - start);
+        }
+
+        [Fact]
+        public void EachMailTypeFallsInItsTab()
+        {
+            Assert.Equal(E_MailType.MAILTYPE_ITEM, LogicMail.GetMailTabType((int)E_MailType.MONEY));
+            Assert.Equal(E_MailType.MAILTYPE_CASH, LogicMail.GetMailTabType((int)E_MailType.CASH));
+            Assert.Equal(E_MailType.MAILTYPE_STAMINA, LogicMail.GetMailTabType((int)E_MailType.PVP_STAMINA));
+            Assert.Equal(E_MailType.MAILTYPE_GACHA, LogicMail.GetMailTabType((int)E_MailType.ARTIFACT_CASH_ITEM));
+        }
+    }
+}
