@@ -158,5 +158,35 @@ namespace Tests
             Assert.Contains("GUITrial", screen);
             Assert.Contains("EXT_TrialDungeon [button]", screen);   // sp_stage 11: open until 2099, its stage's previous stage cleared
         }
+
+        [Fact]
+        public void TheTrialListsItsDungeonsStagesAndStartsAStagesBattle()
+        {
+            using var server = new GameServerProcess(Answers());
+            var player = InLobby(server);
+            string stages = player.Run("tap BattleStartBtn", "tap SpDungeonBtn", "tap EXT_TrialDungeon");
+            Assert.Contains("EXT_Description2 \"Trial Dungeon\"", stages);
+            Assert.Contains("EXT_TitleName \"Native Forest\"", stages);   // sp_stage 11's stage 800001
+
+            string battle = player.Run("tap GUITrial/EXT_HideObject/m_ScrollViewObject/m_Grid/0000", "tap StartBtn");
+            Assert.Contains("\nPuzzle\n", battle.Replace("\r", ""));
+        }
+
+        [Fact]
+        public void PvPShowsTheRankingsAnotherPlayersTeamAndStartsAMatch()
+        {
+            using var server = new GameServerProcess(Answers());
+            var player = InLobby(server);
+            string ranks = player.Run("tap BattleStartBtn", "tap PvPBtn").Replace("\r", "");
+            Assert.Contains("0000\n        EXT_NickLabel \"Sora\"\n        EXT_PointLabel \"2400\"\n        EXT_RankLabel \"1\"", ranks);
+            Assert.Contains("EXT_NickLabel \"Mimi\"", ranks);
+
+            string other = player.Run("tap GUIPvPMain/m_ScrollViewObject/m_Grid/0001");   // /PvP/BatchInfo: Mimi's team
+            Assert.Contains("GUIPvPOtherUserInfo", other);
+            Assert.Contains("EXT_Name \"Gabumon\"", other);
+
+            string battle = InLobby(server).Run("tap BattleStartBtn", "tap PvPBtn", "tap PvPReadyBtn", "tap PvPStartBtn");   // /PvP/Start
+            Assert.Contains("\nPuzzle\n", battle.Replace("\r", ""));
+        }
     }
 }

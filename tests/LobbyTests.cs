@@ -219,5 +219,108 @@ namespace Tests
             Assert.Equal(E_MailType.MAILTYPE_STAMINA, LogicMail.GetMailTabType((int)E_MailType.PVP_STAMINA));
             Assert.Equal(E_MailType.MAILTYPE_GACHA, LogicMail.GetMailTabType((int)E_MailType.ARTIFACT_CASH_ITEM));
         }
+
+        /// <summary>stubs/GameServer/answers.json with these monsters besides the team's Gabumon (ID 2): Agumon at level 20
+        /// (ID 1) and at level 1 (ID 9); or, with powerUp, Agumon at level 3 (ID 1) and two of the kind that grows by power-up
+        /// (unit 1004), at level 20 (ID 5) and level 1 (ID 6), with no skill points spent.</summary>
+        static string AnswersForGrowth(bool powerUp)
+        {
+            JsonNode answers = JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json")));
+            answers["/Draderex/DraderexInfo"]["ListDraderex"] = JsonNode.Parse(powerUp ? @"[
+                {""DraderexID"":1,""DraderexIndex"":1001,""Level"":3,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1},
+                {""DraderexID"":2,""DraderexIndex"":1002,""Level"":3,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1},
+                {""DraderexID"":5,""DraderexIndex"":1004,""Level"":20,""LeaderSkillLevel"":0,""Skill1Level"":0,""Skill2Level"":0},
+                {""DraderexID"":6,""DraderexIndex"":1004,""Level"":1,""LeaderSkillLevel"":0,""Skill1Level"":0,""Skill2Level"":0}]" : @"[
+                {""DraderexID"":1,""DraderexIndex"":1001,""Level"":20,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1},
+                {""DraderexID"":2,""DraderexIndex"":1002,""Level"":3,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1},
+                {""DraderexID"":9,""DraderexIndex"":1001,""Level"":1,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1}]");
+            answers["/Draderex/PowerUp"] = JsonNode.Parse(@"{""ErrorCode"":0,""Version"":"""",""DraderexID"":5,""UseDraderexID"":6,""PowerUp"":1,""Money"":2000}");
+            answers["/Draderex/SkillUp"] = JsonNode.Parse(@"{""ErrorCode"":0,""Version"":"""",""DraderexID"":5,""SkillIndex"":0,""SkillLevel"":1,""Money"":1500}");
+            return answers.ToJsonString();
+        }
+
+        [Fact]
+        public void AnEvolutionShowsItsTargetAndCostAndWaitsForItsMaterial()
+        {
+            using var server = new GameServerProcess(AnswersForGrowth(false));
+            var player = InLobby(server);
+
+            // Agumon at its highest level evolves into Greymon for 1,000 with one Agumon: without it, no evolution.
+            string screen = Run(player, "tap DGViceBtn");
+            string evolution = Section(Run(player, Slot(screen, "Agumon", 20), "tap EXT_EvolutionButton1"), "GUIEvolution");
+            Assert.Contains("EXT_EvolutionDraderex0\n    EXT_icon sprite=Face_Greymon", evolution);
+            Assert.Contains("EXT_Money \"1,000\"", evolution);
+            Assert.Contains("EXT_Button [button disabled]", evolution);
+
+            // The first material slot offers the Agumon off the team; chosen, it fills the slot and the evolution may start.
+            evolution = Section(Run(player, "tap EXT_MaterialDraderex0", "tap EXT_UIDraderexSelectUI/EXT_parentGrid/EXT_ItemPrefab"), "GUIEvolution");
+            Assert.Contains("EXT_MaterialDraderex0 [button]\n    EXT_icon sprite=Face_Agumon\n    EXT_levelText \"1\"", evolution);
+            Assert.Contains("EXT_Button [button]", evolution);
+        }
+
+        [Fact]
+        public void APowerUpSpendsTheChosenMonsterOfTheSameKindAndSetsTheAnswersMoney()
+        {
+            using var server = new GameServerProcess(AnswersForGrowth(true));
+            var player = InLobby(server);
+
+            string screen = Run(player, "tap DGViceBtn");
+            string powerUp = Section(Run(player, Slot(screen, "Agumon", 20), "tap EXT_PowerUpButton"), "GUIPowerUp");
+            Assert.Contains("EXT_Money \"10000\"", powerUp);
+            Assert.Contains("EXT_Button [button disabled]", powerUp);
+
+            // Only the other monster of its kind is offered (not the team's Agumon); the confirm sends /Draderex/PowerUp.
+            screen = Run(player, "tap GUIPowerUp/EXT_parentGrid/EXT_ItemPrefab", "tap GUIPowerUp/EXT_Button", "tap EXT_OKButton");
+            Assert.Contains("EXT_Money \"2000\"", Section(screen, "GUIInformation"));
+            Assert.DoesNotContain("EXT_UIRoot", Section(screen, "GUIPowerUp"));
+        }
+
+        [Fact]
+        public void ASkillUpAfterAPowerUpSpendsASkillPointAndRaisesTheSkillAsAnswered()
+        {
+            using var server = new GameServerProcess(AnswersForGrowth(true));
+            var player = InLobby(server);
+
+            // A power-up gives the monster its skill points (3 a step); its end leads back to the detail, which offers the skill-up.
+            string screen = Run(player, "tap DGViceBtn");
+            Run(player, Slot(screen, "Agumon", 20), "tap EXT_PowerUpButton", "tap GUIPowerUp/EXT_parentGrid/EXT_ItemPrefab", "tap GUIPowerUp/EXT_Button",
+                "tap EXT_OKButton", "frames 200", "call GUIPowerUp SetPowerUpDirectEnd");
+            string skillUp = Section(Run(player, "tap EXT_SkillUpButton"), "GUISkillUp");
+            Assert.Contains("SkillName \"Courage\"\n    SkillLevel \"Lv.0\"", skillUp);
+            Assert.Contains("EXT_RemainPoint \"3\"", skillUp);
+
+            screen = Run(player, "tap EXT_LeaderSkillRoot", "tap EXT_OKButton");
+            skillUp = Section(screen, "GUISkillUp");
+            Assert.Contains("SkillName \"Courage\"\n    SkillLevel \"Lv.1\"", skillUp);
+            Assert.Contains("EXT_RemainPoint \"2\"", skillUp);
+            Assert.Contains("EXT_Money \"1500\"", Section(screen, "GUIInformation"));
+        }
+
+        [Fact]
+        public void TheComposeScreenOffersOnlyTheMonstersOffTheTeamAndWaitsForAChoice()
+        {
+            using var server = new GameServerProcess(AnswersForGrowth(false));
+            var player = InLobby(server);
+
+            string screen = Run(player, "tap DGViceBtn");
+            string compose = Section(Run(player, Slot(screen, "Gabumon", 3), "tap EXT_Mix"), "GUICompose");
+            Assert.Contains("EXT_Name \"Gabumon\"", compose);
+            Assert.Contains("EXT_ItemIndex \"9\"", compose);
+            Assert.DoesNotContain("EXT_ItemIndex \"1\"", compose);
+            Assert.Contains("EXT_ComposeBtn [button disabled]", compose);
+        }
+
+        [Fact]
+        public void TheFavorScreenShowsTheMonstersFavorAndItsStatus()
+        {
+            using var server = new GameServerProcess(AnswersForGrowth(false));
+            var player = InLobby(server);
+
+            string screen = Run(player, "tap DGViceBtn");
+            screen = Run(player, Slot(screen, "Gabumon", 3), "tap EXT_FavorButton");
+            Assert.Contains("EXT_UnitName \"Gabumon\"", Section(screen, "GUIFavor_bg"));
+            Assert.Contains("EXT_FavorLevel \"1\"", Section(screen, "GUIFavor_bg"));
+            Assert.Contains("EXT_PlusHP \"0\"", Section(screen, "GUIFavor"));
+        }
     }
 }

@@ -143,5 +143,48 @@ namespace Tests
             string screen = Run(InLobby(server), "frames 10");
             Assert.Matches("EXT_RollingMsg \"(Server maintenance on Monday at 3 AM.|The winter event has begun!)\"", screen);
         }
+
+        [Fact]
+        public void TheDayBonusOpensAfterTheTutorialWithTheDaysRewards()
+        {
+            var answers = Newtonsoft.Json.Linq.JObject.Parse(Answers);
+            answers["/Login"]["TodayAttendanceCheck"] = false;
+            using var server = new GameServerProcess(answers.ToString());
+            var player = InLobby(server);
+            string screen = Run(player);
+            Assert.Contains("SubTitle \"Day 1 of attendance\"", screen);
+            Assert.Contains("draderex_ico sprite=Face_Agumon", screen);
+            Assert.Contains("RewardLabel \"1000\"", screen);
+            Assert.DoesNotContain("GUIDayBonus", Run(player, "tap CloseBtn"));
+        }
+
+        [Fact]
+        public void TheEventShopShowsThePointsAndAsksBeforeTheExchange()
+        {
+            using var server = new GameServerProcess(Answers);
+            string screen = Run(InLobby(server), "tap EventRewardBtn", "tap EXT_EventChangeButton");
+            Assert.Contains("EXT_CoinCount \"150\"", screen);
+            Assert.Contains("EXT_Text \"Exchange 100 event points for the event reward?\"", screen);
+        }
+
+        [Fact]
+        public void TheInstanceShopOfTheUsersEscalatorGradeOpensAtLogin()
+        {
+            var answers = Newtonsoft.Json.Linq.JObject.Parse(Answers);
+            answers["/User/Info"]["CurEscallatorGrade"] = 1;
+            using var server = new GameServerProcess(answers.ToString());
+            string screen = Run(InLobby(server));
+            Assert.Contains("GUIInstanceShopRoot", screen);
+            Assert.Contains("Price \"100 Carat for 1100\"", screen);
+        }
+
+        [Fact]
+        public void TheServerEventListShowsTheRunningEventsRate()
+        {
+            using var server = new GameServerProcess(Answers);
+            string screen = Run(InLobby(server), "tap ServerEventBtn");
+            Assert.Contains("EXT_Title \"Gold +50%\"", screen);
+            Assert.Contains("EXT_UpDownSprite sprite=ServerEventUp", screen);
+        }
     }
 }

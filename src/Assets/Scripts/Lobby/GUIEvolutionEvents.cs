@@ -3,7 +3,7 @@ using Game.User;
 
 namespace Game.Lobby
 {
-	// 진화 : 보관함에서 진화할 드라덱스 선택
+	// 진화 : 보관함에서 진화할 드라덱스 선택, 진화 재료 선택
 	public class GUIEvolutionEvents : MonoBehaviour
 	{
 		public static void OnSelectedItem(GameObject gameObject)
@@ -21,6 +21,28 @@ namespace Game.Lobby
 			inventory.Hide();
 
 			LogicEvolution.PushEvolution(selectItem.ID);
+		}
+
+		// 진화 : 재료 슬롯을 누르면 그 재료가 될 수 있는 디지몬 목록을 연다
+		public void OnClickMaterial()
+		{
+			GUIEvolution gui = IManager<GUIManager>.Instance.GetGUIElement<GUIEvolution>();
+			int index = System.Array.IndexOf(gui.EXT_MaterialDraderex, UIButton.current.GetComponent<GUIDraderexStatus>());
+			gui.EXT_UIDraderexSelectUI.SelectProcedure = OnSelectedMaterial;
+			IManager<LogicManager>.Instance.Get2<LogicEvolution>().OpenSelectEvolutionMaterial(index);
+		}
+
+		// 진화 : 재료 목록의 디지몬을 누른다
+		public void OnClickMaterialItem()
+		{
+			GUIEvolution gui = IManager<GUIManager>.Instance.GetGUIElement<GUIEvolution>();
+			gui.EXT_UIDraderexSelectUI.HandlingSelected(this.gameObject);
+		}
+
+		public static void OnSelectedMaterial(GameObject gameObject)
+		{
+			Game.GUI.LongIndex index = gameObject.GetComponent<Game.GUI.LongIndex>();
+			IManager<LogicManager>.Instance.Get2<LogicEvolution>().SelectEvolutionMaterial(index.Index);
 		}
 	}
 }

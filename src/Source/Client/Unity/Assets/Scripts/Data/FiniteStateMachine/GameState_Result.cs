@@ -104,6 +104,11 @@ namespace Game
                 uiReward.ShowFailed();
             }
             uiReward.SetButtonEnable(isWin);
+
+            // 스테이지: 서버에 결과를 보내고, 받은 보상을 결과 화면에 보인다(StagePacket.OnStageEnd)
+            Relation.Manager relation = IManager<Relation.Manager>.Instance;
+            if (relation.StageType == E_StageType.MAIN)
+                Network.Http.Instance.Send(new Share.Packet.CtoS.StageEnd(relation.PVEStageIndex, relation.GetPvEToken(), isWin), true, null);
         }
 
         // 무한의 탑: 서버가 결과(점수, 골드, 체력)를 확정하면 결과 화면의 버튼을 연다
