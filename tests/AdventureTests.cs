@@ -188,5 +188,70 @@ namespace Tests
             string battle = InLobby(server).Run("tap BattleStartBtn", "tap PvPBtn", "tap PvPReadyBtn", "tap PvPStartBtn");   // /PvP/Start
             Assert.Contains("\nPuzzle\n", battle.Replace("\r", ""));
         }
+
+        [Fact]
+        public void ASkillTappedInAStageBattleIsReservedThenUsedAndCoolsDown()
+        {
+            using var server = new GameServerProcess(Answers());
+            var player = InLobby(server);
+            ToStageZone(player);
+            string reserved = player.Run("tap GUIStageZone/EXT_StagePrefab#1", "tap StartBtn", "frames 400", "tap m_unitSkills0/EXT_Slots0/EXT_Button").Replace("\r", "");
+            Assert.Contains("m_unitSkills0\n    EXT_Slots0\n      EXT_Button [button]\n      EXT_Icon sprite=Skill_101\n      EXT_TurnText \"\"\n      EXT_ReserveText \"1\"", reserved);
+
+            // Agumon's turn uses it: the slot waits out the skill's turns (UnitSkill 101: 3).
+            string used = player.Run("frames 150").Replace("\r", "");
+            Assert.Matches("m_unitSkills0\n    EXT_Slots0\n      EXT_Button \\[button disabled\\]\n      EXT_Icon sprite=Skill_101\n      EXT_TurnText \"[1-3]\"\n      EXT_ReserveText \"\"", used);
+        }
+
+        [Fact]
+        public void APvPMatchRunsToItsResultAgainstTheOtherPlayersFormation()
+        {
+            // The match user's FormationType 1 is TeamBatch 5, the enemy side's layout (GameState_Loading adds 4).
+            using var server = new GameServerProcess(Answers());
+            string result = InLobby(server).Run("tap BattleStartBtn", "tap PvPBtn", "tap PvPReadyBtn", "tap PvPStartBtn", "frames 3000");
+            Assert.Contains("9900_GamePVPRewardResult\n  EXT_TotalPvPPoint \"1200\"", result.Replace("\r", ""));
+        }
+    
+
+        [Fact]
+        public void TheStageStarterListsTheFriendsAsHelpersAndStartsWithTheChosenOne()
+        {
+            using var server = new GameServerProcess(Answers());
+            var player = InLobby(server);
+            ToStageZone(player);
+            string starter = player.Run("tap GUIStageZone/EXT_StagePrefab#1").Replace("\r", "");   // /Friend/GetList: Sora and Izzy
+            Assert.Contains("EXT_Unit_Level \"Lv.12\"\n      EXT_Unit_Name \"Sora\"", starter);
+            Assert.Contains("EXT_Unit_Name \"Izzy\"", starter);
+            Assert.DoesNotContain("EXT_SelectBackGround", starter);
+
+            string chosen = player.Run("tap EXT_FriendPrefabItem#1").Replace("\r", "");
+            Assert.Contains("EXT_Unit_Name \"Izzy\"\n      EXT_SelectBackGround", chosen);
+            Assert.Contains("\nPuzzle\n", player.Run("tap StartBtn").Replace("\r", ""));
+        }
+
+        [Fact]
+        public void PvPRewardsWindowListsTheSeasonRewardsAndTheRewardIsTakenOnce()
+        {
+            using var server = new GameServerProcess(Answers());
+            var player = InLobby(server);
+            string window = player.Run("tap BattleStartBtn", "tap PvPBtn", "tap PvPRewardBtn").Replace("\r", "");
+            Assert.Contains("GUIPvPRewardWindow", window);
+            Assert.Contains("EXT_RewardDescLabel \"500 Carat\"\n      EXT_PvPRankLabel \"Rank 1\"\n      EXT_PvPRewardTop", window);
+            Assert.Contains("EXT_PvPRankLabel \"Rank 11 - 100\"", window);
+
+            string taken = player.Run("tap PvPRewardRecvBtn", "tap PvPRewardRecvBtn");   // /PvP/Reward, then refused
+            Assert.Contains("The season reward has already been taken.", taken);
+        }
+
+        [Fact]
+        public void ARefreshedRankingReplacesThePlayerAtThatRank()
+        {
+            Game.Lobby.PvPInformation.mRankingList.Clear();
+            Game.Lobby.PvPInformation.AddRankInfo(new Share.Packet.RankingInfo { NickName = "Sora", PvpRank = 1, PvpPoint = 2400 });
+            Game.Lobby.PvPInformation.AddRankInfo(new Share.Packet.RankingInfo { NickName = "Mimi", PvpRank = 2, PvpPoint = 2100 });
+            Game.Lobby.PvPInformation.AddRankInfo(new Share.Packet.RankingInfo { NickName = "Mimi", PvpRank = 1, PvpPoint = 2500 });
+            Assert.Equal(new[] { "Mimi", "Mimi" }, Game.Lobby.PvPInformation.mRankingList.Select(r => r.NickName));
+            Assert.Equal(2500, Game.Lobby.PvPInformation.mRankingList.Single(r => r.PvpRank == 1).PvpPoint);
+        }
     }
 }

@@ -28,6 +28,9 @@ namespace Game.Lobby
 
 		private StageData	m_stageData = new StageData();
 
+		/// <summary>도우미로 고른 친구 (0 : 없음)</summary>
+		public int HelperFriendID { get; private set; }
+
 		#region GameLogicIElement
 		public LogicStageStarter()
 		{
@@ -119,6 +122,13 @@ namespace Game.Lobby
 			m_selectTeamIndex = 0;
 		}
 
+		// 친구 한 명을 도우미로 고른다 (다시 누르면 해제)
+		public void SelectHelper(int friendID)
+		{
+			HelperFriendID = HelperFriendID == friendID ? 0 : friendID;
+			m_uiTeamSetting.SelectFriend(HelperFriendID);
+		}
+
 		private void UpdateStage()
 		{
 			UpdateStage( m_stageData.StageType, m_stageData.ContentsIndex, m_stageData.StageIndex );	
@@ -169,6 +179,8 @@ namespace Game.Lobby
 			{
 				Stage stageinfo = Manager.Get<Stage>(stageIndex);
 				m_uiTeamSetting.UpdateStage(stageinfo);
+				HelperFriendID = 0;
+				TORROVEL.SingleMonoBehaviour<Game.Network.Http>.Instance.Send(new Share.Packet.CtoS.FriendGetList(), true, null);	// 도우미 목록
 			}
 			else if (gamemode == Share.Const_GameMode.E_GameMode.PVP)
 			{

@@ -42,6 +42,8 @@ namespace Game.Lobby
 		List<GameObject> m_ObjList = new List<GameObject>();
 		
 		private Dictionary<int, GUIStageStarterFriendItem> m_friendTree = new Dictionary<int, GUIStageStarterFriendItem>();
+		public GameObject EXT_FriendPrefabItem = null;	// 도우미로 고를 친구 한 줄 (GUIStageStarterFriendItem)
+		public UIGrid EXT_FriendGrid = null;
 		private Dictionary<int, Vector3[]> m_formation = new Dictionary<int, Vector3[]>();
 
 		private DraderexBatch[] m_itemInfo = null;
@@ -667,8 +669,46 @@ namespace Game.Lobby
 			}
 
 			UIPool.Pooling(POOL_PVP_BUFF_ITEM_ID, EXT_PvPBuffPrefabItem, null);
+			UIPool.Pooling(FRIEND_POOL_ID, EXT_FriendPrefabItem, null);
+			AddPacketReceiveEvent<Share.Packet.StoC.FriendGetList>(Share.Packet.UrlCollection.FriendGetList, OnFriendGetList);
 
 			HideToolTip();
+		}
+
+		// 친구 목록을 받으면 도우미 목록을 채운다
+		void OnFriendGetList()
+		{
+			if( CheckDefaultPacket<Share.Packet.StoC.FriendGetList>(Share.Packet.UrlCollection.FriendGetList) == null )
+				return;
+			LogicStageStarter starter = IManager<LogicManager>.Instance.Get2<LogicStageStarter>();
+			UpdateFriendList(IManager<UserManager>.Instance.GetFriend().FriendListArray, starter.HelperFriendID);
+		}
+
+		public void UpdateFriendList(List<FriendData> friends, int selectedFriendID)
+		{
+			foreach( GUIStageStarterFriendItem old in m_friendTree.Values )
+				UIPool.Return(FRIEND_POOL_ID, old.gameObject);
+			m_friendTree.Clear();
+
+			for( int i = 0; i < friends.Count; ++i )
+			{
+				FriendData friend = friends[i];
+				GameObject obj = UIPool.Request(FRIEND_POOL_ID);
+				GUIStageStarterFriendItem item = obj.GetComponent<GUIStageStarterFriendItem>();
+				obj.transform.parent = EXT_FriendGrid.transform;
+				obj.transform.localScale = Vector3.one;
+				obj.SetActive(true);
+				item.SetFriend(friend);
+				m_friendTree.Add(friend.FriendID, item);
+			}
+			SelectFriend(selectedFriendID);
+			EXT_FriendGrid.Reposition();
+		}
+
+		public void SelectFriend(int friendID)
+		{
+			foreach( KeyValuePair<int, GUIStageStarterFriendItem> pair in m_friendTree )
+				pair.Value.EXT_SelectBackGround.gameObject.SetActive(pair.Key == friendID);
 		}
 
 		public override void OnUpdate()
@@ -679,6 +719,7 @@ namespace Game.Lobby
 		public override void OnEnd()
 		{
 			UIPool.Release(POOL_PVP_BUFF_ITEM_ID);
+			UIPool.Release(FRIEND_POOL_ID);
 		}
 
 		private void SetActiveCharacterContentsButton( bool isActive )
