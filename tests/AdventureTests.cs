@@ -209,7 +209,7 @@ namespace Tests
             // The match user's FormationType 1 is TeamBatch 5, the enemy side's layout (GameState_Loading adds 4).
             using var server = new GameServerProcess(Answers());
             string result = InLobby(server).Run("tap BattleStartBtn", "tap PvPBtn", "tap PvPReadyBtn", "tap PvPStartBtn", "frames 3000");
-            Assert.Contains("9900_GamePVPRewardResult\n  EXT_TotalPvPPoint \"1200\"", result.Replace("\r", ""));
+            Assert.Contains("9900_GamePVPRewardResult\n  EXT_TotalPvPPoint \"1225\"", result.Replace("\r", ""));   // after /PvP/End
         }
     
 
@@ -252,6 +252,17 @@ namespace Tests
             Game.Lobby.PvPInformation.AddRankInfo(new Share.Packet.RankingInfo { NickName = "Mimi", PvpRank = 1, PvpPoint = 2500 });
             Assert.Equal(new[] { "Mimi", "Mimi" }, Game.Lobby.PvPInformation.mRankingList.Select(r => r.NickName));
             Assert.Equal(2500, Game.Lobby.PvPInformation.mRankingList.Single(r => r.PvpRank == 1).PvpPoint);
+        }
+
+        [Fact]
+        public void APvPMatchsResultSendsPvPEndAndShowsThePointsGained()
+        {
+            // GameState_Result sends /PvP/End with the match token; its answer gives the points gained and the new total.
+            using var server = new GameServerProcess(Answers());
+            string result = InLobby(server).Run("tap BattleStartBtn", "tap PvPBtn", "tap PvPReadyBtn", "tap PvPStartBtn", "frames 3000").Replace("\r", "");
+            Assert.Contains("EXT_TotalPvPPoint \"1225\"", result);
+            Assert.Contains("EXT_PrevPvPPoint \"1200\"", result);
+            Assert.Contains("EXT_RewardPvpPoint \"25\"", result);
         }
     }
 }

@@ -322,5 +322,22 @@ namespace Tests
             Assert.Contains("EXT_FavorLevel \"1\"", Section(screen, "GUIFavor_bg"));
             Assert.Contains("EXT_PlusHP \"0\"", Section(screen, "GUIFavor"));
         }
+
+        [Fact]
+        public void AnEvolutionSpendsItsMaterialAndShowsTheEvolvedMonstersDetail()
+        {
+            using var server = new GameServerProcess(AnswersForGrowth(false));
+            var player = InLobby(server);
+
+            // The evolve button sends /Evolution/DraderexUpgrade; its answer turns Agumon into Greymon at level 1, takes
+            // the material and sets the money; when the evolution's show ends, the detail shows Greymon.
+            string screen = Run(player, "tap DGViceBtn");
+            screen = Run(player, Slot(screen, "Agumon", 20), "tap EXT_EvolutionButton1", "tap EXT_MaterialDraderex0",
+                "tap EXT_UIDraderexSelectUI/EXT_parentGrid/EXT_ItemPrefab", "tap GUIEvolution/EXT_Button", "frames 300");
+            Assert.Contains("EXT_Money \"9000\"", Section(screen, "GUIInformation"));
+            string detail = Section(screen, "GUIDraderexDetailInformation");
+            Assert.Contains("EXT_NameText \"Greymon\"", detail);
+            Assert.Contains("EXT_Level \"1\"", detail);
+        }
     }
 }

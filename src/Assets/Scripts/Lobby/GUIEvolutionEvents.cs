@@ -39,6 +39,29 @@ namespace Game.Lobby
 			gui.EXT_UIDraderexSelectUI.HandlingSelected(this.gameObject);
 		}
 
+		// 진화 : 진화하기 버튼. 재료, 머니, 엠블렘이 모자라면 보내지 않는다
+		public void OnClickEvolution()
+		{
+			LogicEvolution logic = IManager<LogicManager>.Instance.Get2<LogicEvolution>();
+			if (!logic.IsStartEvolution() || logic.GetEvolutionTarget() == null)
+				return;
+
+			if (!logic.IsNeedMoney())
+			{
+				Game.Table.Evolution table = Game.Table.Manager.Get<Game.Table.Evolution>(logic.SelectedDraderex.Index(), logic.GetEvolutionTarget().Index);
+				Game.GUI.MessageBox.ShowOK(string.Format(GameText.GetText(11000008), table.Money), null, null);
+				return;
+			}
+
+			if (!logic.IsNeedEmblem())
+			{
+				Game.GUI.MessageBox.ShowOK(logic.GetNeedEmblemAlretMsg(), null, null);
+				return;
+			}
+
+			logic.Evolution();
+		}
+
 		public static void OnSelectedMaterial(GameObject gameObject)
 		{
 			Game.GUI.LongIndex index = gameObject.GetComponent<Game.GUI.LongIndex>();

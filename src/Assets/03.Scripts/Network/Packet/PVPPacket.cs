@@ -15,6 +15,7 @@ namespace Game.Network
 		{
 			manager.AddReceive<StoC.PvpInfo>("/PvP/Info", this.OnPvpInfo);
 			manager.AddReceive<StoC.PvpStart>("/PvP/Start", this.OnPvpStart);
+			manager.AddReceive<StoC.PvPEnd>("/PvP/End", this.OnPvPEnd);
 			manager.AddReceive<StoC.PvPReward>("/PvP/Reward", this.OnPvPReward);
 			manager.AddReceive<StoC.PvPTopRanking>("/PvP/TopRanking", this.OnPvPTopRanking);
 			manager.AddReceive<StoC.PvPMyRanking>("/PvP/MyRanking", this.OnPvPMyRanking);
@@ -60,6 +61,27 @@ namespace Game.Network
 			Relation.Manager.Instance.PVPStageIndex = Relation.Manager.Instance.PVEStageIndex;
 			Relation.Manager.Instance.SetPvPMatchInfo(packet.matchUserInfo, packet.Token);
 			SceneManager.Instance.ChangeScene(E_Scene.Puzzle, true);
+		}
+
+		// 대전 결과 : 점수와 전적을 갱신하고 결과 화면에 얻은 점수를 보인다
+		public void OnPvPEnd(StoC.PvPEnd packet)
+		{
+			if (packet.ErrorCode != Share.E_ErrorCode.SUCCESS)
+			{
+				RecvErrorProcess.ErrorDialog(packet.ErrorCode);
+				return;
+			}
+			Information info = UserManager.Instance.Get<Information>();
+			int oldPoint = info.PVPPoint;
+			info.PVPPoint = packet.PvpPoint;
+			info.PvPWinCount = packet.WinCount;
+			info.PvPLoseCount = packet.LoseCount;
+
+			Game.Battle.GUIGamePVPReward pvpReward = IManager<GUIManager>.Instance.GetGUIElement<Game.Battle.GUIGamePVPReward>();
+			if (pvpReward == null)
+				return;
+			pvpReward.SetRewardData(pvpReward.ResultType, packet.PvpPoint, packet.RewardPvpPoint, oldPoint);
+			pvpReward.UpdateUI();
 		}
 
 		// 시즌 보상 수령

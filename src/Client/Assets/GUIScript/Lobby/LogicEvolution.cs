@@ -296,6 +296,21 @@ namespace Game.Lobby
 			AniEvolution.PlayEvolution(beginPath, evolutionPath, endEvolution);
 		}
 
+		// 진화 요청 : 진화할 드라덱스, 진화 대상, 재료들
+		public void Evolution()
+		{
+			Network.Http http = TORROVEL.SingleMonoBehaviour<Network.Http>.Instance;
+			http.Send(new Share.Packet.CtoS.EvolutionDraderexUpgrade((int)SelectedDraderex.ID, GetEvolutionTarget().Index, GetMaterialList()));
+		}
+
+		// 진화 결과 : 진화 전 모습에서 진화 후 모습으로 연출하고, 끝나면 진화한 드라덱스의 상세 정보로
+		public void EvolutionSuccess(long evolutionId, Game.Table.Unit before)
+		{
+			DraderexItem draderex = m_inventory.GetItem(Share.E_Type.DRADEREX, evolutionId) as DraderexItem;
+			m_evolution.Set(draderex.Index());
+			PlayEvolutionAnimation(evolutionId, before.UnitPath, draderex.Data.UnitPath, EndEvolution);
+		}
+
 		public void EndEvolution()
 		{
 			AniEvolution.Hide();

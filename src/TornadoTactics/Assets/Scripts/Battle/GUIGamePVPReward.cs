@@ -21,6 +21,8 @@ namespace Game.Battle
 
         private GameState_Result.eResultType mResultType = GameState_Result.eResultType.NONE;
 
+        public GameState_Result.eResultType ResultType { get { return mResultType; } }
+
         public override void Show()
         {
             base.Show();

@@ -89,6 +89,8 @@ namespace Game
                                         information.PVPPoint, 0, information.PVPPoint);
                 pvpReward.UpdateUI();
                 pvpReward.Show();
+                // PvP: 서버에 결과를 보내고, 얻은 점수를 결과 화면에 보인다(PVPPacket.OnPvPEnd)
+                Network.Http.Instance.Send(new Share.Packet.CtoS.PvPEnd(IManager<Relation.Manager>.Instance.mPvPToken, isWin), true, null);
                 return;
             }
 
