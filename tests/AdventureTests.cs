@@ -264,5 +264,17 @@ namespace Tests
             Assert.Contains("EXT_PrevPvPPoint \"1200\"", result);
             Assert.Contains("EXT_RewardPvpPoint \"25\"", result);
         }
+
+        [Fact]
+        public void TheSpellsThePlayerLearnedByRankGiveTheirCostAndCooldownTheOthersStayLocked()
+        {
+            FrameworkTests.StartedGame();
+            var tree = IManager<UserManager>.Instance.Get<Game.User.SpellTree>();
+            tree.UpdateSpellTree(2);   // rank 2: Spell rows 1 and 2 (attack, defense)
+            Assert.Equal((100, 3), (tree.GetSpell(E_SpellType.ATTACK).SpellCost, tree.GetSpell(E_SpellType.ATTACK).TurnCount));
+            Assert.Equal(120, tree.GetSpell(E_SpellType.DEFENSE).SpellCost);
+            Assert.Null(tree.GetSpell(E_SpellType.CRITICAL));
+            Assert.Equal(3, tree.GetFirstSpell(E_SpellType.CRITICAL).Rank);   // the window's "LV. 3" on the locked button
+        }
     }
 }

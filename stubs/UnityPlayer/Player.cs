@@ -39,7 +39,7 @@ namespace UnityPlayer
             ["Puzzle"] = new[] { "RenderActors: RenderActors", "RenderMap: RenderMap", "RenderProjectile: RenderProjectile", "RenderStageState: RenderStageState",
                 "9900_GameRewardResult: GUIGameReward", "9000_BlackScreen: GUIBlackScreen", "950_ActorStatus: GUIActorStatus",
                 "5000_DamageNumbers: GUIDamageNumbers", "1000_GamePanel: GUIGamePanel", "9999_Loading: GUILoading", "9999_PVPLoading: GUIPVPLoading",
-                "9900_GamePVPRewardResult: GUIGamePVPReward", "8700_UnitSkillPanel: GUIUnitSkillContainer", "1000000_TutorialStencilBox: GUITutorialStencilBox",
+                "9900_GamePVPRewardResult: GUIGamePVPReward", "8700_UnitSkillPanel: GUIUnitSkillContainer", "8800_Spell: GUISpell", "1000000_TutorialStencilBox: GUITutorialStencilBox",
                 "10001_SceneDialogue: GUISceneDialogue", "ParticleEmitterManager: ParticleEmitterManager", "ParticleManager: ParticleManager" },
             ["Tutorial"] = new[] { "10001_SceneDialogue: GUISceneDialogue", "9000_BlackScreen: GUIBlackScreen",
                 "ParticleEmitterManager: ParticleEmitterManager", "GameCamera: GameCamera" },

@@ -13,6 +13,7 @@ namespace Game.Battle
 		public void OnSelectSpell()
 		{
 			GUISpellButton component = UIButton.current.GetComponent<GUISpellButton>();
+			IManager<LogicManager>.Instance.Get<Spell>().SelectSpell(component.EXT_SpellType);
 		}
 
 		public void OnClickSpell()

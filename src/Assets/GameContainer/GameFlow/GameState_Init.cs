@@ -42,6 +42,7 @@ namespace Game
 			gui_mgr.AddGUIElement<GUIPVPLoading>("9999_PVPLoading");
 			gui_mgr.AddGUIElement<GUIGamePVPReward>("9900_GamePVPRewardResult");
 			gui_mgr.AddGUIElement<GUIUnitSkillContainer>("8700_UnitSkillPanel");
+			gui_mgr.AddGUIElement<GUISpell>("8800_Spell");
 			gui_mgr.AddGUIElement<GUITutorialStencilBox>("1000000_TutorialStencilBox");
 
 			GameRenderManager render_mgr = IManager<GameRenderManager>.Instance;
@@ -59,6 +60,7 @@ namespace Game
 			logic_mgr.Add<GameFlow>();
 			logic_mgr.Add<GameSkillReserve>();
 			logic_mgr.Add<UnitSkillContainer>();
+			logic_mgr.Add<Spell>();
 			logic_mgr.Add<LogicPlayOption>();
 			logic_mgr.Add<SceneDialogue>();
 

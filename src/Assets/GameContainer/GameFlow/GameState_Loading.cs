@@ -149,6 +149,7 @@ namespace Game
 			
 			UnitSkillContainer unit_skill_container = IManager<LogicManager>.Instance.Get<UnitSkillContainer>();
 			unit_skill_container.Init(Friendly, Enemy);
+			IManager<LogicManager>.Instance.Get<Spell>().Initialize(Friendly);
 
 
 			GetFSM().NextStateGoalID = 2; 

@@ -575,6 +575,7 @@ namespace Game {
             manager.Regist<User.Collection>();
             manager.Regist<Cyberworld>();
             manager.Regist<InfinityTownInfo>();
+            manager.Regist<User.SpellTree>();
         }
 
         static void InitUI( GUI.Manager manager ) {

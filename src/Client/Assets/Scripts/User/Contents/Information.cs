@@ -610,6 +610,7 @@ namespace Game.User
 					return;
 				
 				Rank = data;
+				GetContents<SpellTree>().UpdateSpellTree(Rank);
 				bUpdateInform = true;
 				break;
 				
