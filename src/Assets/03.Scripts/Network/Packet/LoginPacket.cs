@@ -56,28 +56,12 @@ namespace Game.Network
 
 		public void OnAnotherLogin(StoC.AnotherLogin packet)
 		{
-			var loginManager = IManager<GameLoginManager>.Instance;
-			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
-			{
-				loginManager.LoginUSNFail();
-				RecvErrorProcess.ErrorDialog(packet.ErrorCode);
-				return;
-			}
-
-			loginManager.LoginUSNCheck(packet.BDAccessToken, packet.USN, packet.isAccount, false);
+			CheckUSN(packet, packet.BDAccessToken, packet.USN, packet.isAccount);
 		}
 
 		public void OnJalriviaLogin(StoC.JalriviaLogin packet)
 		{
-			var loginManager = IManager<GameLoginManager>.Instance;
-			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
-			{
-				loginManager.LoginUSNFail();
-				RecvErrorProcess.ErrorDialog(packet.ErrorCode);
-				return;
-			}
-
-			loginManager.LoginUSNCheck(packet.BDAccessToken, packet.USN, packet.isAccount, false);
+			CheckUSN(packet, packet.BDAccessToken, packet.USN, packet.isAccount);
 		}
 
 		/// <summary>
@@ -85,6 +69,12 @@ namespace Game.Network
 		/// </summary>
 		public void OnJalriviaJoin(StoC.JalriviaJoin packet)
 		{
+			CheckUSN(packet, packet.BDAccessToken, string.Empty, false);
+		}
+
+		// 계정 확인 응답 : 실패면 로그인 실패 처리, 성공이면 받은 토큰으로 계정 확인
+		static void CheckUSN(IStoCPacket packet, string token, string usn, bool isAccount)
+		{
 			var loginManager = IManager<GameLoginManager>.Instance;
 			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
 			{
@@ -93,7 +83,7 @@ namespace Game.Network
 				return;
 			}
 
-			loginManager.LoginUSNCheck(packet.BDAccessToken, string.Empty, false, false);
+			loginManager.LoginUSNCheck(token, usn, isAccount, false);
 		}
 
 		/// <summary>
