@@ -201,7 +201,7 @@ namespace Tests
         }
 
         /// <summary>The lines of the screen from that root object to the next one.</summary>
-        static string Section(string screen, string root)
+        internal static string Section(string screen, string root)
         {
             string[] lines = screen.Split('\n');
             int start = Array.IndexOf(lines, root);

@@ -230,6 +230,10 @@ namespace Game.Table
                 string path = directory + "/Binaries/" + filename + BINARY_EXTENSION;
                 result = table.LoadAsset(path, cache.func, cache.generator);
             }
+            else if (LoadType == E_LoadType.Binary)
+            {
+                result = table.LoadAsset(cache.path, cache.func, cache.generator);
+            }
 
             if (result)
             {

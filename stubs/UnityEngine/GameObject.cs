@@ -245,6 +245,20 @@ namespace UnityEngine
                     f.SetValue(handler, Delegate.CreateDelegate(d.GetType(), nt, d.Method));
                 else if (v is Object && map.TryGetValue(v, out object nv))
                     f.SetValue(handler, nv);
+                else if (v is Array args && !(v is Object[]) && !args.GetType().GetElementType().IsValueType && args.GetType().GetElementType() != typeof(string))
+                {
+                    // Its arguments (NGUI's parameters): each one copied, an object inside the copied tree become the copy.
+                    var na = (Array)args.Clone();
+                    for (int i = 0; i < na.Length; i++)
+                    {
+                        object e = na.GetValue(i);
+                        if (e == null) continue;
+                        object ce = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(e, null);
+                        RemapHandler(ce, map);
+                        na.SetValue(ce, i);
+                    }
+                    f.SetValue(handler, na);
+                }
             }
         }
     }

@@ -25,6 +25,7 @@ namespace UnityPlayer
             ["Tutorial"] = "TutorialMapSetting",
             ["StoryEditor"] = "GameTool.StoryEditor.MainFrame",
             ["MapEditor"] = "GameTool.MapEditor.MapEditor",
+            ["BundleCheck"] = "TestBundleLoad",
         };
 
         /// <summary>The other objects that a scene holds, by name, with their script (the game finds them by name).</summary>
@@ -317,6 +318,7 @@ namespace UnityPlayer
                     case UIToggle toggle: sb.Append(toggle.value ? " toggle=on" : " toggle=off"); break;
                     case UIInput input: sb.Append(" input=").Append(Quote(input.value)); break;
                     case UIButton button: sb.Append(button.isEnabled ? " [button]" : " [button disabled]"); break;
+                    case UniWebView web: sb.Append(" web=").Append(web.url).Append(web.isVisible ? " shown" : web.isLoading ? " loading" : " hidden"); break;
                 }
             }
             sb.Append('\n');

@@ -37,6 +37,8 @@ namespace Game.Network
 				}
 
 				item.ID = data.DraderexID;
+				item.LovePoint = data.LovePoint;
+				item.UpdateLovePointValue();
 				inventory.RemoveItem(E_Type.DRADEREX, data.DraderexID);
 				inventory.AddItem(item);
 			}

@@ -102,6 +102,7 @@ namespace Game.Network
 			SaveData.Instance.SetString(BD_ACCESS_TOKEN, packet.BDAccessToken);
 			SaveData.Instance.SetString(US_NUMBER, packet.USN);
 			SaveData.Instance.SetInt(ACCOUND_ID, packet.AccountID);
+			SaveData.Instance.SetInt(ACCOUNT_TYPE, (int)loginManager.LoginType);
 
 			Http.Instance.AccountID = packet.AccountID;
 			Http.Instance.DBIndex = packet.DBIndex;

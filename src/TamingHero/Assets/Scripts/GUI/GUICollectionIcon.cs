@@ -29,5 +29,13 @@ namespace Game.Lobby
             if (EXT_Shadow != null)
                 EXT_Shadow.SetActive(!info.IsHas);
         }
+
+        /// <summary>
+        /// 아이콘을 누르면 (NGUI 가 보내는 OnClick) 그 드라덱스의 진화표를 연다
+        /// </summary>
+        void OnClick()
+        {
+            LogicCollectionEvo.PushCollectionEvo(m_index);
+        }
     }
 }

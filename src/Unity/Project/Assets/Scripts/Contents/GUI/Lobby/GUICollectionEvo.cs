@@ -203,7 +203,7 @@ namespace Game.Lobby
             EXT_Skill1Cool.text = GameText.GetText(201, skill1.TurnCount);
 
 
-            if (unit.SkillIndex.Length > 1)
+            if (unit.SkillIndex.Length > 1 && unit.SkillIndex[1] != 0)
             {
                 EXT_Skill2Icon.gameObject.SetActive(true);
                 EXT_Skill2Name.gameObject.SetActive(true);

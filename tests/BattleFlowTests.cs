@@ -1,0 +1,47 @@
+// The stage battle's flow (issue 7) as a player sees it: a wave's scene dialogue (the Wave table's DialogueStartIndex,
+// LogicWorld -> ModeFunction.ShowSceneDialogue -> SceneDialogue) holds the wave until the player taps it away.
+using System;
+using System.IO;
+using System.Text.Json.Nodes;
+using Xunit;
+
+namespace Tests
+{
+    public class BattleFlowTests
+    {
+        static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
+
+        static string Answers()
+        {
+            JsonNode answers = JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json")));
+            answers["/Push/Remove"] ??= JsonNode.Parse(@"{""ErrorCode"":0,""Version"":""""}");
+            return answers.ToJsonString();
+        }
+
+        [Fact]
+        public void AStagesFirstWaveOpensWithItsSceneDialogueAndGoesOnOnlyAfterTheTap()
+        {
+            // Stage 10101 (cleared, the zone's first) starts with Wave 3, whose DialogueStartIndex is SceneDialogue 100.
+            using var server = new GameServerProcess(Answers());
+            var player = new PlayerProcess.Session(server);
+            string held = player.Run("tap ADVStartBtn", "tap EXT_ButtonPanel/EXT_SectionButtonPrefab", "tap GUIStageZone/EXT_StagePrefab#0",
+                "tap StartBtn", "frames 1500").Replace("\r", "");
+            Assert.Contains("EXT_Text \"Tamer! The Native Forest's monsters are coming.\"\n      EXT_Name \"Gomamon\"", held);
+            Assert.Contains("EXT_GetMoney \"\"", held);   // the wave waits: no result yet
+
+            string after = player.Run("tap GUISceneDialogue/Touch", "tap AutoButton", "frames 3000").Replace("\r", "");
+            Assert.DoesNotContain("monsters are coming", after);
+            Assert.Contains("EXT_GetMoney \"150\"", after);   // the battle ran to its end (/Stage/End)
+        }
+
+        [Fact]
+        public void AWavesDialogueThatTheTableDoesNotHoldLetsTheWaveGoOnAtOnce()
+        {
+            FrameworkTests.StartedGame();
+            Assert.Equal(100, Game.Table.Manager.Get<Game.Table.Wave>(3).DialogueStartIndex);
+            bool goesOn = false;
+            new Game.Battle.SceneDialogue().CreateDialogue(99999, () => goesOn = true, "Tamer");
+            Assert.True(goesOn);
+        }
+    }
+}

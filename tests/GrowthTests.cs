@@ -1,0 +1,117 @@
+// Growth (issue 4, job 5): compose and favor from the monster's detail to the server's answer applied, and what each refuses.
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using Xunit;
+
+namespace Tests
+{
+    public class GrowthTests
+    {
+        static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
+
+        /// <summary>stubs/GameServer/answers.json with Agumon at level 20 (ID 1, on the team), Gabumon at level 3 (ID 2, on
+        /// the team) with that favor, Agumon at level 1 (ID 9), and two gifts: 501 (+50 favor, up to favor level 1) and
+        /// 502 (+100, for favor level 0).</summary>
+        static string Answers(int gabumonsFavor)
+        {
+            JsonNode answers = JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json")));
+            answers["/Draderex/DraderexInfo"]["ListDraderex"] = JsonNode.Parse(@"[
+                {""DraderexID"":1,""DraderexIndex"":1001,""Level"":20,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1},
+                {""DraderexID"":2,""DraderexIndex"":1002,""Level"":3,""LovePoint"":" + gabumonsFavor + @",""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1},
+                {""DraderexID"":9,""DraderexIndex"":1001,""Level"":1,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1}]");
+            answers["/Inven/GetItems"]["ListItem"] = JsonNode.Parse(@"[{""ItemID"":501,""ItemIndex"":50001},{""ItemID"":502,""ItemIndex"":50002}]");
+            return answers.ToJsonString();
+        }
+
+        /// <summary>The tap on the inventory's slot that shows that monster at that level (after "tap DGViceBtn").</summary>
+        static string Slot(PlayerProcess.Session player, string name, int level)
+        {
+            string[] lines = Section(player.Run("tap DGViceBtn"), "4000_Inventory").Split('\n');
+            for (int i = 0; i + 2 < lines.Length; i++)
+                if (lines[i].EndsWith("[button]") && lines[i + 2] == "      EXT_levelText \"" + level + "\"" && lines.Skip(i).Take(5).Contains("      EXT_Name \"" + name + "\""))
+                    return "tap 4000_Inventory/EXT_parentGrid/" + lines[i].Trim().Split(' ')[0];
+            Assert.Fail(name + " at level " + level + " is not in the inventory");
+            return null;
+        }
+
+        static string Section(string screen, string root)
+        {
+            string[] lines = screen.Split('\n');
+            int start = Array.LastIndexOf(lines, root);
+            Assert.True(start >= 0, root + " is not on the screen");
+            int end = start + 1;
+            while (end < lines.Length && lines[end].StartsWith(" ")) end++;
+            return string.Join("\n", lines, start, end - start);
+        }
+
+        [Fact]
+        public void AComposeSpendsTheChosenMonsterAndTakesTheAnswersLevelAndMoney()
+        {
+            using var server = new GameServerProcess(Answers(0));
+            var player = new PlayerProcess.Session(server);
+
+            // The monster off the team fills the first material slot and the compose may start.
+            string compose = Section(player.Run(Slot(player, "Gabumon", 3), "tap EXT_Mix", "tap EXT_UICompose_Grid/item#0"), "GUICompose");
+            Assert.Contains("Index_Label_1 \"9\"", compose);
+            Assert.Contains("EXT_Mat_Array0 sprite=Face_Agumon", compose);
+            Assert.Contains("EXT_ComposeBtn [button]", compose);
+
+            // /Mix/Draderex answers Gabumon at level 5, the material gone, 9,000 money left.
+            string screen = player.Run("tap EXT_ComposeBtn", "frames 300");
+            compose = Section(screen, "GUICompose");
+            Assert.Contains("EXT_Info_CurrentLevel \"5\"", compose);
+            Assert.DoesNotContain("EXT_ItemIndex \"9\"", compose);
+            Assert.Contains("EXT_ComposeBtn [button disabled]", compose);
+            Assert.Contains("EXT_Money \"9000\"", Section(screen, "GUIInformation"));
+        }
+
+        [Fact]
+        public void WithNoMoneyAChosenMaterialLeavesTheComposeShutAndATapTakesItBack()
+        {
+            JsonNode answers = JsonNode.Parse(Answers(0));
+            answers["/User/Info"]["Money"] = 0;
+            using var server = new GameServerProcess(answers.ToJsonString());
+            var player = new PlayerProcess.Session(server);
+
+            string compose = Section(player.Run(Slot(player, "Gabumon", 3), "tap EXT_Mix", "tap EXT_UICompose_Grid/item#0"), "GUICompose");
+            Assert.Contains("Index_Label_1 \"9\"", compose);
+            Assert.Contains("EXT_ComposeBtn [button disabled]", compose);
+
+            compose = Section(player.Run("tap EXT_UICompose_Grid/item#0"), "GUICompose");
+            Assert.Contains("Index_Label_1 \"0\"", compose);
+            Assert.Contains("CheckLabel \"0\"", compose);
+        }
+
+        [Fact]
+        public void AFavorGiftIsUsedUpAndTheFavorTakesTheAnswersPoints()
+        {
+            using var server = new GameServerProcess(Answers(0));
+            var player = new PlayerProcess.Session(server);
+
+            // The chosen gift (502, +100) shows what it adds: favor 100's +10 HP.
+            string screen = player.Run(Slot(player, "Gabumon", 3), "tap EXT_FavorButton", "tap EXT_UIFavor_Grid/item#0");
+            Assert.Contains("EXT_SelectCount \"[1/2]\"", Section(screen, "GUIFavor_bg"));
+            Assert.Contains("EXT_PlusHP \"10\"", Section(screen, "GUIFavor"));
+
+            // /Draderex/LovePointUp answers favor 100: the gift is gone, the favor level rises.
+            string favor = Section(player.Run("tap GiveButton"), "GUIFavor_bg");
+            Assert.DoesNotContain("EXT_index \"502\"", favor);
+            Assert.Contains("EXT_FavorLevel \"2\"", favor);
+            Assert.Contains("EXT_Count \"[1/40]\"", favor);
+        }
+
+        [Fact]
+        public void AGiftBelowTheMonstersFavorLevelCannotBeChosenAndNothingIsSent()
+        {
+            using var server = new GameServerProcess(Answers(150));
+            var player = new PlayerProcess.Session(server);
+
+            string favor = Section(player.Run(Slot(player, "Gabumon", 3), "tap EXT_FavorButton", "tap EXT_UIFavor_Grid/item#0", "tap GiveButton"), "GUIFavor_bg");
+            Assert.Contains("EXT_enable \"0\"", favor);
+            Assert.Contains("EXT_SelectCount \"[0/2]\"", favor);
+            Assert.Contains("EXT_index \"502\"", favor);
+        }
+    }
+}

@@ -1,0 +1,48 @@
+// The worlds (issue 5) and the daily dungeon (issue 6): the world map as a player sees it, against the GameServer
+// process; then the daily dungeon's screen through the game's own classes, as LobbyFrame opens it after a daily battle.
+using System;
+using System.IO;
+using Game;
+using Game.Lobby;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class WorldTests
+    {
+        [Fact]
+        public void TheWorldMapOffersOnlyTheDifficultiesThatAClearedStageLeadsTo()
+        {
+            using var server = new GameServerProcess(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "../../../../stubs/GameServer/answers.json")));
+            string world = new PlayerProcess.Session(server).Run("tap ADVStartBtn").Replace("\r", "");
+            string map = world.Substring(world.LastIndexOf("\nGUICyberworld\n"));
+            Assert.Contains("EXT_UIDIfficultButtonList0 [button]\n", map);            // stage 110100 cleared: Normal's 10101
+            Assert.Contains("EXT_UIDIfficultButtonList1 [button disabled]\n", map);   // no Hard stage is open
+            Assert.Contains("EXT_UIDIfficultLabel \"Normal\"", map);
+            Assert.Contains("GUICyberworldFront\n  EXT_Hide\n  EXT_MaterialButton\n  EXT_MapName\n", map);
+        }
+
+        [Fact]
+        public void TheDailyDungeonListsTheChosenDaysDungeonsAndBlocksEveryOtherDay()
+        {
+            FrameworkTests.StartedGame();
+            int today = (int)SynchronizationTime.GetSysDate().DayOfWeek;
+            LogicDailyDungeon.PushDailyDungeon(today);   // LobbyFrame's content 7: the day of the week
+            var logic = IManager<LogicManager>.Instance.Get2<LogicDailyDungeon>();
+            var gui = IManager<GUIManager>.Instance.GetGUIElement<GUIDailyDungeon>();
+            Assert.Equal(new[] { 600000 + today }, Array.ConvertAll(logic.DungeonData, d => d.StageID));   // sp_stage's row of the day
+            Assert.Equal(600000 + today, logic.SelectedStageIndex);
+            Assert.True(gui.EXT_Toggle[today].value);
+            Assert.False(gui.EXT_Block.activeSelf);
+            Assert.True(gui.EXT_DungeonButton.isEnabled);
+
+            int other = (today + 1) % 7;
+            logic.SetDailyDungeon(other);
+            Assert.True(gui.EXT_Block.activeSelf);
+            Assert.False(gui.EXT_DungeonButton.isEnabled);
+            Assert.False(logic.IsStartDungeon(today));
+            IManager<LogicManager>.Instance.PopGameLogic();
+        }
+    }
+}
