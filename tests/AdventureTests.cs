@@ -44,7 +44,7 @@ namespace Tests
         /// <summary>The stage zone of the first world's first section: stage 10101 cleared (two stars), 10102 new, 10103 locked.</summary>
         static string ToStageZone(PlayerProcess.Session player)
         {
-            string world = player.Run("tap ADVStartBtn");
+            string world = player.Run("tap AdvStart_Btn");
             Assert.Contains("EXT_ZoneTitle \"File Island\"", world);
             Assert.Contains("Label \"Beginning Zone\"", world);
             return player.Run("tap EXT_ButtonPanel/EXT_SectionButtonPrefab");

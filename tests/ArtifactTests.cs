@@ -2,6 +2,7 @@
 // GameServer process, from the title to the DigiVice screen (4000_Inventory, 1100_TeamSetting).
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.Json.Nodes;
 using Xunit;
 
@@ -38,7 +39,7 @@ namespace Tests
             var player = new PlayerProcess.Session(server);
 
             // The popup shows the saved order focused (by time, high first: the first button).
-            string screen = player.Run("tap DGViceBtn", "tap SortButton");
+            string screen = player.Run("tap DGVice_Btn", "tap SortButton");
             Assert.Contains("EXT_FocusSortBtns0 [button]\n    1000_Enable_1", LobbyTests.Section(screen, "GUISortPopUp"));
 
             // Level, high first (button 10): the team's monsters lead, then the others by level.
@@ -61,7 +62,7 @@ namespace Tests
                 ("/Emblem/Exchange", "{\"ErrorCode\":1,\"Version\":\"\"}")));
             var player = new PlayerProcess.Session(server);
 
-            string inventory = LobbyTests.Section(player.Run("tap DGViceBtn", "tap EmblemButton"), "4000_Inventory");
+            string inventory = LobbyTests.Section(player.Run("tap DGVice_Btn", "tap EmblemButton"), "4000_Inventory");
             Assert.Contains("EXT_NameText \"Crest of Courage\"\n        EXT_ValeText \"X25\"", inventory);
             Assert.Contains("EXT_NameText \"Crest of Friendship\"\n        EXT_ValeText \"X3\"", inventory);
 
@@ -81,7 +82,7 @@ namespace Tests
             using var server = new GameServerProcess(Answers(("/User/Info.EmblemList", Emblems)));
             var player = new PlayerProcess.Session(server);
 
-            string screen = player.Run("tap DGViceBtn", "tap EmblemButton", "tap ExchangeViewButton", "tap ExchangeButton");
+            string screen = player.Run("tap DGVice_Btn", "tap EmblemButton", "tap ExchangeViewButton", "tap ExchangeButton");
             Assert.Contains("EXT_Text \"Choose the emblem to give.\"", screen);
 
             // Three Friendship emblems make less than one step of ten: the count stays at none, and nothing is sent.
@@ -99,9 +100,97 @@ namespace Tests
                 {""ArtifactIdx"":502,""ArtifactID"":2,""ArtifactValue"":3,""BatchIndex"":0,""ArtifactSlot"":0}]")));
             var player = new PlayerProcess.Session(server);
 
-            string team = LobbyTests.Section(player.Run("tap DGViceBtn"), "1100_TeamSetting");
+            string team = LobbyTests.Section(player.Run("tap DGVice_Btn"), "1100_TeamSetting");
             Assert.Contains("EXT_TeamSlot0\n    EXT_LeaderBackground\n    EXT_Icon sprite=Face_Agumon\n    EXT_ArtifactIcon sprite=Icon_Artifact01", team);
             Assert.Contains("EXT_Icon sprite=Face_Gabumon\n    EXT_ArtifactIcon sprite=\n", team);
+        }
+
+        // Artifact 501 on the team's formation (batch 1), slot 0; 502 (Digivice, rank 1) and 504 (Tag, for another formation) in the bag.
+        const string ThreeArtifacts = @"[
+            {""ArtifactIdx"":501,""ArtifactID"":1,""ArtifactValue"":5,""BatchIndex"":1,""ArtifactSlot"":0},
+            {""ArtifactIdx"":502,""ArtifactID"":1,""ArtifactValue"":3,""BatchIndex"":0,""ArtifactSlot"":0},
+            {""ArtifactIdx"":504,""ArtifactID"":2,""ArtifactValue"":2,""BatchIndex"":0,""ArtifactSlot"":0}]";
+
+        static readonly string[] OpenArtifacts = { "tap DGVice_Btn", "tap FormationButton", "tap ArtifactButton" };
+
+        [Fact]
+        public void TheFormationListOpensTheArtifactScreenWhereASlotIsEquippedAndUnequipped()
+        {
+            using var server = new GameServerProcess(Answers(("/User/ArtifactInfo.ArtifactList", ThreeArtifacts)));
+            var player = new PlayerProcess.Session(server);
+
+            string screen = player.Run(OpenArtifacts);
+            Assert.Contains("EXT_Name \"Digivice of Courage\"\n      EXT_Text \"Attack +3%\"", LobbyTests.Section(screen, "GUIArtifact"));
+            Assert.Contains("EXT_Artifact0 [button]\n    EXT_UnequipButton [button]\n    EXT_Text \"Attack +5%\"", LobbyTests.Section(screen, "GUIFormation"));
+
+            // Slot 1 chosen, 502 equipped there (the answer: batch 1, slot 1, 502): it leaves the bag for the slot.
+            screen = player.Run("tap EXT_Artifact1", "tap 008/EXT_EquipButton#0");
+            Assert.Contains("EXT_Artifact1 [button]\n    EXT_UnequipButton [button]\n    EXT_Text \"Attack +3%\"", LobbyTests.Section(screen, "GUIFormation"));
+            Assert.DoesNotContain("Digivice of Courage", LobbyTests.Section(screen, "GUIArtifact"));
+
+            // 501 unequipped from slot 0: back in the bag.
+            screen = player.Run("tap EXT_Artifact0/EXT_UnequipButton");
+            Assert.Contains("EXT_Artifact0 [button]\n    EXT_Text \"\"", LobbyTests.Section(screen, "GUIFormation"));
+            Assert.Contains("EXT_Text \"Attack +5%\"", LobbyTests.Section(screen, "GUIArtifact"));
+        }
+
+        [Fact]
+        public void AnArtifactIsSoldAndTwoAreMixedIntoTheAnswersNewOne()
+        {
+            using var server = new GameServerProcess(Answers(("/User/ArtifactInfo.ArtifactList", ThreeArtifacts.Replace(@"""BatchIndex"":1", @"""BatchIndex"":0"))));
+            var player = new PlayerProcess.Session(server);
+
+            // Selling 504 (the answer: 50 gold).
+            string screen = player.Run(OpenArtifacts.Append("tap 117/EXT_SellButton").ToArray());
+            Assert.DoesNotContain("Tag of Friendship", LobbyTests.Section(screen, "GUIArtifact"));
+            Assert.Contains("EXT_Money \"12050\"", screen);
+
+            // 501 and 502 mixed (integer_value 10: 100 gold); the answer's 503 replaces them.
+            screen = player.Run("tap 008/EXT_MixButton#0", "tap 008/EXT_SelectButton#0", "tap GUIMixArtifact/EXT_MixButton");
+            Assert.Contains("EXT_Text \"Mixing costs 100 gold.\"", screen);
+            screen = player.Run("tap Popup/EXT_OKButton");
+            string list = LobbyTests.Section(screen, "GUIArtifact");
+            Assert.Contains("EXT_Text \"Defense +4%\"", list);
+            Assert.DoesNotContain("Digivice of Courage", list);
+            Assert.Contains("EXT_Money \"11950\"", screen);
+        }
+
+        [Fact]
+        public void AMixOfOneArtifactIsRefused()
+        {
+            using var server = new GameServerProcess(Answers(("/User/ArtifactInfo.ArtifactList", ThreeArtifacts)));
+            var player = new PlayerProcess.Session(server);
+
+            string screen = player.Run(OpenArtifacts.Concat(new[] { "tap 008/EXT_MixButton#0", "tap GUIMixArtifact/EXT_MixButton" }).ToArray());
+            Assert.Contains("EXT_Text \"Choose at least two artifacts to mix.\"", screen);
+        }
+
+        [Fact]
+        public void AnEmblemExchangeAppliesTheAnswersCounts()
+        {
+            using var server = new GameServerProcess(Answers(("/User/Info.EmblemList", Emblems)));
+            var player = new PlayerProcess.Session(server);
+
+            string inventory = LobbyTests.Section(player.Run("tap DGVice_Btn", "tap EmblemButton", "tap ExchangeViewButton", "tap EXT_EmblemMaterialItemPrefab#0",
+                "tap EXT_EmblemTargetItemPrefab#1", "tap PlusButton", "tap PlusButton", "tap ExchangeButton", "tap EXT_OKButton"), "4000_Inventory");
+            Assert.Contains("EXT_icon sprite=Icon_Emblem02\n        EXT_ValeText \"5\"", inventory);
+            Assert.Contains("EXT_icon sprite=Icon_Emblem01\n        EXT_ValeText \"5\"", inventory);
+        }
+
+        [Fact]
+        public void TheSpellTreeOpensFromTheLobbyWithTheSpellsOfThePlayersRank()
+        {
+            using var server = new GameServerProcess(Answers());
+            var player = new PlayerProcess.Session(server);
+
+            // Rank 3: the first three spells (Spell rows 1-3) are learned, heal and cleanse are not.
+            string tree = LobbyTests.Section(player.Run("tap SpellBtn"), "GUISpellL");
+            Assert.Contains("EXT_SpellItems0\n    EXT_PrevLevel \"1\"", tree);
+            Assert.Contains("EXT_SpellItems3\n    EXT_PrevLevel \"Not learned\"", tree);
+
+            tree = LobbyTests.Section(player.Run("tap EXT_SpellItems3/EXT_NextButton"), "GUISpellL");
+            Assert.Contains("EXT_EnergeName \"Heal Spell\"", tree);
+            Assert.Contains("EXT_NextLevel \"Opens at rank 4\"", tree);
         }
     }
 }

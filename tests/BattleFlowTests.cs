@@ -24,7 +24,7 @@ namespace Tests
             // Stage 10101 (cleared, the zone's first) starts with Wave 3, whose DialogueStartIndex is SceneDialogue 100.
             using var server = new GameServerProcess(Answers());
             var player = new PlayerProcess.Session(server);
-            string held = player.Run("tap ADVStartBtn", "tap EXT_ButtonPanel/EXT_SectionButtonPrefab", "tap GUIStageZone/EXT_StagePrefab#0",
+            string held = player.Run("tap AdvStart_Btn", "tap EXT_ButtonPanel/EXT_SectionButtonPrefab", "tap GUIStageZone/EXT_StagePrefab#0",
                 "tap StartBtn", "frames 1500").Replace("\r", "");
             Assert.Contains("EXT_Text \"Tamer! The Native Forest's monsters are coming.\"\n      EXT_Name \"Gomamon\"", held);
             Assert.Contains("EXT_GetMoney \"\"", held);   // the wave waits: no result yet

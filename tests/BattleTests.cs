@@ -163,7 +163,7 @@ namespace Tests
             string root = System.IO.Path.GetFullPath(System.IO.Path.Combine(System.AppContext.BaseDirectory, "../../../.."));
             using var server = new GameServerProcess(System.IO.File.ReadAllText(System.IO.Path.Combine(root, "stubs/GameServer/answers.json")));
             var player = new PlayerProcess.Session(server);
-            string result = player.Run("tap ADVStartBtn", "tap EXT_ButtonPanel/EXT_SectionButtonPrefab", "tap GUIStageZone/EXT_StagePrefab#1",
+            string result = player.Run("tap AdvStart_Btn", "tap EXT_ButtonPanel/EXT_SectionButtonPrefab", "tap GUIStageZone/EXT_StagePrefab#1",
                 "tap StartBtn", "tap AutoButton", "frames 3000");
             Assert.Contains("EXT_GetMoney \"150\"", result);   // /Stage/End: GetMoney 150, GetExp 30, rank 3
             Assert.Contains("EXT_GetEXP \"30\"", result);

@@ -1,7 +1,8 @@
-// Friends beyond the list, and the egg hatch to its end (issue 5, jobs 2 and 3), as a player sees them: the player's
+// Friends beyond the list, the egg hatch to its end and a coupon (issue 5, jobs 2, 3 and 5), as a player sees them: the player's
 // process against the GameServer process, from the title to the main lobby and on.
 using System;
 using System.IO;
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -55,6 +56,56 @@ namespace Tests
             string screen = new PlayerProcess.Session(server).Run("tap ShopBtn", "tap EXT_ProductGrid0/EXT_BaseProductPrefab", "tap EXT_OKButton", "tap EXT_UIEggHatchAnimation");
             Assert.DoesNotContain("EXT_Name \"Agumon\"", screen);
             Assert.Contains("\nGUIMarket\n", screen);
+        }
+
+        /// <summary>The answers file with one URL's answer refused with that code.</summary>
+        static string Refused(string url, int code)
+        {
+            var all = JObject.Parse(Answers());
+            all[url]["ErrorCode"] = code;
+            return all.ToString();
+        }
+
+        const string Search = "type EXT_SearchFriendInput Mimi", Accept = "tap EXT_recommendGrid/EXT_RequestGridItem/EXT_OkBtn";
+
+        [Fact]
+        public void APlayerFoundBySearchIsInvited()
+        {
+            using var server = new GameServerProcess(Answers());
+            var player = new PlayerProcess.Session(server);
+            Assert.Contains("EXT_FindName \"Mimi\"", player.Run("tap FriendBtn", "tap ConnectTab", Search, "tap SearchBtn"));
+            string screen = player.Run("tap InviteBtn");
+            Assert.DoesNotContain("EXT_FindResult", screen);
+            Assert.DoesNotContain("EXT_Text", screen);
+        }
+
+        [Theory]
+        [InlineData("/Friend/Invite", 401, "You have already sent this player a request.", "tap ConnectTab", Search, "tap SearchBtn", "tap InviteBtn")]
+        [InlineData("/Friend/Search", 400, "No player has that name.", "tap ConnectTab", Search, "tap SearchBtn")]
+        [InlineData("/Friend/AcceptInvite", 1, "An error occurred.", "tap ConnectTab", Accept)]
+        [InlineData("/Friend/Delete", 402, "You can't delete any more friends today.", "tap EXT_FriendListGrid/EXT_FriendGridItem/DeleteBtn")]
+        public void ARefusedFriendRequestShowsItsMessage(string url, int code, string message, params string[] taps)
+        {
+            using var server = new GameServerProcess(Refused(url, code));
+            string screen = new PlayerProcess.Session(server).Run(new[] { "tap FriendBtn" }.Concat(taps).ToArray());
+            Assert.Contains("EXT_Text \"" + message + "\"", screen);
+        }
+
+        [Fact]
+        public void AnAcceptedInviteAndADeleteBringTheListBack()
+        {
+            using var server = new GameServerProcess(Answers());
+            string screen = new PlayerProcess.Session(server).Run("tap FriendBtn", "tap ConnectTab", Accept, "tap ManageTab", "tap EXT_FriendListGrid/EXT_FriendGridItem/DeleteBtn");
+            Assert.DoesNotContain("EXT_Text", screen);
+            Assert.Contains("EXT_UserName \"Sora\"", screen);
+        }
+
+        [Fact]
+        public void AWrongCouponIsRefusedWithItsMessage()
+        {
+            using var server = new GameServerProcess(Answers());
+            string screen = new PlayerProcess.Session(server).Run("tap OptionBtn", "tap CouponBtn", "type EXT_CouponInput WRONG", "tap 10501_coupon/OKButton");
+            Assert.Contains("EXT_Text \"An error occurred.\"", screen);
         }
     }
 }

@@ -25,10 +25,10 @@ namespace Tests
             return answers.ToJsonString();
         }
 
-        /// <summary>The tap on the inventory's slot that shows that monster at that level (after "tap DGViceBtn").</summary>
+        /// <summary>The tap on the inventory's slot that shows that monster at that level (after "tap DGVice_Btn").</summary>
         static string Slot(PlayerProcess.Session player, string name, int level)
         {
-            string[] lines = Section(player.Run("tap DGViceBtn"), "4000_Inventory").Split('\n');
+            string[] lines = Section(player.Run("tap DGVice_Btn"), "4000_Inventory").Split('\n');
             for (int i = 0; i + 2 < lines.Length; i++)
                 if (lines[i].EndsWith("[button]") && lines[i + 2] == "      EXT_levelText \"" + level + "\"" && lines.Skip(i).Take(5).Contains("      EXT_Name \"" + name + "\""))
                     return "tap 4000_Inventory/EXT_parentGrid/" + lines[i].Trim().Split(' ')[0];

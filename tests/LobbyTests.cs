@@ -113,7 +113,7 @@ namespace Tests
             using var server = new GameServerProcess(AnswersWithAMonsterOffTheTeam());
             var player = InLobby(server);
 
-            string screen = Run(player, "tap DGViceBtn");
+            string screen = Run(player, "tap DGVice_Btn");
             Assert.Contains("EXT_ColletionCount \"[3/40]\"", screen);
             Assert.Contains("EXT_Name \"Gabumon\"", screen);
             // The team of the answers: Agumon leads in the first slot, Gabumon in the second, on formation 1.
@@ -130,7 +130,7 @@ namespace Tests
             var player = InLobby(server);
 
             // The new Agumon (ID 9) may not join beside the team's own Agumon: a message, the team as it was.
-            string screen = Run(player, "tap DGViceBtn", "tap EXT_DispositionButton");
+            string screen = Run(player, "tap DGVice_Btn", "tap EXT_DispositionButton");
             screen = Run(player, Slot(screen, "Agumon", 1), "tap EXT_CharacterSettingButton2/EXT_PositionSelectButton");
             Assert.Contains("MessageBox", screen);
 
@@ -146,7 +146,7 @@ namespace Tests
             var player = InLobby(server);
 
             // Monsters on a team are not offered for sale: only the third one is.
-            string screen = Run(player, "tap DGViceBtn", "tap EXT_SellProcessButton");
+            string screen = Run(player, "tap DGVice_Btn", "tap EXT_SellProcessButton");
             Assert.Contains("EXT_MultiSellSelectCount \"[0/10]\"", screen);
             Assert.DoesNotContain("EXT_Name \"Gabumon\"", Section(screen, "4000_Inventory"));
 
@@ -165,7 +165,7 @@ namespace Tests
             using var server = new GameServerProcess(AnswersWithAMonsterOffTheTeam());
             var player = InLobby(server);
 
-            string screen = Run(player, "tap DGViceBtn", "tap EXT_SellProcessButton", "tap EXT_SellOKButton");
+            string screen = Run(player, "tap DGVice_Btn", "tap EXT_SellProcessButton", "tap EXT_SellOKButton");
             Assert.Contains("EXT_Text \"판매하실 디지몬을 선택해주세요\"", screen);
         }
 
@@ -176,7 +176,7 @@ namespace Tests
             var player = InLobby(server);
 
             // A tap on Gabumon in the inventory opens its detail.
-            string screen = Run(player, "tap DGViceBtn");
+            string screen = Run(player, "tap DGVice_Btn");
             screen = Run(player, Slot(screen, "Gabumon", 3));
             string detail = Section(screen, "GUIDraderexDetailInformation");
             Assert.Contains("EXT_NameText \"Gabumon\"", detail);
@@ -246,7 +246,7 @@ namespace Tests
             var player = InLobby(server);
 
             // Agumon at its highest level evolves into Greymon for 1,000 with one Agumon: without it, no evolution.
-            string screen = Run(player, "tap DGViceBtn");
+            string screen = Run(player, "tap DGVice_Btn");
             string evolution = Section(Run(player, Slot(screen, "Agumon", 20), "tap EXT_EvolutionButton1"), "GUIEvolution");
             Assert.Contains("EXT_EvolutionDraderex0\n    EXT_icon sprite=Face_Greymon", evolution);
             Assert.Contains("EXT_Money \"1,000\"", evolution);
@@ -264,7 +264,7 @@ namespace Tests
             using var server = new GameServerProcess(AnswersForGrowth(true));
             var player = InLobby(server);
 
-            string screen = Run(player, "tap DGViceBtn");
+            string screen = Run(player, "tap DGVice_Btn");
             string powerUp = Section(Run(player, Slot(screen, "Agumon", 20), "tap EXT_PowerUpButton"), "GUIPowerUp");
             Assert.Contains("EXT_Money \"10000\"", powerUp);
             Assert.Contains("EXT_Button [button disabled]", powerUp);
@@ -282,7 +282,7 @@ namespace Tests
             var player = InLobby(server);
 
             // A power-up gives the monster its skill points (3 a step); its end leads back to the detail, which offers the skill-up.
-            string screen = Run(player, "tap DGViceBtn");
+            string screen = Run(player, "tap DGVice_Btn");
             Run(player, Slot(screen, "Agumon", 20), "tap EXT_PowerUpButton", "tap GUIPowerUp/EXT_parentGrid/EXT_ItemPrefab", "tap GUIPowerUp/EXT_Button",
                 "tap EXT_OKButton", "frames 200", "call GUIPowerUp SetPowerUpDirectEnd");
             string skillUp = Section(Run(player, "tap EXT_SkillUpButton"), "GUISkillUp");
@@ -302,7 +302,7 @@ namespace Tests
             using var server = new GameServerProcess(AnswersForGrowth(false));
             var player = InLobby(server);
 
-            string screen = Run(player, "tap DGViceBtn");
+            string screen = Run(player, "tap DGVice_Btn");
             string compose = Section(Run(player, Slot(screen, "Gabumon", 3), "tap EXT_Mix"), "GUICompose");
             Assert.Contains("EXT_Name \"Gabumon\"", compose);
             Assert.Contains("EXT_ItemIndex \"9\"", compose);
@@ -316,7 +316,7 @@ namespace Tests
             using var server = new GameServerProcess(AnswersForGrowth(false));
             var player = InLobby(server);
 
-            string screen = Run(player, "tap DGViceBtn");
+            string screen = Run(player, "tap DGVice_Btn");
             screen = Run(player, Slot(screen, "Gabumon", 3), "tap EXT_FavorButton");
             Assert.Contains("EXT_UnitName \"Gabumon\"", Section(screen, "GUIFavor_bg"));
             Assert.Contains("EXT_FavorLevel \"1\"", Section(screen, "GUIFavor_bg"));
@@ -331,7 +331,7 @@ namespace Tests
 
             // The evolve button sends /Evolution/DraderexUpgrade; its answer turns Agumon into Greymon at level 1, takes
             // the material and sets the money; when the evolution's show ends, the detail shows Greymon.
-            string screen = Run(player, "tap DGViceBtn");
+            string screen = Run(player, "tap DGVice_Btn");
             screen = Run(player, Slot(screen, "Agumon", 20), "tap EXT_EvolutionButton1", "tap EXT_MaterialDraderex0",
                 "tap EXT_UIDraderexSelectUI/EXT_parentGrid/EXT_ItemPrefab", "tap GUIEvolution/EXT_Button", "frames 300");
             Assert.Contains("EXT_Money \"9000\"", Section(screen, "GUIInformation"));

@@ -15,12 +15,12 @@ namespace Tests
         public void TheWorldMapOffersOnlyTheDifficultiesThatAClearedStageLeadsTo()
         {
             using var server = new GameServerProcess(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "../../../../stubs/GameServer/answers.json")));
-            string world = new PlayerProcess.Session(server).Run("tap ADVStartBtn").Replace("\r", "");
+            string world = new PlayerProcess.Session(server).Run("tap AdvStart_Btn").Replace("\r", "");
             string map = world.Substring(world.LastIndexOf("\nGUICyberworld\n"));
             Assert.Contains("EXT_UIDIfficultButtonList0 [button]\n", map);            // stage 110100 cleared: Normal's 10101
             Assert.Contains("EXT_UIDIfficultButtonList1 [button disabled]\n", map);   // no Hard stage is open
             Assert.Contains("EXT_UIDIfficultLabel \"Normal\"", map);
-            Assert.Contains("GUICyberworldFront\n  EXT_Hide\n  EXT_MaterialButton\n  EXT_MapName\n", map);
+            Assert.Contains("GUICyberworldFront\n  EXT_MaterialButton [button]\n  EXT_Hide\n  EXT_MapName\n", map);
         }
 
         [Fact]
@@ -43,6 +43,18 @@ namespace Tests
             Assert.False(gui.EXT_DungeonButton.isEnabled);
             Assert.False(logic.IsStartDungeon(today));
             IManager<LogicManager>.Instance.PopGameLogic();
+        }
+
+        [Fact]
+        public void TheMaterialButtonOpensTodaysDailyDungeonWhoseStartAsksForTheBattle()
+        {
+            using var server = new GameServerProcess(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "../../../../stubs/GameServer/answers.json")));
+            var player = new PlayerProcess.Session(server);
+            string daily = player.Run("tap AdvStart_Btn", "tap EXT_MaterialButton").Replace("\r", "");
+            Assert.Contains("GUIDailyDungeon\n  EXT_DungeonButton [button]\n", daily);   // today's day: open
+            Assert.Contains("EXT_parentGrid\n    EXT_ItemPrefab [button]", daily);
+            string battle = player.Run("tap GUIDailyDungeon/EXT_parentGrid/EXT_ItemPrefab", "tap EXT_DungeonButton", "tap StartBtn");
+            Assert.Contains("\nPuzzle\n", battle.Replace("\r", ""));   // the stage starter's /Stage/Start
         }
     }
 }

@@ -50,6 +50,7 @@ namespace Game
 			render_mgr.Add<RenderMap>(GameObject.Find("RenderMap"));
  			render_mgr.Add<RenderProjectile>(GameObject.Find("RenderProjectile"));
  			render_mgr.Add<RenderStageState>(GameObject.Find("RenderStageState"));
+			render_mgr.Add<RenderSpell>(GameObject.Find("RenderSpell"));
 
 			LogicManager logic_mgr = IManager<LogicManager>.Instance;
 			logic_mgr.Add<Loading>();

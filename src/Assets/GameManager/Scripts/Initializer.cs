@@ -627,6 +627,7 @@ namespace Game {
             network.AddReceive<CouponPacket>();
             network.AddReceive<PushPacket>();
             network.AddReceive<EmblemPacket>();
+            network.AddReceive<ArtifactPacket>();
             network.AddReceive<PVPPacket>();
             network.AddReceive<InfinityPacket>();
             network.AddReceive<ServerNotice>();

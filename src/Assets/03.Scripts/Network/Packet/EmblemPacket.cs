@@ -15,7 +15,7 @@ namespace Game.Network
 		public override void OnRegist(Http manager)
 		{
 			manager.AddReceive(UrlCollection.EmblemInfo, new Action<StoC.EmblemInfo>(OnEmblemInfo));
-			manager.AddReceive(UrlCollection.EmblemExchange, new Action<ServerError>(OnResult));
+			manager.AddReceive(UrlCollection.EmblemExchange, new Action<StoC.EmblemInfo>(OnExchange));
 		}
 
 		public void OnEmblemInfo(StoC.EmblemInfo packet)
@@ -33,12 +33,16 @@ namespace Game.Network
 			}
 		}
 
-		public void OnResult(ServerError packet)
+		// 교환 : 응답의 문장 수를 적용하고, 교환 화면이 열려 있으면 다시 그린다
+		public void OnExchange(StoC.EmblemInfo packet)
 		{
+			OnEmblemInfo(packet);
 			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
-			{
-				RecvErrorProcess.ErrorDialog(packet.ErrorCode);
-			}
+				return;
+
+			var gui = GUIManager.Instance.GetGUIElement<Game.Lobby.GUIInventory>();
+			if (gui.EXT_ExchageEmblemScrollView.gameObject.activeInHierarchy)
+				gui.ShowToggleDigiviceScrollView(Game.Lobby.GUIInventory.eDigiviceScrollViewType.EMBLEM_EXCHAGE);
 		}
 	}
 }

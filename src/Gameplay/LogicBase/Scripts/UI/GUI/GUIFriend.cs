@@ -18,6 +18,7 @@ namespace Game.Lobby
 	using FriendGetList = Share.Packet.StoC.FriendGetList;
 	using FriendGetInviteList = Share.Packet.StoC.FriendGetInviteList;
 	using FriendGetInvitedList = Share.Packet.StoC.FriendGetInvitedList;
+	using FriendSearch = Share.Packet.StoC.FriendSearch;
 	using TORROVEL;
 	using Game.SceneUtility;
 

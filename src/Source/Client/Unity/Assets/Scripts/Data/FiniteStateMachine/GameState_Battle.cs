@@ -7,6 +7,9 @@ namespace Game
     /// 게임 : 전투 상태 (턴 진행은 GameProcess, 승패와 다음 웨이브는 GameProcess가 정한다)
     public class GameState_Battle : GameState
     {
+        // 스펠이 센 마지막 턴 (GameFlow.TurnNow)
+        private int m_spellTurn = 0;
+
         public GameState_Battle(PVEBase ModeBaseClass)
             : base((int)State.Battle)
         {
@@ -57,6 +60,7 @@ namespace Game
                 flow.ProcessWave();
             }
 
+            m_spellTurn = 0;   // StartProcess 가 턴을 0 부터 센다
             m_ModeBaseClass.GetProcess().StartProcess(modeType);
         }
 
@@ -68,6 +72,18 @@ namespace Game
         public override void UpdateState(float deltaTime)
         {
             base.UpdateState(deltaTime);
+
+            // 턴이 넘어가면 스펠의 쿨턴이 줄고, 준비된 스펠(GUISpellEvents.OnClickSpell)은 새 턴에 걸린다
+            GameFlow flow = IManager<LogicManager>.Instance.Get<GameFlow>();
+            if (flow.TurnNow <= m_spellTurn)
+                return;
+
+            Spell spell = IManager<LogicManager>.Instance.Get<Spell>();
+            for (; m_spellTurn < flow.TurnNow; ++m_spellTurn)
+                spell.NextTurn();
+
+            if (spell.ReadySpell != E_SpellType.NONE)
+                spell.Execute();
         }
     }
 }

@@ -41,6 +41,12 @@ namespace Game.Lobby
             logic.SetZoneType(LogicCyberworld.ZoneType.StageZone);
         }
 
+        // 월드맵 앞의 재료(요일) 던전 버튼 : 오늘 요일의 데일리 던전으로 (LobbyFrame 의 데일리 컨텐츠처럼)
+        public void OnClickMaterialButton()
+        {
+            LogicDailyDungeon.PushDailyDungeon((int)SynchronizationTime.GetSysDate().DayOfWeek);
+        }
+
         // 스테이지 존의 스테이지 : 열린 스테이지면 출전 준비(스테이지 스타터), 잠긴 스테이지는 거절
         public void OnClickStageList()
         {
