@@ -46,8 +46,9 @@ namespace Tests
             var player = InLobby(server);
             string screen = Run(player, "tap ShopBtn", "tap EXT_Tab1", "tap EXT_ProductGrid1/EXT_BaseProductPrefab");
             Assert.Contains("EXT_Text \"Buy this product?\"", screen);
+            // The answer refreshes the user's contents and says what was bought.
             screen = Run(player, "tap EXT_OKButton");
-            Assert.DoesNotContain("MessageBox", screen);
+            Assert.Contains("EXT_Text \"Stamina purchased.\"", screen);
             Assert.Contains("GUIMarket", screen);
         }
 

@@ -16,7 +16,7 @@ namespace Game.Network
 			manager.AddReceive(UrlCollection.PurchaseCashShop, new Action<ServerError>(OnResult));
 			manager.AddReceive(UrlCollection.RequestPayload, new Action<Share.Packet.StoC.RequestPayload>(OnRequestPayload));
 			manager.AddReceive(UrlCollection.PurchaseCheckOut, new Action<ServerError>(OnResult));
-			manager.AddReceive(UrlCollection.PurchaseNormalShop, new Action<ServerError>(OnResult));
+			manager.AddReceive(UrlCollection.PurchaseNormalShop, new Action<ServerError>(OnPurchaseNormalShop));
 			manager.AddReceive(UrlCollection.PurchaseGetDailyReward, new Action<ServerError>(OnResult));
 			manager.AddReceive(UrlCollection.PayloadList, new Action<ServerError>(OnResult));
 			manager.AddReceive(UrlCollection.PurchaseCancel, new Action<ServerError>(OnResult));
@@ -30,6 +30,18 @@ namespace Game.Network
 			{
 				RecvErrorProcess.ErrorDialog(packet.ErrorCode);
 			}
+		}
+
+		// 구매가 끝나면 상점이 사용자 정보를 다시 받고 구매 완료를 알린다
+		public void OnPurchaseNormalShop(ServerError packet)
+		{
+			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
+			{
+				RecvErrorProcess.ErrorDialog(packet.ErrorCode);
+				return;
+			}
+			LogicMarket logicMarket = IManager<LogicManager>.Instance.Get2<LogicMarket>();
+			logicMarket.EndPurchaseShop(logicMarket.ShopIndex, false);
 		}
 
 		// 발급된 payload 로 결제를 이어간다

@@ -1,22 +1,39 @@
 using System;
 using Game;
+using Game.Lobby;
 using Share;
 using Share.Packet;
 
 namespace Game.Network
 {
 	/// <summary>
-	/// 팀 편성 변경 결과 수신
-	/// (응답 내용의 처리는 해당 콘텐츠가 들어올 때 : 지금은 결과 코드만 확인한다)
+	/// 팀 편성 변경 결과 수신 : 팀 편성 저장의 응답은 서버에 저장된 팀(팀 ID, 진형, 리더)을 유저 팀에 반영한다
 	/// </summary>
 	public class TeamPacket : IHttpReceive
 	{
 		public override void OnRegist(Http manager)
 		{
-			manager.AddReceive(UrlCollection.TeamSettingDraderex, new Action<Share.Packet.StoC.TeamSettingDraderex>(OnResult));
+			manager.AddReceive(UrlCollection.TeamSettingDraderex, new Action<Share.Packet.StoC.TeamSettingDraderex>(OnTeamSetting));
 			manager.AddReceive(UrlCollection.TeamUseSelect, new Action<Share.Packet.StoC.TeamUseSelect>(OnResult));
 			manager.AddReceive(UrlCollection.TeamChangeHelper, new Action<ServerError>(OnResult));
 			manager.AddReceive(UrlCollection.TeamInformation, new Action<ServerError>(OnResult));
+		}
+
+		public void OnTeamSetting(Share.Packet.StoC.TeamSettingDraderex packet)
+		{
+			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
+			{
+				RecvErrorProcess.ErrorDialog(packet.ErrorCode);
+				return;
+			}
+
+			var team = IManager<UserManager>.Instance.Get<Game.User.Team>();
+			foreach (TeamInfo info in packet.ListTeamInfo)
+			{
+				team.SetTeamID(eTeamUseType.TS_COMMON, info.TeamIndex, (int)info.TeamID);
+				team.SetBatch(eTeamUseType.TS_COMMON, info.TeamIndex, info.BatchIndex);
+				team.SetLeaderSlot(eTeamUseType.TS_COMMON, info.TeamIndex, info.LeaderSlotIndex);
+			}
 		}
 
 		public void OnResult(IStoCPacket packet)

@@ -192,6 +192,7 @@ public class LogicMarket : GameLogicIElement
         }
 
         int m_shopIndex = 0;
+        public int ShopIndex { get { return m_shopIndex; } }
         public void RequestNormalShop(int index)
         {
             var data = Game.Table.Manager.Get<ShopProductList>(index);

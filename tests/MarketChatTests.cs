@@ -1,0 +1,28 @@
+// The exchange market (issue 5) as a player reaches it: from the infinity tower's exchange button, against the GameServer process.
+using System.IO;
+using Xunit;
+
+namespace Tests
+{
+    public class MarketChatTests
+    {
+        static readonly string Root = Path.GetFullPath(Path.Combine(System.AppContext.BaseDirectory, "../../../.."));
+
+        [Fact]
+        public void TheTowersExchangeMarketShowsItsGoodsAndSendsTheExchange()
+        {
+            var answers = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json")));
+            answers["/Shop/PurchaseNormalShop"] = Newtonsoft.Json.Linq.JObject.Parse("{ \"ErrorCode\": 1, \"Version\": \"\" }");
+            using var server = new GameServerProcess(answers.ToString());
+            var player = new PlayerProcess.Session(server);
+            string screen = player.Run("tap BattleStartBtn", "tap InfinityBtn", "tap ExchangeMarketBtn");
+            Assert.Contains("GUIExchangeMarket", screen);
+            Assert.Contains("EXT_TabText0 \"Infinity points\"", screen);
+            Assert.Contains("EXT_ProductText \"300\"", screen);
+            Assert.DoesNotContain("Money egg", screen);   // an exchange shop lists no gacha
+            screen = player.Run("tap EXT_ProductGrid0/EXT_ExchangeMarketItemPrefab", "tap EXT_OKButton");
+            Assert.Contains("EXT_Text \"An error occurred.\"", screen);   // the server's answer to the exchange came back
+            Assert.Contains("GUIInfinityMain", player.Run("tap EXT_ConfirmButton", "tap Close"));
+        }
+    }
+}

@@ -1,0 +1,62 @@
+// Issue 4's team remainder as a player sees it: the DigiVice's formation list (1100_TeamSetting), choosing another
+// formation and confirming it (/Team/SettingDraderex), the player's process against the GameServer process.
+using System;
+using System.IO;
+using System.Text.Json.Nodes;
+using Xunit;
+
+namespace Tests
+{
+    public class TeamTests
+    {
+        static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
+
+        /// <summary>stubs/GameServer/answers.json (four formations: batch 1 Arrow on the team, 2 Square, 3 Wall, 4 Wedge), where
+        /// /Team/SettingDraderex answers that the server saved the team on batch 4.</summary>
+        static string Answers()
+        {
+            JsonNode answers = JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json")));
+            answers["/Team/SettingDraderex"]["ListTeamInfo"] = JsonNode.Parse(
+                @"[{""TeamID"":7,""TeamIndex"":0,""BatchIndex"":4,""LeaderSlotIndex"":0,""DictionarySlotDraderex"":{""0"":1,""1"":2}}]");
+            return answers.ToJsonString();
+        }
+
+        static string Team(string screen) { return LobbyTests.Section(screen, "1100_TeamSetting"); }
+
+        [Fact]
+        public void ChoosingAnotherFormationPreviewsItAndTheConfirmSendsTheTeamWhoseAnswerIsApplied()
+        {
+            using var server = new GameServerProcess(Answers());
+            var player = new PlayerProcess.Session(server);
+
+            // The list: each formation's name, level and next level's cost; the team's Arrow selected.
+            string team = Team(player.Run("tap DGVice_Btn", "tap FormationButton"));
+            Assert.Contains("EXT_SelectFormation1\n", team);
+            Assert.Contains("EXT_FormationSelect2\n        level \"1\"\n        cost \"3000\"\n        ForName \"Wall\"", team);
+
+            // Wall previewed: its name and its lines' bonuses.
+            team = Team(player.Run("tap EXT_Formation2"));
+            Assert.Contains("EXT_SelectFormation2\n", team);
+            Assert.Contains("EXT_FormationName \"Wall\"", team);
+            Assert.Contains("EXT_FrontLineAttValue \"10%\"\n  EXT_FrontLineDefValue \"0%\"", team);
+
+            Assert.Contains("EXT_Text \"Change to this formation?\"", player.Run("tap EXT_SelectFormationButton"));
+            // Confirmed and sent; the answer's team (batch 4) is the one the list shows when it closes.
+            team = Team(player.Run("tap EXT_OKButton", "tap FormationButton", "tap FormationButton"));
+            Assert.Contains("EXT_FormationName \"Wedge\"", team);
+            Assert.Contains("EXT_FormationIcon sprite=Icon_Formation03", team);
+        }
+
+        [Fact]
+        public void APreviewedFormationThatIsNotConfirmedLeavesTheTeamOnItsOwn()
+        {
+            using var server = new GameServerProcess(Answers());
+            var player = new PlayerProcess.Session(server);
+
+            string team = Team(player.Run("tap DGVice_Btn", "tap FormationButton", "tap EXT_Formation2", "tap EXT_SelectFormationButton",
+                "tap EXT_CancelButton", "tap FormationButton"));
+            Assert.Contains("EXT_FormationName \"Arrow\"", team);
+            Assert.Contains("EXT_FrontLineAttValue \"5%\"", team);
+        }
+    }
+}
