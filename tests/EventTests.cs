@@ -88,5 +88,16 @@ namespace Tests
             Assert.Equal("Reach rank 10", achievement.AchList[102].Title);
             Assert.False(achievement.CheckExcMark());
         }
+
+        [Fact]
+        public void AReachedAchievementsCompleteButtonReceivesItAndTheListMovesOn()
+        {
+            var answers = Answers();
+            answers["/User/AchievementInfo"]["AchievementList"] = JArray.Parse("[{ \"Index\": 101, \"CurValue\": 5, \"IsComplete\": false }]");
+            using var server = new GameServerProcess(answers.ToString());
+            string screen = new PlayerProcess.Session(server).Run("tap AchBtn", "tap EXT_Complete");   // /Achievement/Complete answers 101
+            Assert.Contains("EXT_Title \"Reach rank 10\"", screen);
+            Assert.DoesNotContain("EXT_Complete [button]", screen);
+        }
     }
 }

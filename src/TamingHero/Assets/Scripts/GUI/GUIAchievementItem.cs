@@ -41,7 +41,7 @@ namespace Game.Lobby
             if (EXT_Progress != null)
                 EXT_Progress.value = data.MaxCount > 0 ? (float)current / data.MaxCount : 0f;
             if (EXT_Complete != null)
-                EXT_Complete.SetActive(data.IsComplete);
+                EXT_Complete.SetActive(data.IsComplete == false && data.CurrentCount >= data.MaxCount);   // 달성, 보상 받기 전
         }
     }
 }
