@@ -14,12 +14,10 @@ namespace Tests
 {
     public class AdventureTests
     {
-        static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
-
         /// <summary>stubs/GameServer/answers.json, with the stage stamina the server reports and the team it keeps.</summary>
         static string Answers(int stamina = 25, bool weakTeam = false, bool towerTeam = false)
         {
-            JsonNode answers = JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json")));
+            JsonNode answers = JsonNode.Parse(GameServerProcess.Answers);
             answers["/User/BattleStatus"]["StaminaCount"] = stamina;
             if (weakTeam)
             {

@@ -10,12 +10,10 @@ namespace Tests
 {
     public class ArtifactTests
     {
-        static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
-
         /// <summary>stubs/GameServer/answers.json with each change: "/URL" = that answer, or "/URL.Field" = that field of its answer.</summary>
         static string Answers(params (string key, string json)[] changes)
         {
-            JsonNode answers = JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json")));
+            JsonNode answers = JsonNode.Parse(GameServerProcess.Answers);
             foreach (var (key, json) in changes)
             {
                 int dot = key.IndexOf('.');

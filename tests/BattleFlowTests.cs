@@ -9,11 +9,9 @@ namespace Tests
 {
     public class BattleFlowTests
     {
-        static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
-
         static string Answers()
         {
-            JsonNode answers = JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json")));
+            JsonNode answers = JsonNode.Parse(GameServerProcess.Answers);
             answers["/Push/Remove"] ??= JsonNode.Parse(@"{""ErrorCode"":0,""Version"":""""}");
             return answers.ToJsonString();
         }

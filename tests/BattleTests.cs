@@ -160,8 +160,7 @@ namespace Tests
         [Fact]
         public void AWonStagesResultShowsTheGoldAndExperienceThatTheServersStageEndGives()
         {
-            string root = System.IO.Path.GetFullPath(System.IO.Path.Combine(System.AppContext.BaseDirectory, "../../../.."));
-            using var server = new GameServerProcess(System.IO.File.ReadAllText(System.IO.Path.Combine(root, "stubs/GameServer/answers.json")));
+            using var server = new GameServerProcess(GameServerProcess.Answers);
             var player = new PlayerProcess.Session(server);
             string result = player.Run("tap AdvStart_Btn", "tap EXT_ButtonPanel/EXT_SectionButtonPrefab", "tap GUIStageZone/EXT_StagePrefab#1",
                 "tap StartBtn", "tap AutoButton", "frames 3000");

@@ -9,8 +9,7 @@ namespace Tests
 {
     public class EventTests
     {
-        static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
-        static JObject Answers() { return JObject.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json"))); }
+        static JObject Answers() { return JObject.Parse(GameServerProcess.Answers); }
 
         [Fact]
         public void AReceivedCompletedAchievementGivesWayToTheNextOne()

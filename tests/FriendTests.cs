@@ -10,12 +10,10 @@ namespace Tests
 {
     public class FriendTests
     {
-        static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
-
         /// <summary>The answers file, with /Friend/SendPresent refused when asked, and every friend already given a point when asked.</summary>
         static string Answers(bool refusePresent = false, bool allGiven = false)
         {
-            var all = JObject.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json")));
+            var all = JObject.Parse(GameServerProcess.Answers);
             if (refusePresent) all["/Friend/SendPresent"]["ErrorCode"] = 1;
             if (allGiven) foreach (JToken f in all["/Friend/GetList"]["ListFriend"]) f["IsSendPresent"] = true;
             return all.ToString();

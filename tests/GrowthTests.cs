@@ -1,7 +1,6 @@
 // Growth (issue 4, job 5): compose and favor from the monster's detail to the server's answer applied, and what each refuses.
 using System;
 using System.IO;
-using System.Linq;
 using System.Text.Json.Nodes;
 using Xunit;
 
@@ -9,41 +8,18 @@ namespace Tests
 {
     public class GrowthTests
     {
-        static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
-
         /// <summary>stubs/GameServer/answers.json with Agumon at level 20 (ID 1, on the team), Gabumon at level 3 (ID 2, on
         /// the team) with that favor, Agumon at level 1 (ID 9), and two gifts: 501 (+50 favor, up to favor level 1) and
         /// 502 (+100, for favor level 0).</summary>
         static string Answers(int gabumonsFavor)
         {
-            JsonNode answers = JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json")));
+            JsonNode answers = JsonNode.Parse(GameServerProcess.Answers);
             answers["/Draderex/DraderexInfo"]["ListDraderex"] = JsonNode.Parse(@"[
                 {""DraderexID"":1,""DraderexIndex"":1001,""Level"":20,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1},
                 {""DraderexID"":2,""DraderexIndex"":1002,""Level"":3,""LovePoint"":" + gabumonsFavor + @",""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1},
                 {""DraderexID"":9,""DraderexIndex"":1001,""Level"":1,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1}]");
             answers["/Inven/GetItems"]["ListItem"] = JsonNode.Parse(@"[{""ItemID"":501,""ItemIndex"":50001},{""ItemID"":502,""ItemIndex"":50002}]");
             return answers.ToJsonString();
-        }
-
-        /// <summary>The tap on the inventory's slot that shows that monster at that level (after "tap DGVice_Btn").</summary>
-        static string Slot(PlayerProcess.Session player, string name, int level)
-        {
-            string[] lines = Section(player.Run("tap DGVice_Btn"), "4000_Inventory").Split('\n');
-            for (int i = 0; i + 2 < lines.Length; i++)
-                if (lines[i].EndsWith("[button]") && lines[i + 2] == "      EXT_levelText \"" + level + "\"" && lines.Skip(i).Take(5).Contains("      EXT_Name \"" + name + "\""))
-                    return "tap 4000_Inventory/EXT_parentGrid/" + lines[i].Trim().Split(' ')[0];
-            Assert.Fail(name + " at level " + level + " is not in the inventory");
-            return null;
-        }
-
-        static string Section(string screen, string root)
-        {
-            string[] lines = screen.Split('\n');
-            int start = Array.LastIndexOf(lines, root);
-            Assert.True(start >= 0, root + " is not on the screen");
-            int end = start + 1;
-            while (end < lines.Length && lines[end].StartsWith(" ")) end++;
-            return string.Join("\n", lines, start, end - start);
         }
 
         [Fact]
@@ -53,18 +29,18 @@ namespace Tests
             var player = new PlayerProcess.Session(server);
 
             // The monster off the team fills the first material slot and the compose may start.
-            string compose = Section(player.Run(Slot(player, "Gabumon", 3), "tap EXT_Mix", "tap EXT_UICompose_Grid/item#0"), "GUICompose");
+            string compose = LobbyTests.Section(player.Run(LobbyTests.Slot(player.Run("tap DGVice_Btn"), "Gabumon", 3), "tap EXT_Mix", "tap EXT_UICompose_Grid/item#0"), "GUICompose");
             Assert.Contains("Index_Label_1 \"9\"", compose);
             Assert.Contains("EXT_Mat_Array0 sprite=Face_Agumon", compose);
             Assert.Contains("EXT_ComposeBtn [button]", compose);
 
             // /Mix/Draderex answers Gabumon at level 5, the material gone, 9,000 money left.
             string screen = player.Run("tap EXT_ComposeBtn", "frames 300");
-            compose = Section(screen, "GUICompose");
+            compose = LobbyTests.Section(screen, "GUICompose");
             Assert.Contains("EXT_Info_CurrentLevel \"5\"", compose);
             Assert.DoesNotContain("EXT_ItemIndex \"9\"", compose);
             Assert.Contains("EXT_ComposeBtn [button disabled]", compose);
-            Assert.Contains("EXT_Money \"9000\"", Section(screen, "GUIInformation"));
+            Assert.Contains("EXT_Money \"9000\"", LobbyTests.Section(screen, "GUIInformation"));
         }
 
         [Fact]
@@ -75,11 +51,11 @@ namespace Tests
             using var server = new GameServerProcess(answers.ToJsonString());
             var player = new PlayerProcess.Session(server);
 
-            string compose = Section(player.Run(Slot(player, "Gabumon", 3), "tap EXT_Mix", "tap EXT_UICompose_Grid/item#0"), "GUICompose");
+            string compose = LobbyTests.Section(player.Run(LobbyTests.Slot(player.Run("tap DGVice_Btn"), "Gabumon", 3), "tap EXT_Mix", "tap EXT_UICompose_Grid/item#0"), "GUICompose");
             Assert.Contains("Index_Label_1 \"9\"", compose);
             Assert.Contains("EXT_ComposeBtn [button disabled]", compose);
 
-            compose = Section(player.Run("tap EXT_UICompose_Grid/item#0"), "GUICompose");
+            compose = LobbyTests.Section(player.Run("tap EXT_UICompose_Grid/item#0"), "GUICompose");
             Assert.Contains("Index_Label_1 \"0\"", compose);
             Assert.Contains("CheckLabel \"0\"", compose);
         }
@@ -91,12 +67,12 @@ namespace Tests
             var player = new PlayerProcess.Session(server);
 
             // The chosen gift (502, +100) shows what it adds: favor 100's +10 HP.
-            string screen = player.Run(Slot(player, "Gabumon", 3), "tap EXT_FavorButton", "tap EXT_UIFavor_Grid/item#0");
-            Assert.Contains("EXT_SelectCount \"[1/2]\"", Section(screen, "GUIFavor_bg"));
-            Assert.Contains("EXT_PlusHP \"10\"", Section(screen, "GUIFavor"));
+            string screen = player.Run(LobbyTests.Slot(player.Run("tap DGVice_Btn"), "Gabumon", 3), "tap EXT_FavorButton", "tap EXT_UIFavor_Grid/item#0");
+            Assert.Contains("EXT_SelectCount \"[1/2]\"", LobbyTests.Section(screen, "GUIFavor_bg"));
+            Assert.Contains("EXT_PlusHP \"10\"", LobbyTests.Section(screen, "GUIFavor"));
 
             // /Draderex/LovePointUp answers favor 100: the gift is gone, the favor level rises.
-            string favor = Section(player.Run("tap GiveButton"), "GUIFavor_bg");
+            string favor = LobbyTests.Section(player.Run("tap GiveButton"), "GUIFavor_bg");
             Assert.DoesNotContain("EXT_index \"502\"", favor);
             Assert.Contains("EXT_FavorLevel \"2\"", favor);
             Assert.Contains("EXT_Count \"[1/40]\"", favor);
@@ -108,7 +84,7 @@ namespace Tests
             using var server = new GameServerProcess(Answers(150));
             var player = new PlayerProcess.Session(server);
 
-            string favor = Section(player.Run(Slot(player, "Gabumon", 3), "tap EXT_FavorButton", "tap EXT_UIFavor_Grid/item#0", "tap GiveButton"), "GUIFavor_bg");
+            string favor = LobbyTests.Section(player.Run(LobbyTests.Slot(player.Run("tap DGVice_Btn"), "Gabumon", 3), "tap EXT_FavorButton", "tap EXT_UIFavor_Grid/item#0", "tap GiveButton"), "GUIFavor_bg");
             Assert.Contains("EXT_enable \"0\"", favor);
             Assert.Contains("EXT_SelectCount \"[0/2]\"", favor);
             Assert.Contains("EXT_index \"502\"", favor);

@@ -14,13 +14,11 @@ namespace Tests
     public class LobbyTests
     {
 
-        static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
-
         /// <summary>stubs/GameServer/answers.json with four mails (money 500 and 700, carat 30, a select reward of group 1)
         /// and the given answer to /Mail/MailReceive.</summary>
         static string Answers(string mailReceive)
         {
-            JsonNode answers = JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json")));
+            JsonNode answers = JsonNode.Parse(GameServerProcess.Answers);
             answers["/Mail/MailList"]["ListMail"] = JsonNode.Parse(@"[
                 {""MailID"":101,""Sender"":""GM"",""MailType"":0,""MailValue1"":500,""Description"":""gold""},
                 {""MailID"":102,""Sender"":""GM"",""MailType"":0,""MailValue1"":700,""Description"":""gold2""},
@@ -98,7 +96,7 @@ namespace Tests
         /// team, and Agumon at level 1 (ID 9) on none, which /Inven/DraderexSell sells.</summary>
         static string AnswersWithAMonsterOffTheTeam()
         {
-            JsonNode answers = JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json")));
+            JsonNode answers = JsonNode.Parse(GameServerProcess.Answers);
             answers["/Draderex/DraderexInfo"]["ListDraderex"] = JsonNode.Parse(@"[
                 {""DraderexID"":1,""DraderexIndex"":1001,""Level"":3,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1},
                 {""DraderexID"":2,""DraderexIndex"":1002,""Level"":3,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1},
@@ -186,7 +184,7 @@ namespace Tests
         }
 
         /// <summary>The path of the inventory's slot that shows that monster at that level.</summary>
-        static string Slot(string screen, string name, int level)
+        internal static string Slot(string screen, string name, int level)
         {
             string[] lines = Section(screen, "4000_Inventory").Split('\n');
             string slot = null;
@@ -200,11 +198,11 @@ namespace Tests
             return null;
         }
 
-        /// <summary>The lines of the screen from that root object to the next one.</summary>
+        /// <summary>The lines of the last screen shown from that root object to the next one.</summary>
         internal static string Section(string screen, string root)
         {
             string[] lines = screen.Split('\n');
-            int start = Array.IndexOf(lines, root);
+            int start = Array.LastIndexOf(lines, root);
             Assert.True(start >= 0, root + " is not on the screen");
             int end = start + 1;
             while (end < lines.Length && lines[end].StartsWith(" ")) end++;
@@ -225,7 +223,7 @@ namespace Tests
         /// (unit 1004), at level 20 (ID 5) and level 1 (ID 6), with no skill points spent.</summary>
         static string AnswersForGrowth(bool powerUp)
         {
-            JsonNode answers = JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json")));
+            JsonNode answers = JsonNode.Parse(GameServerProcess.Answers);
             answers["/Draderex/DraderexInfo"]["ListDraderex"] = JsonNode.Parse(powerUp ? @"[
                 {""DraderexID"":1,""DraderexIndex"":1001,""Level"":3,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1},
                 {""DraderexID"":2,""DraderexIndex"":1002,""Level"":3,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1},

@@ -6,12 +6,10 @@ namespace Tests
 {
     public class MarketChatTests
     {
-        static readonly string Root = Path.GetFullPath(Path.Combine(System.AppContext.BaseDirectory, "../../../.."));
-
         [Fact]
         public void TheTowersExchangeMarketShowsItsGoodsAndSendsTheExchange()
         {
-            var answers = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json")));
+            var answers = Newtonsoft.Json.Linq.JObject.Parse(GameServerProcess.Answers);
             answers["/Shop/PurchaseNormalShop"] = Newtonsoft.Json.Linq.JObject.Parse("{ \"ErrorCode\": 1, \"Version\": \"\" }");
             using var server = new GameServerProcess(answers.ToString());
             var player = new PlayerProcess.Session(server);

@@ -20,6 +20,12 @@ namespace Tests
         public readonly byte[] Key = Bytes(1, 32);
         public readonly byte[] IV = Bytes(101, 16);
 
+        /// <summary>The repository's folder (the tests run from tests/bin/CONFIGURATION/FRAMEWORK).</summary>
+        public static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
+
+        /// <summary>stubs/GameServer/answers.json: the answers that the game's start and its screens need.</summary>
+        public static string Answers => File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json"));
+
         /// <summary>A fixed key: the same answers encrypt the same way on every run.</summary>
         public static byte[] Bytes(int first, int count)
         {
@@ -56,8 +62,7 @@ namespace Tests
         {
             var testDir = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
             string framework = testDir.Name, configuration = testDir.Parent.Name;
-            string root = testDir.Parent.Parent.Parent.Parent.FullName;
-            string project = Path.Combine(root, "stubs", "GameServer");
+            string project = Path.Combine(Root, "stubs", "GameServer");
             string dll = Path.Combine(project, "bin", configuration, framework, "GameServer.dll");
             if (!File.Exists(dll))
             {

@@ -63,8 +63,7 @@ type EXT_Input Tamer
         static string PlayerDll()
         {
             var testDir = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
-            string root = testDir.Parent.Parent.Parent.Parent.FullName;
-            return Path.Combine(root, "stubs", "UnityPlayer", "bin", testDir.Parent.Name, testDir.Name, "UnityPlayer.dll");
+            return Path.Combine(GameServerProcess.Root, "stubs", "UnityPlayer", "bin", testDir.Parent.Name, testDir.Name, "UnityPlayer.dll");
         }
     }
 }

@@ -10,8 +10,7 @@ namespace Tests
 {
     public class ShopSocialTests
     {
-        static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
-        static string Answers => File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json"));
+        static string Answers => GameServerProcess.Answers;
 
         /// <summary>A new player in the main lobby against that server.</summary>
         static PlayerProcess.Session InLobby(GameServerProcess server) { return new PlayerProcess.Session(server); }

@@ -9,13 +9,11 @@ namespace Tests
 {
     public class SpellTests
     {
-        static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
-
         /// <summary>Stage 10103 open (10102 cleared), against its first wave, a level-16 Gabumon, with one level-20 Gabumon:
         /// a battle of several turns. The player's rank 3 has learned the attack, defense and critical spells.</summary>
         static string Answers()
         {
-            JsonNode answers = JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json")));
+            JsonNode answers = JsonNode.Parse(GameServerProcess.Answers);
             answers["/User/BattleStatus"]["ListStage"].AsArray().Add(JsonNode.Parse(@"{""StageIndex"":10102,""isClearCondition1"":true,""isClearCondition2"":false}"));
             answers["/Draderex/DraderexInfo"]["ListDraderex"][1]["Level"] = 20;
             answers["/Draderex/DraderexInfo"]["ListTeam"][0]["DictionarySlotDraderex"] = JsonNode.Parse(@"{""0"":2}");

@@ -12,8 +12,7 @@ namespace Tests
 {
     public class StartTests
     {
-        static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
-        static string Answers => File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json"));
+        static string Answers => GameServerProcess.Answers;
 
         const string Agreement = "tap EXT_CheckBox0\ntap EXT_CheckBox1\ntap EXT_ConfirmButton\n";
         const string GuestLogin = Agreement + "tap PopUp/Close\ntap PopUp/Close\ntap GUIMainTitle\ncall GUILoginSelect SelectLogin GuestLogin\ntap EXT_OKButton\n";
@@ -54,7 +53,7 @@ namespace Tests
         public void ALoginAnswerThatTheAccountIsLeavingOpensTheExitReasonPopup()
         {
             // tests/answers-account-exit.json: /Login answers E_Login_AccountExit, the cancel answers E_Fail.
-            using var server = new GameServerProcess(File.ReadAllText(Path.Combine(Root, "tests/answers-account-exit.json")));
+            using var server = new GameServerProcess(File.ReadAllText(Path.Combine(GameServerProcess.Root, "tests/answers-account-exit.json")));
             string[] screens = PlayerProcess.Run(server, GuestLogin + "type EXT_Input Tamer\nshow\n"
                 + "type EXT_ExitCancelReasonText I stay\ntap EXT_ExitCancelReasonButton\nshow\ntap EXT_ConfirmButton\ntap EXT_CloseButton\nshow").Split("\nTitle\n");
             Assert.Contains("EXT_TitleText \"This account is leaving the game.", screens[1]);

@@ -9,13 +9,11 @@ namespace Tests
 {
     public class TeamTests
     {
-        static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
-
         /// <summary>stubs/GameServer/answers.json (four formations: batch 1 Arrow on the team, 2 Square, 3 Wall, 4 Wedge), where
         /// /Team/SettingDraderex answers that the server saved the team on batch 4.</summary>
         static string Answers()
         {
-            JsonNode answers = JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs/GameServer/answers.json")));
+            JsonNode answers = JsonNode.Parse(GameServerProcess.Answers);
             answers["/Team/SettingDraderex"]["ListTeamInfo"] = JsonNode.Parse(
                 @"[{""TeamID"":7,""TeamIndex"":0,""BatchIndex"":4,""LeaderSlotIndex"":0,""DictionarySlotDraderex"":{""0"":1,""1"":2}}]");
             return answers.ToJsonString();

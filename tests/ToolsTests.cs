@@ -10,7 +10,7 @@ namespace Tests
 {
     public class ToolsTests
     {
-        static string Answers => File.ReadAllText(Path.Combine(Resources.Root, "..", "stubs", "GameServer", "answers.json"));
+        static string Answers => GameServerProcess.Answers;
 
         [Fact]
         public void StoryEditorPlaysTheStoryAndReturnReloadsIt()

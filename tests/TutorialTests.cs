@@ -9,7 +9,7 @@ namespace Tests
 {
     public class TutorialTests
     {
-        static string Answers(int step) => File.ReadAllText(Path.Combine(Resources.Root, "..", "stubs", "GameServer", "answers.json"))
+        static string Answers(int step) => GameServerProcess.Answers
             .Replace("\"TutorialStep\": 7", "\"TutorialStep\": " + step);
 
         static string Lobby(string screens) => screens.Substring(screens.LastIndexOf("\nLobby\n", StringComparison.Ordinal));

@@ -14,7 +14,7 @@ namespace Tests
         [Fact]
         public void TheWorldMapOffersOnlyTheDifficultiesThatAClearedStageLeadsTo()
         {
-            using var server = new GameServerProcess(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "../../../../stubs/GameServer/answers.json")));
+            using var server = new GameServerProcess(GameServerProcess.Answers);
             string world = new PlayerProcess.Session(server).Run("tap AdvStart_Btn").Replace("\r", "");
             string map = world.Substring(world.LastIndexOf("\nGUICyberworld\n"));
             Assert.Contains("EXT_UIDIfficultButtonList0 [button]\n", map);            // stage 110100 cleared: Normal's 10101
@@ -48,7 +48,7 @@ namespace Tests
         [Fact]
         public void TheMaterialButtonOpensTodaysDailyDungeonWhoseStartAsksForTheBattle()
         {
-            using var server = new GameServerProcess(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "../../../../stubs/GameServer/answers.json")));
+            using var server = new GameServerProcess(GameServerProcess.Answers);
             var player = new PlayerProcess.Session(server);
             string daily = player.Run("tap AdvStart_Btn", "tap EXT_MaterialButton").Replace("\r", "");
             Assert.Contains("GUIDailyDungeon\n  EXT_DungeonButton [button]\n", daily);   // today's day: open
