@@ -139,6 +139,8 @@ namespace Tests
             Assert.Contains("EXT_TitleLabel \"1F\"", tower);
             Assert.Contains("EXT_TitleLabel \"2F\"", tower);
             Assert.Contains("EXT_TitleLabel \"3F\"", tower);
+            string team = LobbyTests.Section(new PlayerProcess.Session(server).Run("tap BattleStartBtn", "tap InfinityBtn", "tap TeamSettingBtn"), "1100_TeamSetting");
+            Assert.Contains("EXT_TeamSlot0\n    EXT_LeaderBackground\n    EXT_Icon sprite=Face_Greymon", team);   // its team button opens the tower's team
 
             // The tower's team is the mature Draderex at its highest level that /InfinityTower/Info names.
             string battle = player.Run("tap EXT_CenterBox", "tap StartBtn");

@@ -181,8 +181,8 @@ namespace Tests
             using var server = new GameServerProcess(Answers());
             var player = new PlayerProcess.Session(server);
 
-            // Rank 3: the first three spells (Spell rows 1-3) are learned, heal and cleanse are not.
-            string tree = LobbyTests.Section(player.Run("tap SpellBtn"), "GUISpellL");
+            // Rank 3: the first three spells (Spell rows 1-3) are learned, heal and cleanse are not (opened after the DigiVice).
+            string tree = LobbyTests.Section(player.Run("tap DGVice_Btn", "tap SpellBtn"), "GUISpellL");
             Assert.Contains("EXT_SpellItems0\n    EXT_PrevLevel \"1\"", tree);
             Assert.Contains("EXT_SpellItems3\n    EXT_PrevLevel \"Not learned\"", tree);
 

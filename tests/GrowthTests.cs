@@ -32,6 +32,7 @@ namespace Tests
             string compose = LobbyTests.Section(player.Run(LobbyTests.Slot(player.Run("tap DGVice_Btn"), "Gabumon", 3), "tap EXT_Mix", "tap EXT_UICompose_Grid/item#0"), "GUICompose");
             Assert.Contains("Index_Label_1 \"9\"", compose);
             Assert.Contains("EXT_Mat_Array0 sprite=Face_Agumon", compose);
+            Assert.Contains("EXT_ComposeMoney \"3000\"", compose);   // the Mix table's cost of a child-grade material
             Assert.Contains("EXT_ComposeBtn [button]", compose);
 
             // /Mix/Draderex answers Gabumon at level 5, the material gone, 9,000 money left.
@@ -44,10 +45,10 @@ namespace Tests
         }
 
         [Fact]
-        public void WithNoMoneyAChosenMaterialLeavesTheComposeShutAndATapTakesItBack()
+        public void WithLessMoneyThanItsCostAChosenMaterialLeavesTheComposeShutAndATapTakesItBack()
         {
             JsonNode answers = JsonNode.Parse(Answers(0));
-            answers["/User/Info"]["Money"] = 0;
+            answers["/User/Info"]["Money"] = 2000;
             using var server = new GameServerProcess(answers.ToJsonString());
             var player = new PlayerProcess.Session(server);
 

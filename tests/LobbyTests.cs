@@ -220,7 +220,7 @@ namespace Tests
 
         /// <summary>stubs/GameServer/answers.json with these monsters besides the team's Gabumon (ID 2): Agumon at level 20
         /// (ID 1) and at level 1 (ID 9); or, with powerUp, Agumon at level 3 (ID 1) and two of the kind that grows by power-up
-        /// (unit 1004), at level 20 (ID 5) and level 1 (ID 6), with no skill points spent.</summary>
+        /// (unit 1004), at level 20 (ID 5) and level 1 (ID 6), with no skill points spent; a skill-up raises its second skill to 3.</summary>
         static string AnswersForGrowth(bool powerUp)
         {
             JsonNode answers = JsonNode.Parse(GameServerProcess.Answers);
@@ -233,7 +233,7 @@ namespace Tests
                 {""DraderexID"":2,""DraderexIndex"":1002,""Level"":3,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1},
                 {""DraderexID"":9,""DraderexIndex"":1001,""Level"":1,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1}]");
             answers["/Draderex/PowerUp"] = JsonNode.Parse(@"{""ErrorCode"":0,""Version"":"""",""DraderexID"":5,""UseDraderexID"":6,""PowerUp"":1,""Money"":2000}");
-            answers["/Draderex/SkillUp"] = JsonNode.Parse(@"{""ErrorCode"":0,""Version"":"""",""DraderexID"":5,""SkillIndex"":0,""SkillLevel"":1,""Money"":1500}");
+            answers["/Draderex/SkillUp"] = JsonNode.Parse(@"{""ErrorCode"":0,""Version"":"""",""DraderexID"":5,""SkillIndex"":2,""SkillLevel"":3,""Money"":1500}");
             return answers.ToJsonString();
         }
 
@@ -287,10 +287,12 @@ namespace Tests
             Assert.Contains("SkillName \"Courage\"\n    SkillLevel \"Lv.0\"", skillUp);
             Assert.Contains("EXT_RemainPoint \"3\"", skillUp);
 
-            screen = Run(player, "tap EXT_LeaderSkillRoot", "tap EXT_OKButton");
+            // Each skill has its own button; the answer spends the three points on the second skill, and every button shuts.
+            screen = Run(player, "tap EXT_Skill2Root/SkillButton", "tap EXT_OKButton");
             skillUp = Section(screen, "GUISkillUp");
-            Assert.Contains("SkillName \"Courage\"\n    SkillLevel \"Lv.1\"", skillUp);
-            Assert.Contains("EXT_RemainPoint \"2\"", skillUp);
+            Assert.Contains("EXT_Skill2Root\n    SkillName \"\"\n    SkillLevel \"Lv.3\"\n    SkillButton [button disabled]", skillUp);
+            Assert.Contains("SkillName \"Courage\"\n    SkillLevel \"Lv.0\"\n    SkillButton [button disabled]", skillUp);
+            Assert.Contains("EXT_RemainPoint \"0\"", skillUp);
             Assert.Contains("EXT_Money \"1500\"", Section(screen, "GUIInformation"));
         }
 

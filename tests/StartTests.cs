@@ -61,6 +61,7 @@ namespace Tests
             Assert.Contains("EXT_Text \"An error occurred.\"", screens[2]);
             Assert.DoesNotContain("GUIExitCancelReason", screens[3]);
             Assert.DoesNotContain("GUIMainLobby", screens[3]);
+            Assert.DoesNotContain("GUIInputName", screens[3]);
         }
 
         [Fact]

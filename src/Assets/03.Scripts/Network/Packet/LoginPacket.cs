@@ -109,6 +109,7 @@ namespace Game.Network
 
 			IManager<UserManager>.Instance.Get<Information>().SetNickName(packet.NickName);
 
+			IManager<LogicManager>.Instance.PopGameLogic();
 			loginManager.AccountLogin();
 		}
 

@@ -14,6 +14,11 @@ namespace Game.Lobby
 	// 팀교체 UI
 	public class TeamSetting : GameLogicIElement
 	{
+		public TeamSetting()
+		{
+			MyLogicState = LogicState.DigiAssign;
+		}
+
 		private int m_slotIndex = -1;
 
 		private E_TeamSettingState m_state;

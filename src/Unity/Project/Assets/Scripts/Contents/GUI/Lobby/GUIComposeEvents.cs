@@ -40,6 +40,13 @@ namespace Game.Lobby
 				info.SetAlpha(true);
 			}
 
+			// 합성 비용 : 고른 재료마다 그 등급의 Mix 표 비용
+			Game.User.Inventory inventory = IManager<UserManager>.Instance.Get<Game.User.Inventory>();
+			logic.Money = 0;
+			foreach (int materialID in gui.ComposeList())
+				logic.Money += Game.Table.Manager.Get<Game.Table.Mix>((int)((Game.User.DraderexItem)inventory.GetItem(Share.E_Type.DRADEREX, materialID)).Data.EvGrade).NeedMoney;
+			logic.SetPercentGauge(E_GaugeMode.GAUGE_ALLVIEW, 0);
+
 			// 재료가 없으면, 머니가 모자라거나 최대 레벨이면 합성 버튼을 막는다
 			logic.ComposeCount = gui.ComposeList().Count;
 			logic.IsCompose();
