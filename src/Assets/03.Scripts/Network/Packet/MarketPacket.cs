@@ -7,7 +7,6 @@ namespace Game.Network
 {
 	/// <summary>
 	/// 마켓(가챠, 이벤트 보상 교환) 결과 수신
-	/// (응답 내용의 처리는 해당 콘텐츠가 들어올 때 : 지금은 결과 코드만 확인한다)
 	/// </summary>
 	public class MarketPacket : IHttpReceive
 	{
@@ -34,6 +33,15 @@ namespace Game.Network
 				return;
 			}
 			IManager<LogicManager>.Instance.Get2<LogicMarket>().EndGacha(packet.GroupID);
+			// 얻은 드라덱스는 보유 드라덱스에 들어간다 (우편의 디지타마처럼)
+			Game.User.Inventory inventory = IManager<UserManager>.Instance.GetInventory();
+			for (int i = 0; i < packet.DraderexIndexList.Count; i++)
+			{
+				Game.User.DraderexItem newData = Game.User.DraderexItem.Generate(packet.DraderexIndexList[i], 1, 0, 0, 0, 0);
+				newData.ID = packet.DraderexIDList[i];
+				newData.Type = E_Type.DRADEREX;
+				inventory.AddItem(newData);
+			}
 			var hatch = IManager<GUIManager>.Instance.GetGUIElement<Game.Lobby.GUIEggHatchAnimation>();
 			if (packet.DraderexIndexList.Count == 1) hatch.PlayOneHatchAnimation(packet.DraderexIndexList[0], false, "Market");
 			else hatch.PlayTenHatchAnimation(packet.DraderexIndexList);

@@ -7,7 +7,6 @@ namespace Game.Network
 {
 	/// <summary>
 	/// 상점 구매, 결제 결과 수신
-	/// (응답 내용의 처리는 해당 콘텐츠가 들어올 때 : 지금은 결과 코드만 확인한다)
 	/// </summary>
 	public class ShopPacket : IHttpReceive
 	{
@@ -18,13 +17,13 @@ namespace Game.Network
 			manager.AddReceive(UrlCollection.PurchaseCheckOut, new Action<ServerError>(OnResult));
 			manager.AddReceive(UrlCollection.PurchaseNormalShop, new Action<ServerError>(OnPurchaseNormalShop));
 			manager.AddReceive(UrlCollection.PurchaseGetDailyReward, new Action<ServerError>(OnResult));
-			manager.AddReceive(UrlCollection.PayloadList, new Action<ServerError>(OnResult));
+			manager.AddReceive(UrlCollection.PayloadList, new Action<Share.Packet.StoC.PayloadList>(OnPayloadList));
 			manager.AddReceive(UrlCollection.PurchaseCancel, new Action<ServerError>(OnResult));
 			manager.AddReceive(UrlCollection.PurchaseHold, new Action<ServerError>(OnResult));
-			manager.AddReceive(UrlCollection.PurchasedLimitedProductList, new Action<ServerError>(OnResult));
+			manager.AddReceive(UrlCollection.PurchasedLimitedProductList, new Action<Share.Packet.StoC.PurchasedLimitedProductList>(OnPurchasedLimitedProductList));
 		}
 
-		public void OnResult(ServerError packet)
+		public void OnResult(IStoCPacket packet)
 		{
 			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
 			{
@@ -42,6 +41,22 @@ namespace Game.Network
 			}
 			LogicMarket logicMarket = IManager<LogicManager>.Instance.Get2<LogicMarket>();
 			logicMarket.EndPurchaseShop(logicMarket.ShopIndex, false);
+		}
+
+		// 서버에 남은 결제 : 상점이 끝나지 않은 결제를 이어간다
+		public void OnPayloadList(Share.Packet.StoC.PayloadList packet)
+		{
+			OnResult(packet);
+			if (packet.ErrorCode == E_ErrorCode.SUCCESS)
+				IManager<LogicManager>.Instance.Get2<LogicMarket>().SetPayloadList(packet.ListPayload);
+		}
+
+		// 다 산 한정 상품 그룹 : 마켓과 인스턴스 상점이 그 상품을 막는다
+		public void OnPurchasedLimitedProductList(Share.Packet.StoC.PurchasedLimitedProductList packet)
+		{
+			OnResult(packet);
+			if (packet.ErrorCode == E_ErrorCode.SUCCESS)
+				IManager<UserManager>.Instance.GetInformation().LimitiedPurchase = packet.ListLimitPurchaseGroup;
 		}
 
 		// 발급된 payload 로 결제를 이어간다

@@ -55,4 +55,22 @@ public class GUIInstanceShop : MonoBehaviour
 			EXT_Banner.sprite2D = Game.SceneUtility.SpriteResource.Generate(shopData.Bannerimagepath);
 		}
 	}
+	
+	// 상품 버튼 : 그 현금 상품(IntIndex)을 결제하고, 끝나면 이 상점을 닫는다
+	public void OnClickPurchase()
+	{
+		IManager<LogicManager>.Instance.Get2<LogicMarket>().RequestInAppPurchase(UIButton.current.GetComponentInChildren<Game.GUI.IntIndex>().Index, gameObject);
+	}
+	
+	// 닫기 : 다음 상점으로 (오늘 그만 보기는 이 상점을 오늘 다시 열지 않는다)
+	public void OnClickClose()
+	{
+		IManager<LogicManager>.Instance.Get2<LogicInstanceShopRoot>().CloseShop();
+	}
+	
+	public void OnClickDailyClose()
+	{
+		LogicInstanceShopRoot.SetDailyClose(ShopIndex);
+		OnClickClose();
+	}
 }
