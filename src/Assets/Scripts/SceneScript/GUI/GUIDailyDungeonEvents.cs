@@ -15,6 +15,12 @@ namespace Game.Lobby
             IManager<LogicManager>.Instance.Get2<LogicDailyDungeon>().SelectDungeon(UIButton.current.GetComponent<IntIndex>().Index);
         }
 
+        // 요일 토글 (IntIndex 는 요일) : 그 요일의 던전으로
+        public void OnClickDayOfWeek()
+        {
+            IManager<LogicManager>.Instance.Get2<LogicDailyDungeon>().SetDailyDungeon(UIButton.current.GetComponent<IntIndex>().Index);
+        }
+
         // 오늘 요일의 던전만 시작한다
         public void OnClickStart()
         {

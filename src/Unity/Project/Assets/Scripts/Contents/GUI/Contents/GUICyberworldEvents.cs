@@ -41,6 +41,20 @@ namespace Game.Lobby
             logic.SetZoneType(LogicCyberworld.ZoneType.StageZone);
         }
 
+        // 난이도 표시 : 난이도 버튼 목록을 연다
+        public void OnClickDifficultOpen()
+        {
+            IManager<LogicManager>.Instance.Get2<LogicCyberworld>().ToggleDifficultOpen();
+        }
+
+        // 난이도 버튼 (IntIndex 는 난이도) : 그 난이도로 월드(또는 스테이지 존)를 다시 그린다
+        public void OnClickDifficult()
+        {
+            LogicCyberworld logic = IManager<LogicManager>.Instance.Get2<LogicCyberworld>();
+            logic.DifficultSelect(CurrentIndex());
+            logic.DifficultRedraw();
+        }
+
         // 월드맵 앞의 재료(요일) 던전 버튼 : 오늘 요일의 데일리 던전으로 (LobbyFrame 의 데일리 컨텐츠처럼)
         public void OnClickMaterialButton()
         {
