@@ -69,15 +69,38 @@ namespace Tests
             // The payload came and billing answered "canceled": the market is back, its processing block hidden again.
             Assert.Contains("GUIMarket", screen);
             Assert.EndsWith("\nGUICashProcessBlock\n", screen);
+
+            // A good whose limited group the server lists as bought is shown bought out and is not offered again.
+            using var bought = new GameServerProcess(AnswersWith("/Shop/PurchasedLimitedProductList", "{ \"ErrorCode\": 0, \"Version\": \"\", \"ListLimitPurchaseGroup\": [1] }"));
+            screen = Run(InLobby(bought), "tap ShopBtn", "tap EXT_Tab2", "tap EXT_ProductGrid2/EXT_BaseProductPrefab");
+            Assert.Contains("EXT_ProductText \"1100\"\n      EXT_IconList5\n      EXT_LimitedEnd\n", screen.Replace("\r", ""));
+            Assert.DoesNotContain("Buy this product?", screen);
         }
 
         [Fact]
         public void AGachaDrawFromTheMarketHatchesItsDraderex()
         {
             using var server = new GameServerProcess(Answers);
-            string screen = Run(InLobby(server), "tap ShopBtn", "tap EXT_ProductGrid0/EXT_BaseProductPrefab", "tap EXT_OKButton");
+            var player = InLobby(server);
+            string screen = Run(player, "tap ShopBtn", "tap EXT_ProductGrid0/EXT_BaseProductPrefab", "tap EXT_OKButton");
             Assert.Contains("7000_HatchAnimation", screen);
             Assert.Contains("EXT_Name \"Agumon\"", screen);
+            // The drawn monster is in the DigiVice once the hatch is closed.
+            screen = Run(player, "frames 60", "tap EXT_UIEggHatchAnimation", "tap Close", "tap DGVice_Btn");
+            Assert.Contains("EXT_ColletionCount \"[3/40]\"", screen);
+        }
+
+        [Fact]
+        public void TenDrawsOpenTheirTenEggsAndJoinTheDigiVice()
+        {
+            using var server = new GameServerProcess(AnswersWith("/Market/PurchaseGacha", "{ \"ErrorCode\": 0, \"Version\": \"\", \"GroupID\": 1, "
+                + "\"DraderexIndexList\": [1001, 1002, 1001, 1002, 1001, 1002, 1001, 1002, 1001, 1002], \"DraderexIDList\": [21, 22, 23, 24, 25, 26, 27, 28, 29, 30] }"));
+            var player = InLobby(server);
+            string screen = Run(player, "tap ShopBtn", "tap EXT_ProductGrid0/EXT_BaseProductPrefab", "tap EXT_OKButton", "frames 60", "tap EXT_SkipHatchButton");
+            Assert.Contains("EXT_DraderexTenIcon9 [button]\n      EXT_icon sprite=Face_Gabumon", screen.Replace("\r", ""));
+            screen = Run(player, "tap EXT_CloseHatchButton", "tap Close", "tap DGVice_Btn");
+            Assert.DoesNotContain("EXT_UIEggHatchAnimation", screen);
+            Assert.Contains("EXT_ColletionCount \"[12/40]\"", screen);
         }
 
         [Fact]
@@ -176,6 +199,13 @@ namespace Tests
             string screen = Run(InLobby(server));
             Assert.Contains("GUIInstanceShopRoot", screen);
             Assert.Contains("Price \"100 Carat for 1100\"", screen);
+
+            // Its button runs the cash purchase, which billing leaves unpaid (the cancel's answer here is an error); its close moves on.
+            answers["/Shop/PurchaseCancel"]["ErrorCode"] = 1;
+            using var cancel = new GameServerProcess(answers.ToString());
+            var player = InLobby(cancel);
+            Assert.Contains("EXT_Text \"An error occurred.\"", Run(player, "tap EXT_Buttons0"));
+            Assert.DoesNotContain("GUIInstanceShopRoot", Run(player, "tap EXT_ConfirmButton", "tap InstanceShop/CloseBtn"));
         }
 
         [Fact]

@@ -15,12 +15,23 @@ namespace Tests
         public void TheWorldMapOffersOnlyTheDifficultiesThatAClearedStageLeadsTo()
         {
             using var server = new GameServerProcess(GameServerProcess.Answers);
-            string world = new PlayerProcess.Session(server).Run("tap AdvStart_Btn").Replace("\r", "");
+            string world = new PlayerProcess.Session(server).Run("tap AdvStart_Btn", "tap EXT_UIDIfficultLabel").Replace("\r", "");
             string map = world.Substring(world.LastIndexOf("\nGUICyberworld\n"));
             Assert.Contains("EXT_UIDIfficultButtonList0 [button]\n", map);            // stage 110100 cleared: Normal's 10101
             Assert.Contains("EXT_UIDIfficultButtonList1 [button disabled]\n", map);   // no Hard stage is open
-            Assert.Contains("EXT_UIDIfficultLabel \"Normal\"", map);
+            Assert.Contains("EXT_UIDIfficultLabel [button] \"Normal\"", map);
             Assert.Contains("GUICyberworldFront\n  EXT_MaterialButton [button]\n  EXT_Hide\n  EXT_MapName\n", map);
+
+            // Normal's last stage cleared opens Hard; a tap on the list chooses a difficulty and closes the list.
+            var answers = Newtonsoft.Json.Linq.JObject.Parse(GameServerProcess.Answers);
+            ((Newtonsoft.Json.Linq.JArray)answers["/User/BattleStatus"]["ListStage"]).Add(Newtonsoft.Json.Linq.JObject.Parse("{ \"StageIndex\": 10103 }"));
+            using var cleared = new GameServerProcess(answers.ToString());
+            var player = new PlayerProcess.Session(cleared);
+            Assert.Contains("EXT_UIDIfficultButtonList1 [button]\n", player.Run("tap AdvStart_Btn", "tap EXT_UIDIfficultLabel").Replace("\r", ""));
+            Assert.Contains("EXT_UIDIfficultLabel [button] \"Normal\"", player.Run("tap EXT_UIDIfficultButtonList0"));
+            map = player.Run("tap EXT_UIDIfficultLabel", "tap EXT_UIDIfficultButtonList1");
+            Assert.Contains("EXT_UIDIfficultLabel [button] \"Hard\"", map);
+            Assert.DoesNotContain("EXT_DifficultButtonRoot", map.Substring(map.LastIndexOf("\nGUICyberworld\n")));
         }
 
         [Fact]
@@ -53,7 +64,14 @@ namespace Tests
             string daily = player.Run("tap AdvStart_Btn", "tap EXT_MaterialButton").Replace("\r", "");
             Assert.Contains("GUIDailyDungeon\n  EXT_DungeonButton [button]\n", daily);   // today's day: open
             Assert.Contains("EXT_parentGrid\n    EXT_ItemPrefab [button]", daily);
-            string battle = player.Run("tap GUIDailyDungeon/EXT_parentGrid/EXT_ItemPrefab", "tap EXT_DungeonButton", "tap StartBtn");
+            // Another day's toggle shows that day blocked, its start disabled; today's toggle opens today again.
+            int today = (int)SynchronizationTime.GetSysDate().DayOfWeek, other = (today + 1) % 7;
+            daily = player.Run("tap EXT_Toggle" + other).Replace("\r", "");
+            Assert.Contains("GUIDailyDungeon\n  EXT_DungeonButton [button disabled]\n", daily);
+            Assert.Contains("EXT_Toggle" + other + " [button] toggle=on", daily);
+            Assert.Contains("EXT_Toggle" + today + " [button] toggle=off", daily);
+            Assert.Contains("\n  EXT_Block\n", LobbyTests.Section(daily, "GUIDailyDungeon"));
+            string battle = player.Run("tap EXT_Toggle" + today, "tap GUIDailyDungeon/EXT_parentGrid/EXT_ItemPrefab", "tap EXT_DungeonButton", "tap StartBtn");
             Assert.Contains("\nPuzzle\n", battle.Replace("\r", ""));   // the stage starter's /Stage/Start
         }
     }
