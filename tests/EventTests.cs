@@ -31,8 +31,8 @@ namespace Tests
             try
             {
                 using var server = new GameServerProcess(Answers().ToString());
-                var player = new PlayerProcess.Session(server, PlayerProcess.TitleToLobby.Replace("call GUILoginSelect SelectLogin GuestLogin\ntap EXT_OKButton",
-                    "call GUILoginSelect SelectLogin GoogleLogin\nframes 300"));
+                var player = new PlayerProcess.Session(server, PlayerProcess.TitleToLobby.Replace("tap GuestLogin\ntap EXT_OKButton",
+                    "tap GoogleLogin\nframes 300"));
                 string screen = player.Run("tap EXT_Leaderboard");
                 Assert.Contains("7500_GooglePlayOption\n  LeaderboardBtn [button]\n  AchievementBtn [button]", screen.Replace("\r", ""));
                 Assert.DoesNotContain("AchievementBtn", player.Run("tap AchievementBtn"));   // hidden, the achievements handed to Google Play

@@ -35,7 +35,7 @@ tap EXT_ConfirmButton
 tap PopUp/Close
 tap PopUp/Close
 tap GUIMainTitle
-call GUILoginSelect SelectLogin GuestLogin
+tap GuestLogin
 tap EXT_OKButton
 type EXT_Input Tamer
 ";

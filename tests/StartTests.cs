@@ -15,7 +15,7 @@ namespace Tests
         static string Answers => GameServerProcess.Answers;
 
         const string Agreement = "tap EXT_CheckBox0\ntap EXT_CheckBox1\ntap EXT_ConfirmButton\n";
-        const string GuestLogin = Agreement + "tap PopUp/Close\ntap PopUp/Close\ntap GUIMainTitle\ncall GUILoginSelect SelectLogin GuestLogin\ntap EXT_OKButton\n";
+        const string GuestLogin = Agreement + "tap PopUp/Close\ntap PopUp/Close\ntap GUIMainTitle\ntap GuestLogin\ntap EXT_OKButton\n";
 
         [Fact]
         public void TheTitlesTouchTextComesFromTheStringTable()
