@@ -55,10 +55,16 @@ namespace Tests
         {
             using var server = new GameServerProcess(Answers().ToString());
             var player = new PlayerProcess.Session(server);
-            string screen = player.Run("tap OptionBtn", "tap EXT_BGMute", "tap OKButton");
+            string screen = player.Run("tap OptionBtn", "tap EXT_BGMute", "tap EXT_PushAlarm", "tap OKButton");
             Assert.Contains("EXT_BGMute toggle=on", screen);
             Assert.Contains("\"BG_Mute\":\"1\"", File.ReadAllText(player.PrefsFile));
-            screen = player.Run("tap EXT_BGMute", "tap OKButton");
+            // A new start keeps both settings, and the window shows them when opened.
+            screen = PlayerProcess.Run(server, "tap GUIMainTitle\ntap OptionBtn\nshow", player.PrefsFile);
+            Assert.Contains("EXT_BGMute toggle=on", screen);
+            Assert.Contains("EXT_PushAlarm toggle=on", screen);
+            Assert.Contains("\"Push_Alarm_Setting\":\"1\"", File.ReadAllText(player.PrefsFile));
+            // Cancel closes the window; the option button opens it again.
+            screen = player.Run("tap CancelButton", "tap OptionBtn", "tap EXT_BGMute", "tap OKButton");
             Assert.Contains("EXT_BGMute toggle=off", screen);
             Assert.Contains("\"BG_Mute\":\"0\"", File.ReadAllText(player.PrefsFile));
         }

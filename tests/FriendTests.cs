@@ -99,11 +99,18 @@ namespace Tests
         }
 
         [Fact]
-        public void AWrongCouponIsRefusedWithItsMessage()
+        public void AWrongCouponIsRefusedWithItsMessageAndARightOneClosesTheWindowWithItsOwn()
         {
+            string[] coupon = { "tap OptionBtn", "tap CouponBtn", "type EXT_CouponInput WRONG", "tap 10501_coupon/OKButton" };
             using var server = new GameServerProcess(Answers());
-            string screen = new PlayerProcess.Session(server).Run("tap OptionBtn", "tap CouponBtn", "type EXT_CouponInput WRONG", "tap 10501_coupon/OKButton");
+            string screen = new PlayerProcess.Session(server).Run(coupon);
             Assert.Contains("EXT_Text \"An error occurred.\"", screen);
+            var right = JObject.Parse(Answers());
+            right["/Coupon/AddItem"]["ErrorCode"] = 0;
+            using var rightServer = new GameServerProcess(right.ToString());
+            screen = new PlayerProcess.Session(rightServer).Run(coupon);
+            Assert.Contains("EXT_Text \"The coupon was used.\"", screen);
+            Assert.DoesNotContain("10501_coupon", screen);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using Game;
 using Share;
 using Share.Packet;
+using Game.GUI;
 
 namespace Game.Network
 {
@@ -21,7 +22,10 @@ namespace Game.Network
 			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
 			{
 				RecvErrorProcess.ErrorDialog(packet.ErrorCode);
+				return;
 			}
+			IManager<GUIManager>.Instance.GetGUIElement<Game.Lobby.GUICoupon>().Hide();
+			MessageBox.ShowOK(GameText.GetText(9600001), null, null);
 		}
 	}
 }

@@ -217,6 +217,7 @@ namespace Game.Lobby
 			m_isMuteEffect = IManager<Game.Sound.Manager>.Instance.IsMuteEffect;
 
 			Hide();
+			IManager<LogicManager>.Instance.PopGameLogic();
 		}
 
 		public override void OnUpdate()
