@@ -88,7 +88,7 @@ namespace Tests
             var player = InLobby(server);
             ToStageZone(player);
             string screen = player.Run("tap GUIStageZone/EXT_StagePrefab#1", "tap StartBtn");
-            Assert.Contains("Not enough stamina.", screen);
+            Assert.Contains("Not enough stamina.\\nRefill 54 stamina", screen);   // rank 3's maximum (User_Growth)
             Assert.DoesNotContain("\nPuzzle\n", screen.Replace("\r", ""));
         }
 
@@ -178,6 +178,7 @@ namespace Tests
             string ranks = player.Run("tap BattleStartBtn", "tap PvPBtn").Replace("\r", "");
             Assert.Contains("0000\n        EXT_NickLabel \"Sora\"\n        EXT_PointLabel \"2400\"\n        EXT_RankLabel \"1\"", ranks);
             Assert.Contains("EXT_NickLabel \"Mimi\"", ranks);
+            Assert.Contains("EXT_PvPJoinEnableCount \"5 / 5\"", ranks);   // the PvP stamina's maximum (integer_value 2)
 
             string other = player.Run("tap GUIPvPMain/m_ScrollViewObject/m_Grid/0001");   // /PvP/BatchInfo: Mimi's team
             Assert.Contains("GUIPvPOtherUserInfo", other);

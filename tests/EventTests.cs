@@ -43,8 +43,12 @@ namespace Tests
         [Fact]
         public void ACollectionBookIconOpensItsEvolutionTable()
         {
-            using var server = new GameServerProcess(Answers().ToString());
+            var answers = Answers();
+            answers["/User/CollectionInfo"]["ListCollectionDraderex"] = JArray.Parse("[1002]");
+            using var server = new GameServerProcess(answers.ToString());
             string screen = new PlayerProcess.Session(server).Run("tap GuideBtn", "tap GUICollectionBook/m_ScrollViewObject/m_Grid/0000");
+            // The answer's collected Gabumon shows without a shadow, Agumon with one.
+            Assert.Contains("0000\n        EXT_Icon sprite=Face_Agumon\n        EXT_Shadow\n      0001\n        EXT_Icon sprite=Face_Gabumon\n      0002", screen.Replace("\r", ""));
             Assert.Contains("EXT_BigName \"Agumon\"", screen);
             Assert.Contains("EXT_Skill1Cool \"Cooldown 3 turns\"", screen);
             Assert.Contains("EXT_Grid\n    EXT_Prefab\n      EXT_Icon sprite=Face_Greymon\n      EXT_Name \"Greymon\"", screen.Replace("\r", ""));

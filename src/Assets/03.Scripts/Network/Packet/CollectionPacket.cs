@@ -13,8 +13,19 @@ namespace Game.Network
 	{
 		public override void OnRegist(Http manager)
 		{
-			manager.AddReceive(UrlCollection.CollectionInfo, new Action<ServerError>(OnResult));
+			manager.AddReceive(UrlCollection.CollectionInfo, new Action<Share.Packet.StoC.UserInfo>(OnCollectionInfo));
 			manager.AddReceive(UrlCollection.CollectionAdd, new Action<ServerError>(OnResult));
+		}
+
+		// 도감을 열 때 요청한 도감 정보 : 보유한 드라덱스를 도감에 표시한다
+		public void OnCollectionInfo(Share.Packet.StoC.UserInfo packet)
+		{
+			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
+			{
+				RecvErrorProcess.ErrorDialog(packet.ErrorCode);
+				return;
+			}
+			IManager<UserManager>.Instance.GetCollectInfo().CompareList(packet.ListCollectionDraderex);
 		}
 
 		public void OnResult(ServerError packet)

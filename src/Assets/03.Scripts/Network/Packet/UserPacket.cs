@@ -69,6 +69,10 @@ namespace Game.Network
 				Game.User.Information.mGameStartDay = SynchronizationTime.GetSysDate().Day;
 			}
 
+			// 계급에 따른 최대 스태미나, 서버의 도감 정보 (로비 아이콘은 도감을 열 때 갱신한다)
+			info.InitInformation();
+			IManager<UserManager>.Instance.GetCollectInfo().CompareList(packet.ListCollectionDraderex, true);
+
 			info.UpdateInformation();
 
 			// 타이틀에서 받은 유저 정보 = 로그인 완료
