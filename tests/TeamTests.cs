@@ -3,6 +3,9 @@
 using System;
 using System.IO;
 using System.Text.Json.Nodes;
+using Game;
+using Game.Network;
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -10,12 +13,12 @@ namespace Tests
     public class TeamTests
     {
         /// <summary>stubs/GameServer/answers.json (four formations: batch 1 Arrow on the team, 2 Square, 3 Wall, 4 Wedge), where
-        /// /Team/SettingDraderex answers that the server saved the team on batch 4.</summary>
+        /// /Team/SettingDraderex answers that the server saved the team on batch 4, Gabumon and Agumon swapped.</summary>
         static string Answers()
         {
             JsonNode answers = JsonNode.Parse(GameServerProcess.Answers);
             answers["/Team/SettingDraderex"]["ListTeamInfo"] = JsonNode.Parse(
-                @"[{""TeamID"":7,""TeamIndex"":0,""BatchIndex"":4,""LeaderSlotIndex"":0,""DictionarySlotDraderex"":{""0"":1,""1"":2}}]");
+                @"[{""TeamID"":7,""TeamIndex"":0,""BatchIndex"":4,""LeaderSlotIndex"":0,""DictionarySlotDraderex"":{""0"":2,""1"":1}}]");
             return answers.ToJsonString();
         }
 
@@ -43,6 +46,16 @@ namespace Tests
             team = Team(player.Run("tap EXT_OKButton", "tap FormationButton", "tap FormationButton"));
             Assert.Contains("EXT_FormationName \"Wedge\"", team);
             Assert.Contains("EXT_FormationIcon sprite=Icon_Formation03", team);
+            Assert.Contains("EXT_TeamSlot0\n    EXT_LeaderBackground\n    EXT_Icon sprite=Face_Gabumon", team);
+        }
+
+        [Fact]
+        public void TheDraderexAnswerGivesTheTeamItsIDForItsNextSetting()
+        {
+            FrameworkTests.StartedGame();
+            GameObject.Find("HttpObject").GetComponent<DraderexPacket>().OnDraderexInfo(GameUtil.JsonDeserialize<Share.Packet.StoC.DraderexInfo>(
+                @"{ ""ErrorCode"": 0, ""ListTeam"": [{ ""TeamID"": 9, ""TeamIndex"": 0, ""BatchIndex"": 1 }] }"));
+            Assert.Equal(9, IManager<UserManager>.Instance.Get<Game.User.Team>().GetTeam(Game.Lobby.eTeamUseType.TS_COMMON, 0).TeamID);
         }
 
         [Fact]

@@ -47,6 +47,7 @@ namespace Game.Network
 			team.CreateTeamInformation(eTeamUseType.TS_COMMON);
 			foreach (Share.Packet.TeamInfo info in packet.ListTeam)
 			{
+				team.SetTeamID(eTeamUseType.TS_COMMON, info.TeamIndex, (int)info.TeamID);
 				team.SetBatch(eTeamUseType.TS_COMMON, info.TeamIndex, info.BatchIndex);
 				team.SetLeaderSlot(eTeamUseType.TS_COMMON, info.TeamIndex, info.LeaderSlotIndex);
 				foreach (var slot in info.DictionarySlotDraderex)

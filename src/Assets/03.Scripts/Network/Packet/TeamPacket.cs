@@ -28,11 +28,20 @@ namespace Game.Network
 			}
 
 			var team = IManager<UserManager>.Instance.Get<Game.User.Team>();
+			var inventory = IManager<UserManager>.Instance.Get<Game.User.Inventory>();
 			foreach (TeamInfo info in packet.ListTeamInfo)
 			{
 				team.SetTeamID(eTeamUseType.TS_COMMON, info.TeamIndex, (int)info.TeamID);
 				team.SetBatch(eTeamUseType.TS_COMMON, info.TeamIndex, info.BatchIndex);
 				team.SetLeaderSlot(eTeamUseType.TS_COMMON, info.TeamIndex, info.LeaderSlotIndex);
+				// 서버에 저장된 슬롯의 드라덱스로 바꾼다
+				for (int slot = 0; slot < (int)eSlot.OPEN_DECK_COUNT; ++slot)
+				{
+					if (team.IsAvaliable(eTeamUseType.TS_COMMON, info.TeamIndex, slot))
+						team.RemoveDraderex(eTeamUseType.TS_COMMON, info.TeamIndex, slot);
+					if (info.DictionarySlotDraderex.ContainsKey(slot))
+						team.SetDraderex(eTeamUseType.TS_COMMON, info.TeamIndex, slot, inventory.GetItem(E_Type.DRADEREX, info.DictionarySlotDraderex[slot]) as Game.User.DraderexItem);
+				}
 			}
 		}
 
