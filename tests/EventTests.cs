@@ -31,8 +31,8 @@ namespace Tests
             try
             {
                 using var server = new GameServerProcess(Answers().ToString());
-                var player = new PlayerProcess.Session(server, PlayerProcess.TitleToLobby.Replace("call GUILoginSelect SelectLogin GuestLogin\ntap EXT_OKButton",
-                    "call GUILoginSelect SelectLogin GoogleLogin\nframes 300"));
+                var player = new PlayerProcess.Session(server, PlayerProcess.TitleToLobby.Replace("tap GuestLogin\ntap EXT_OKButton",
+                    "tap GoogleLogin\nframes 300"));
                 string screen = player.Run("tap EXT_Leaderboard");
                 Assert.Contains("7500_GooglePlayOption\n  LeaderboardBtn [button]\n  AchievementBtn [button]", screen.Replace("\r", ""));
                 Assert.DoesNotContain("AchievementBtn", player.Run("tap AchievementBtn"));   // hidden, the achievements handed to Google Play
@@ -43,8 +43,12 @@ namespace Tests
         [Fact]
         public void ACollectionBookIconOpensItsEvolutionTable()
         {
-            using var server = new GameServerProcess(Answers().ToString());
+            var answers = Answers();
+            answers["/User/CollectionInfo"]["ListCollectionDraderex"] = JArray.Parse("[1002]");
+            using var server = new GameServerProcess(answers.ToString());
             string screen = new PlayerProcess.Session(server).Run("tap GuideBtn", "tap GUICollectionBook/m_ScrollViewObject/m_Grid/0000");
+            // The answer's collected Gabumon shows without a shadow, Agumon with one.
+            Assert.Contains("0000\n        EXT_Icon sprite=Face_Agumon\n        EXT_Shadow\n      0001\n        EXT_Icon sprite=Face_Gabumon\n      0002", screen.Replace("\r", ""));
             Assert.Contains("EXT_BigName \"Agumon\"", screen);
             Assert.Contains("EXT_Skill1Cool \"Cooldown 3 turns\"", screen);
             Assert.Contains("EXT_Grid\n    EXT_Prefab\n      EXT_Icon sprite=Face_Greymon\n      EXT_Name \"Greymon\"", screen.Replace("\r", ""));
@@ -55,10 +59,16 @@ namespace Tests
         {
             using var server = new GameServerProcess(Answers().ToString());
             var player = new PlayerProcess.Session(server);
-            string screen = player.Run("tap OptionBtn", "tap EXT_BGMute", "tap OKButton");
+            string screen = player.Run("tap OptionBtn", "tap EXT_BGMute", "tap EXT_PushAlarm", "tap OKButton");
             Assert.Contains("EXT_BGMute toggle=on", screen);
             Assert.Contains("\"BG_Mute\":\"1\"", File.ReadAllText(player.PrefsFile));
-            screen = player.Run("tap EXT_BGMute", "tap OKButton");
+            // A new start keeps both settings, and the window shows them when opened.
+            screen = PlayerProcess.Run(server, "tap GUIMainTitle\ntap OptionBtn\nshow", player.PrefsFile);
+            Assert.Contains("EXT_BGMute toggle=on", screen);
+            Assert.Contains("EXT_PushAlarm toggle=on", screen);
+            Assert.Contains("\"Push_Alarm_Setting\":\"1\"", File.ReadAllText(player.PrefsFile));
+            // Cancel closes the window; the option button opens it again.
+            screen = player.Run("tap CancelButton", "tap OptionBtn", "tap EXT_BGMute", "tap OKButton");
             Assert.Contains("EXT_BGMute toggle=off", screen);
             Assert.Contains("\"BG_Mute\":\"0\"", File.ReadAllText(player.PrefsFile));
         }
