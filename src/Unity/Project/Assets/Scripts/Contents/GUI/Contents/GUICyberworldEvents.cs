@@ -12,7 +12,7 @@ namespace Game.Lobby
     /// </summary>
     public class GUICyberworldEvents : MonoBehaviour
     {
-        private const int LOCK_STAGE_TEXT = 621;     // 이전 스테이지를 먼저 클리어 하세요
+        private const int LOCK_STAGE_TEXT = 623;     // 이전 스테이지를 먼저 클리어 하세요
 
         // 눌린 버튼의 번호 (IntIndex)
         private int CurrentIndex()
