@@ -101,7 +101,8 @@ namespace Tests
                 string[] header = File.ReadAllLines(Path.Combine(Resources.Root, "Data", "Table", "Unit.csv"))[0].Split(',');
                 string unit = string.Join(",", Array.ConvertAll(header, h => (h == "FaceName" || h == "UnitPath" ? "(2)_" : "(1)_") + h)) + "\n"
                     + "1001,1,1000001,1000101,1,0,1,1,20,1,500,120,80,500,15000,100,25,6,4,5,0,1,100,20,10,0,0,0,0,0,100,1,1,Face/Agumon,Data/Unit/Agumon,0,5\n"
-                    + "1002,2,1000002,1000102,2,1,1,1,20,1,550,100,100,400,15000,95,28,5,5,4,0,1,100,20,10,0,0,0,0,0,100,1,1,Face/Gabumon,,0,5\n";
+                    + "1002,2,1000002,1000102,2,1,1,1,20,1,550,100,100,400,15000,95,28,5,5,4,0,1,100,20,10,0,0,0,0,0,100,1,1,Face/Gabumon,,0,5\n"
+                    + "1003,1,1000003,1000103,1,0,4,1,20,1,900,180,120,500,15000,100,25,6,4,5,0,1,100,20,10,0,0,0,0,0,100,1,1,Face/Greymon,Data/Unit/Greymon,0,5\n";
                 var assets = new (string, byte[])[] {
                     ("Data/Table/Unit.asset", Binary(unit)), ("Data/Table/Stage.asset", Binary("(1)_Index\n")),
                     ("Data/Unit/Agumon.asset", Encoding("scale: 1\ndefaultMix: 0\natlasAssets: Data/Unit/Agumon_Atlas")),
@@ -129,9 +130,10 @@ namespace Tests
         public void BundleCheckReportsWhatEachUnitIsMissing()
         {
             string screen = BundleCheck(0);
-            Assert.Contains("2 / 2", screen);
+            Assert.Contains("3 / 3", screen);
             Assert.Contains("1002 => Cant find Spine Resouce Name!!", screen);
             Assert.Contains("Face/Gabumon  / Invalid Image Format = RGBA32", screen);
+            Assert.Contains("Data/Unit/Greymon => Load Faield!!\\nData/Unit/Greymon => Face Icon Failed Load!!", screen);   // 1003's are in no bundle
             Assert.DoesNotContain("Agumon", screen);   // 1001's skeleton, atlas, texture and face icon pass
         }
 

@@ -19,10 +19,14 @@ namespace UnityEngine
     public class AssetBundle : Object
     {
         readonly Dictionary<string, byte[]> entries = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
+        static readonly HashSet<AssetBundle> loaded = new HashSet<AssetBundle>();
+        /// <summary>Whether a bundle is loaded and not unloaded: then art comes from the bundles (see Resources.Load).</summary>
+        internal static bool AnyLoaded { get { return loaded.Count > 0; } }
         public byte[] bytes { get; private set; }
         internal AssetBundle(byte[] bytes)
         {
             this.bytes = bytes;
+            loaded.Add(this);
             try
             {
                 using var zip = new ZipArchive(new MemoryStream(bytes), ZipArchiveMode.Read);
@@ -51,7 +55,7 @@ namespace UnityEngine
         public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
         public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name, typeof(T)) as T; }
         public Object[] LoadAllAssets() { return entries.Keys.Select(k => LoadAsset(k)).ToArray(); }
-        public void Unload(bool unloadAllLoadedObjects) { bytes = null; entries.Clear(); destroyed = true; }
+        public void Unload(bool unloadAllLoadedObjects) { bytes = null; entries.Clear(); destroyed = true; loaded.Remove(this); }
 
         public Object LoadAsset(string name, Type type)
         {
