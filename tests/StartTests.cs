@@ -66,13 +66,14 @@ namespace Tests
         [Fact]
         public void TheMainLobbyShowsTheNameRankStaminaAndMoneyOfTheAnswers()
         {
-            using var server = new GameServerProcess(Answers);
+            using var server = new GameServerProcess(Answers.Replace("\"Rank\": 3, \"Exp\": 40,", "\"Rank\": 8, \"Exp\": 400,"));
             string screen = PlayerProcess.Run(server, PlayerProcess.TitleToLobby + "show");
             Assert.Contains("GUIMainLobby", screen);
             Assert.Contains("EXT_NickName \"Tamer\"", screen);
-            Assert.Contains("EXT_Rank \"3\"", screen);
+            Assert.Contains("EXT_Rank \"8\"", screen);
             Assert.Contains("EXT_Money \"12000\"", screen);
-            Assert.Contains("EXT_Stamina_Current \"25/", screen);
+            Assert.Contains("EXT_Stamina_Current \"25/64\"", screen);   // User_Growth's rank 8
+            Assert.Contains("EXT_EXPLabel \"25%\"", screen);            // 400 of its 1600
         }
 
         [Fact]
