@@ -130,7 +130,7 @@ namespace Tests
             // The new Agumon (ID 9) may not join beside the team's own Agumon: a message, the team as it was.
             string screen = Run(player, "tap DGVice_Btn", "tap EXT_DispositionButton");
             screen = Run(player, Slot(screen, "Agumon", 1), "tap EXT_CharacterSettingButton2/EXT_PositionSelectButton");
-            Assert.Contains("MessageBox", screen);
+            Assert.Contains("EXT_Text \"A team can't hold two of the same type.\"", screen);
 
             // In the leader's slot it takes the old Agumon's place; the confirm sends the team (/Team/SettingDraderex).
             screen = Run(player, "tap EXT_ConfirmButton");
@@ -150,7 +150,7 @@ namespace Tests
 
             screen = Run(player, Slot(screen, "Agumon", 1), "tap EXT_SellOKButton");
             Assert.Contains("EXT_MultiSellSelectCount \"[1/10]\"", screen);
-            Assert.Contains("MessageBox", screen);
+            Assert.Contains("EXT_Text \"Sell the chosen Draderex?\\nYou get 50 gold.\"", screen);
 
             screen = Run(player, "tap EXT_OKButton");
             Assert.Contains("EXT_Money \"12060\"", screen);
