@@ -102,7 +102,7 @@ namespace Tests
             Assert.Contains("9900_GameRewardResult", result);
             Assert.Contains("EXT_NextButton [button]", result);   // won: the next stage is open
 
-            string lobby = player.Run("tap EXT_LobbyButton");
+            string lobby = player.Run("tap D_LobbyButton");
             Assert.Contains("GUIMainLobby", lobby);
             Assert.DoesNotContain("\nPuzzle\n", lobby.Replace("\r", ""));
         }
@@ -115,9 +115,9 @@ namespace Tests
             ToStageZone(player);
             string result = player.Run("tap GUIStageZone/EXT_StagePrefab#1", "tap StartBtn", "frames 3000");
             Assert.Contains("EXT_NextButton [button disabled]", result);   // lost: no next stage
-            Assert.Contains("EXT_LobbyButton [button]", result);
+            Assert.Contains("D_LobbyButton [button]", result);
 
-            Assert.Contains("GUIMainLobby", player.Run("tap EXT_LobbyButton"));
+            Assert.Contains("GUIMainLobby", player.Run("tap D_LobbyButton"));
         }
 
         [Fact]

@@ -111,6 +111,9 @@ namespace Game
             Relation.Manager relation = IManager<Relation.Manager>.Instance;
             if (relation.StageType == E_StageType.MAIN)
                 Network.Http.Instance.Send(new Share.Packet.CtoS.StageEnd(relation.PVEStageIndex, relation.GetPvEToken(), isWin), true, null);
+
+            // 튜토리얼 전투의 끝: 튜토리얼 종료 단계를 저장하고 로비 버튼을 가리킨다
+            TutorialFunctions.EndTutorial();
         }
 
         // 무한의 탑: 서버가 결과(점수, 골드, 체력)를 확정하면 결과 화면의 버튼을 연다
