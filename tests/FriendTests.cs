@@ -51,7 +51,7 @@ namespace Tests
         public void AHatchEndsWithATapAndTheMarketComesBack()
         {
             using var server = new GameServerProcess(Answers());
-            string screen = new PlayerProcess.Session(server).Run("tap ShopBtn", "tap EXT_ProductGrid0/EXT_BaseProductPrefab", "tap EXT_OKButton", "tap EXT_UIEggHatchAnimation");
+            string screen = new PlayerProcess.Session(server).Run("tap Shop_Btn", "tap EXT_ProductGrid0/GUIBaseProduct", "tap EXT_OKButton", "tap EXT_UIEggHatchAnimation");
             Assert.DoesNotContain("EXT_Name \"Agumon\"", screen);
             Assert.Contains("\nGUIMarket\n", screen);
         }

@@ -29,7 +29,7 @@ namespace Tests
         public void TheMarketShowsItsTabsAndGoodsFromTheTables()
         {
             using var server = new GameServerProcess(Answers);
-            string screen = Run(InLobby(server), "tap ShopBtn");
+            string screen = Run(InLobby(server), "tap Shop_Btn");
             Assert.Contains("GUIMarket", screen);
             Assert.Contains("EXT_TabText0 \"Eggs\"", screen);
             Assert.Contains("EXT_TabText1 \"Goods\"", screen);
@@ -43,7 +43,7 @@ namespace Tests
         {
             using var server = new GameServerProcess(Answers);
             var player = InLobby(server);
-            string screen = Run(player, "tap ShopBtn", "tap EXT_Tab1", "tap EXT_ProductGrid1/EXT_BaseProductPrefab");
+            string screen = Run(player, "tap Shop_Btn", "tap EXT_Tab1", "tap EXT_ProductGrid1/GUIBaseProduct");
             Assert.Contains("EXT_Text \"Buy this product?\"", screen);
             // The answer refreshes the user's contents and says what was bought.
             screen = Run(player, "tap EXT_OKButton");
@@ -56,7 +56,7 @@ namespace Tests
         {
             using var server = new GameServerProcess(AnswersWith("/Shop/PurchaseNormalShop", "{ \"ErrorCode\": 1, \"Version\": \"\" }"));
             var player = InLobby(server);
-            string screen = Run(player, "tap ShopBtn", "tap EXT_Tab1", "tap EXT_ProductGrid1/EXT_BaseProductPrefab", "tap EXT_OKButton");
+            string screen = Run(player, "tap Shop_Btn", "tap EXT_Tab1", "tap EXT_ProductGrid1/GUIBaseProduct", "tap EXT_OKButton");
             Assert.Contains("EXT_Text \"An error occurred.\"", screen);
         }
 
@@ -65,7 +65,7 @@ namespace Tests
         {
             using var server = new GameServerProcess(Answers);
             var player = InLobby(server);
-            string screen = Run(player, "tap ShopBtn", "tap EXT_Tab2", "tap EXT_ProductGrid2/EXT_BaseProductPrefab", "tap EXT_OKButton");
+            string screen = Run(player, "tap Shop_Btn", "tap EXT_Tab2", "tap EXT_ProductGrid2/GUIBaseProduct", "tap EXT_OKButton");
             // The payload came and billing answered "canceled": the market is back, its processing block hidden again.
             Assert.Contains("GUIMarket", screen);
             Assert.EndsWith("\nGUICashProcessBlock\n", screen);
@@ -75,7 +75,7 @@ namespace Tests
         public void AGachaDrawFromTheMarketHatchesItsDraderex()
         {
             using var server = new GameServerProcess(Answers);
-            string screen = Run(InLobby(server), "tap ShopBtn", "tap EXT_ProductGrid0/EXT_BaseProductPrefab", "tap EXT_OKButton");
+            string screen = Run(InLobby(server), "tap Shop_Btn", "tap EXT_ProductGrid0/GUIBaseProduct", "tap EXT_OKButton");
             Assert.Contains("7000_HatchAnimation", screen);
             Assert.Contains("EXT_Name \"Agumon\"", screen);
         }

@@ -33,7 +33,7 @@ namespace Tests
             Assert.Equal(500, agumon.HP(1));
             Assert.Equal(550, agumon.HP(3));
 
-            Assert.Equal(4, Manager.Count<Unit>());
+            Assert.Equal(6, Manager.Count<Unit>());
             Assert.True(Manager.ContainsKey<Unit>(1002));
             Assert.Null(Manager.Get<Unit>(9999));
         }

@@ -62,6 +62,12 @@ namespace Game.Lobby
 			logic.Evolution();
 		}
 
+		// 진화 연출의 완료 버튼 : 연출을 닫고 진화한 드라덱스의 상세 정보로
+		public void OnClickComplete()
+		{
+			IManager<LogicManager>.Instance.Get2<LogicEvolution>().EndEvolution();
+		}
+
 		public static void OnSelectedMaterial(GameObject gameObject)
 		{
 			Game.GUI.LongIndex index = gameObject.GetComponent<Game.GUI.LongIndex>();

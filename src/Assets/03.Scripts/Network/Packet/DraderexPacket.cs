@@ -27,8 +27,26 @@ namespace Game.Network
 				return;
 			}
 
+			var inventory = AddDraderex(packet.ListDraderex);
+
+			var team = IManager<UserManager>.Instance.Get<Game.User.Team>();
+			team.CreateTeamInformation(eTeamUseType.TS_COMMON);
+			foreach (Share.Packet.TeamInfo info in packet.ListTeam)
+			{
+				team.SetBatch(eTeamUseType.TS_COMMON, info.TeamIndex, info.BatchIndex);
+				team.SetLeaderSlot(eTeamUseType.TS_COMMON, info.TeamIndex, info.LeaderSlotIndex);
+				foreach (var slot in info.DictionarySlotDraderex)
+				{
+					team.SetDraderex(eTeamUseType.TS_COMMON, info.TeamIndex, slot.Key, inventory.GetItem(E_Type.DRADEREX, slot.Value) as DraderexItem);
+				}
+			}
+		}
+
+		// 응답의 드라덱스를 보관함에 넣는다 (같은 ID는 바꾼다)
+		public static Game.User.Inventory AddDraderex(System.Collections.Generic.List<Share.Packet.Draderex> list)
+		{
 			var inventory = IManager<UserManager>.Instance.Get<Game.User.Inventory>();
-			foreach (Share.Packet.Draderex data in packet.ListDraderex)
+			foreach (Share.Packet.Draderex data in list)
 			{
 				DraderexItem item = DraderexItem.Generate(data.DraderexIndex, data.Level, 0, data.LeaderSkillLevel, data.Skill1Level, data.Skill2Level);
 				if (item == null)
@@ -43,17 +61,7 @@ namespace Game.Network
 				inventory.AddItem(item);
 			}
 
-			var team = IManager<UserManager>.Instance.Get<Game.User.Team>();
-			team.CreateTeamInformation(eTeamUseType.TS_COMMON);
-			foreach (Share.Packet.TeamInfo info in packet.ListTeam)
-			{
-				team.SetBatch(eTeamUseType.TS_COMMON, info.TeamIndex, info.BatchIndex);
-				team.SetLeaderSlot(eTeamUseType.TS_COMMON, info.TeamIndex, info.LeaderSlotIndex);
-				foreach (var slot in info.DictionarySlotDraderex)
-				{
-					team.SetDraderex(eTeamUseType.TS_COMMON, info.TeamIndex, slot.Key, inventory.GetItem(E_Type.DRADEREX, slot.Value) as DraderexItem);
-				}
-			}
+			return inventory;
 		}
 	}
 }

@@ -308,7 +308,11 @@ namespace Game.Lobby
 		{
 			DraderexItem draderex = m_inventory.GetItem(Share.E_Type.DRADEREX, evolutionId) as DraderexItem;
 			m_evolution.Set(draderex.Index());
-			PlayEvolutionAnimation(evolutionId, before.UnitPath, draderex.Data.UnitPath, EndEvolution);
+			// 튜토리얼 중에는 완료 버튼이 남아 튜토리얼이 그 버튼을 가리킨다 (TutorialFunctions.EvolutionEnd)
+			System.Action endEvolution = EndEvolution;
+			if (m_information.TutorialStep != Share.Const_Tutorial.TUTORIAL_STEP.TUTORIAL_END)
+				endEvolution = TutorialFunctions.EvolutionEnd;
+			PlayEvolutionAnimation(evolutionId, before.UnitPath, draderex.Data.UnitPath, endEvolution);
 		}
 
 		public void EndEvolution()
