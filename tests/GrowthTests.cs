@@ -29,17 +29,17 @@ namespace Tests
             var player = new PlayerProcess.Session(server);
 
             // The monster off the team fills the first material slot and the compose may start.
-            string compose = LobbyTests.Section(player.Run(LobbyTests.Slot(player.Run("tap DGVice_Btn"), "Gabumon", 3), "tap EXT_Mix", "tap EXT_UICompose_Grid/item#0"), "GUICompose");
+            string compose = LobbyTests.Section(player.Run(LobbyTests.Slot(player.Run("tap DGVice_Btn"), "Gabumon", 3), "tap 5010_Mix", "tap EXT_UICompose_Grid/item#0"), "GUICompose");
             Assert.Contains("Index_Label_1 \"9\"", compose);
             Assert.Contains("EXT_Mat_Array0 sprite=Face_Agumon", compose);
-            Assert.Contains("EXT_ComposeBtn [button]", compose);
+            Assert.Contains("3113_ComposeBtn [button]", compose);
 
             // /Mix/Draderex answers Gabumon at level 5, the material gone, 9,000 money left.
-            string screen = player.Run("tap EXT_ComposeBtn", "frames 300");
+            string screen = player.Run("tap 3113_ComposeBtn", "frames 300");
             compose = LobbyTests.Section(screen, "GUICompose");
             Assert.Contains("EXT_Info_CurrentLevel \"5\"", compose);
-            Assert.DoesNotContain("EXT_ItemIndex \"9\"", compose);
-            Assert.Contains("EXT_ComposeBtn [button disabled]", compose);
+            Assert.DoesNotContain("Mat_DraderexIndex \"9\"", compose);
+            Assert.Contains("3113_ComposeBtn [button disabled]", compose);
             Assert.Contains("EXT_Money \"9000\"", LobbyTests.Section(screen, "GUIInformation"));
         }
 
@@ -51,9 +51,9 @@ namespace Tests
             using var server = new GameServerProcess(answers.ToJsonString());
             var player = new PlayerProcess.Session(server);
 
-            string compose = LobbyTests.Section(player.Run(LobbyTests.Slot(player.Run("tap DGVice_Btn"), "Gabumon", 3), "tap EXT_Mix", "tap EXT_UICompose_Grid/item#0"), "GUICompose");
+            string compose = LobbyTests.Section(player.Run(LobbyTests.Slot(player.Run("tap DGVice_Btn"), "Gabumon", 3), "tap 5010_Mix", "tap EXT_UICompose_Grid/item#0"), "GUICompose");
             Assert.Contains("Index_Label_1 \"9\"", compose);
-            Assert.Contains("EXT_ComposeBtn [button disabled]", compose);
+            Assert.Contains("3113_ComposeBtn [button disabled]", compose);
 
             compose = LobbyTests.Section(player.Run("tap EXT_UICompose_Grid/item#0"), "GUICompose");
             Assert.Contains("Index_Label_1 \"0\"", compose);

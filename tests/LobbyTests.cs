@@ -245,15 +245,15 @@ namespace Tests
 
             // Agumon at its highest level evolves into Greymon for 1,000 with one Agumon: without it, no evolution.
             string screen = Run(player, "tap DGVice_Btn");
-            string evolution = Section(Run(player, Slot(screen, "Agumon", 20), "tap EXT_EvolutionButton1"), "GUIEvolution");
+            string evolution = Section(Run(player, Slot(screen, "Agumon", 20), "tap 5010_Evolution"), "GUIEvolution");
             Assert.Contains("EXT_EvolutionDraderex0\n    EXT_icon sprite=Face_Greymon", evolution);
             Assert.Contains("EXT_Money \"1,000\"", evolution);
-            Assert.Contains("EXT_Button [button disabled]", evolution);
+            Assert.Contains("3010_EvolutionButton [button disabled]", evolution);
 
             // The first material slot offers the Agumon off the team; chosen, it fills the slot and the evolution may start.
-            evolution = Section(Run(player, "tap EXT_MaterialDraderex0", "tap EXT_UIDraderexSelectUI/EXT_parentGrid/EXT_ItemPrefab"), "GUIEvolution");
-            Assert.Contains("EXT_MaterialDraderex0 [button]\n    EXT_icon sprite=Face_Agumon\n    EXT_levelText \"1\"", evolution);
-            Assert.Contains("EXT_Button [button]", evolution);
+            evolution = Section(Run(player, "tap 4090_IconFrame", "tap EXT_UIDraderexSelectUI/EXT_parentGrid/EXT_ItemPrefab"), "GUIEvolution");
+            Assert.Contains("4090_IconFrame [button]\n    EXT_icon sprite=Face_Agumon\n    EXT_levelText \"1\"", evolution);
+            Assert.Contains("3010_EvolutionButton [button]", evolution);
         }
 
         [Fact]
@@ -301,11 +301,11 @@ namespace Tests
             var player = InLobby(server);
 
             string screen = Run(player, "tap DGVice_Btn");
-            string compose = Section(Run(player, Slot(screen, "Gabumon", 3), "tap EXT_Mix"), "GUICompose");
+            string compose = Section(Run(player, Slot(screen, "Gabumon", 3), "tap 5010_Mix"), "GUICompose");
             Assert.Contains("EXT_Name \"Gabumon\"", compose);
-            Assert.Contains("EXT_ItemIndex \"9\"", compose);
-            Assert.DoesNotContain("EXT_ItemIndex \"1\"", compose);
-            Assert.Contains("EXT_ComposeBtn [button disabled]", compose);
+            Assert.Contains("Mat_DraderexIndex \"9\"", compose);
+            Assert.DoesNotContain("Mat_DraderexIndex \"1\"", compose);
+            Assert.Contains("3113_ComposeBtn [button disabled]", compose);
         }
 
         [Fact]
@@ -330,8 +330,8 @@ namespace Tests
             // The evolve button sends /Evolution/DraderexUpgrade; its answer turns Agumon into Greymon at level 1, takes
             // the material and sets the money; when the evolution's show ends, the detail shows Greymon.
             string screen = Run(player, "tap DGVice_Btn");
-            screen = Run(player, Slot(screen, "Agumon", 20), "tap EXT_EvolutionButton1", "tap EXT_MaterialDraderex0",
-                "tap EXT_UIDraderexSelectUI/EXT_parentGrid/EXT_ItemPrefab", "tap GUIEvolution/EXT_Button", "frames 300");
+            screen = Run(player, Slot(screen, "Agumon", 20), "tap 5010_Evolution", "tap 4090_IconFrame",
+                "tap EXT_UIDraderexSelectUI/EXT_parentGrid/EXT_ItemPrefab", "tap 3010_EvolutionButton", "frames 300");
             Assert.Contains("EXT_Money \"9000\"", Section(screen, "GUIInformation"));
             string detail = Section(screen, "GUIDraderexDetailInformation");
             Assert.Contains("EXT_NameText \"Greymon\"", detail);

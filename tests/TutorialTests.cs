@@ -1,7 +1,9 @@
-// The tutorial (issue 7) as a new player sees it: the login answer's TutorialStep picks the scene, the lobby's
-// tutorial talks, then points its arrow at the Digivice, whose tap opens the monsters and the next talk; the first battle.
+// The tutorial (issues 7 and 13) as a new player sees it: the login answer's TutorialStep picks the scene, the lobby's
+// tutorial talks, then points its arrow at the Digivice, whose tap opens the monsters and the next talk; the first battle;
+// the whole tutorial from its map to its end, each step saved with /Tutorial/SetStep; no arrow for a player past it.
 using System;
 using System.IO;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
@@ -31,6 +33,63 @@ namespace Tests
             Assert.DoesNotContain("  arrowObject\n", shows[^2]);
             // That talk over, the arrow frames the monster's slot.
             Assert.Contains("  arrowObject\n", shows[^1]);
+        }
+
+        /// <summary>A new player's answers: Kuramon (ID 9) to compose into Agumon, which the compose takes to level 20, an
+        /// Agumon (ID 10) for the evolution into Greymon, and Patamon (ID 11) from the tutorial's egg.</summary>
+        static string NewPlayersAnswers()
+        {
+            JsonNode answers = JsonNode.Parse(Answers(2));
+            JsonArray monsters = answers["/Draderex/DraderexInfo"]["ListDraderex"].AsArray();
+            monsters.Add(JsonNode.Parse(@"{""DraderexID"":9,""DraderexIndex"":1005,""Level"":1,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1}"));
+            monsters.Add(JsonNode.Parse(@"{""DraderexID"":10,""DraderexIndex"":1001,""Level"":1,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1}"));
+            answers["/Mix/Draderex"] = JsonNode.Parse(@"{""ErrorCode"":0,""DraderexID"":1,""Level"":20,""Experience"":0,""UseDraderexID"":[9],""Money"":9000}");
+            answers["/Evolution/DraderexUpgrade"] = JsonNode.Parse(@"{""ErrorCode"":0,""DraderexID"":1,""DraderexIndex"":1003,""Level"":1,""UseDraderexID"":[10,0,0,0,0],""Money"":8000}");
+            answers["/Tutorial/Gacha"] = JsonNode.Parse(@"{""ErrorCode"":0,""ListDraderex"":[{""DraderexID"":11,""DraderexIndex"":1006,""Level"":5,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1}]}");
+            return answers.ToJsonString();
+        }
+
+        [Fact]
+        public void ANewPlayersTutorialRunsFromItsMapToItsEndSavingEachStep()
+        {
+            // Each talk after a saved step comes only with /Tutorial/SetStep's answer; the arrow leads each tap.
+            using var server = new GameServerProcess(NewPlayersAnswers());
+            string screens = PlayerProcess.Run(server, PlayerProcess.TitleToLobby
+                + "tap Touch\nframes 90\ntap Touch\nframes 90\ntap Touch\ntap Touch\nframes 120\ntap Touch\ntap Touch\ntap DGVice_Btn\ntap Touch\n"
+                + "tap 0001\ntap 5010_Mix\ntap Touch\ntap item\ntap 3113_ComposeBtn\nframes 300\nshow\ntap Touch\n"
+                + "tap 5010_Evolution\ntap Touch\ntap 4090_IconFrame\ntap EXT_UIDraderexSelectUI/EXT_parentGrid/EXT_ItemPrefab\ntap 3010_EvolutionButton\nframes 300\nshow\n"
+                + "tap Touch\ntap 7010_CompleteButton\ntap 540_HideDraderexDetail\nshow\ntap 540_HideTeamSetting\ntap Shop_Btn\ntap Touch\nshow\n"
+                + "tap GUIBaseProduct\ntap EXT_OKButton\ntap EXT_UIEggHatchAnimation\ntap EXT_OKButton\ntap EXT_UIEggHatchAnimation\ntap EXT_CancelButton\ntap Touch\n"
+                + "tap 4910_Hide\ntap DGVice_Btn\ntap Touch\ntap 0002\ntap 5010_DraderexSelectButton\ntap \"1120_CharacterSettingButton 3/EXT_PositionSelectButton\"\nshow\n"
+                + "tap Touch\ntap 540_HideTeamSetting\ntap Touch\ntap AdvStart_Btn\ntap EXT_SectionButtonPrefab\ntap GUIStageZone/EXT_StagePrefab#3\ntap StartBtn\n"
+                + "frames 1500\ntap Touch\nframes 300\ntap UpButton\nframes 3000\nshow\ntap Touch\nshow\ntap D_LobbyButton\nframes 300\nshow\n");
+            string[] shows = screens.Split("\nGameManager\n");
+            Assert.Contains("EXT_Text \"Agumon grew stronger! Now tap Evolution.\"", shows[^8]);   // the compose saved step 4
+            Assert.Contains("EXT_Text \"Your monster has evolved!", shows[^7]);   // step 5
+            // The detail closed, the arrow is on the team's close button; then the shop's free egg.
+            Assert.Contains("  540_HideTeamSetting [button]\n", shows[^6]);
+            Assert.Contains("  arrowObject\n", shows[^6]);
+            Assert.Contains("      EXT_TitleText \"Free egg\"", shows[^5]);
+            // The egg's Patamon, hatched again and then taken, goes to the team's fourth place: step 3.
+            Assert.Contains("EXT_TeamSlot3\n    EXT_Bakcground\n    EXT_Icon sprite=Face_Patamon", shows[^4]);
+            Assert.Contains("EXT_Text \"Your team is ready Tamer. Let's", shows[^4]);
+            // The first battle won, the tutorial's end is saved (step 7): its talk, then the arrow on the lobby button.
+            Assert.Contains("EXT_Text \"Well done Tamer! Your first battle is won. Tap Lobby to return to the village.\"", shows[^3]);
+            Assert.DoesNotContain("  arrowObject\n", shows[^3]);
+            Assert.Contains("  D_LobbyButton [button]\n", shows[^2]);
+            Assert.Contains("  arrowObject\n", shows[^2]);
+            Assert.Contains("GUIMainLobby", shows[^1]);
+            Assert.DoesNotContain("  arrowObject\n", shows[^1]);
+        }
+
+        [Fact]
+        public void APlayerPastTheTutorialSeesNoArrow()
+        {
+            using var server = new GameServerProcess(Answers(7));
+            string screen = PlayerProcess.Run(server, PlayerProcess.TitleToLobby + "show\n");
+            Assert.Contains("1000000_TutorialStencilBox\n", screen);
+            Assert.DoesNotContain("stencilTexture0", screen);
+            Assert.DoesNotContain("  arrowObject\n", screen);
         }
 
         [Fact]

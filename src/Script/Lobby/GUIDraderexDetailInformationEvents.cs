@@ -28,6 +28,23 @@ namespace Game.Lobby
 			IManager<LogicManager>.Instance.PushGameLogic<LogicCompose>();
 		}
 
+		// 닫기 : 상세 정보를 닫고 보관함과 팀으로 돌아간다
+		public void OnClickHide()
+		{
+			IManager<LogicManager>.Instance.PopGameLogic();
+		}
+
+		// 팀 배치 : 팀으로 돌아가 보고 있는 디지몬을 놓을 자리를 고르게 한다 (GUITeamSettingEvents.OnDraderexBatchItemSelect 처럼)
+		public void OnClickTeamBatch()
+		{
+			Game.User.DraderexItem draderex = Selected();
+			OnClickHide();
+			TeamSetting team = IManager<LogicManager>.Instance.Get<TeamSetting>();
+			team.SelectClear();
+			team.SelectInvenDraderex = draderex;
+			team.ShowPositionSelectButton();
+		}
+
 		public void OnClickFavor()
 		{
 			IManager<LogicManager>.Instance.PushGameLogic<LogicFavor>();
