@@ -29,7 +29,7 @@ namespace Tests
         public void TheMarketShowsItsTabsAndGoodsFromTheTables()
         {
             using var server = new GameServerProcess(Answers);
-            string screen = Run(InLobby(server), "tap ShopBtn");
+            string screen = Run(InLobby(server), "tap Shop_Btn");
             Assert.Contains("GUIMarket", screen);
             Assert.Contains("EXT_TabText0 \"Eggs\"", screen);
             Assert.Contains("EXT_TabText1 \"Goods\"", screen);
@@ -43,7 +43,7 @@ namespace Tests
         {
             using var server = new GameServerProcess(Answers);
             var player = InLobby(server);
-            string screen = Run(player, "tap ShopBtn", "tap EXT_Tab1", "tap EXT_ProductGrid1/EXT_BaseProductPrefab");
+            string screen = Run(player, "tap Shop_Btn", "tap EXT_Tab1", "tap EXT_ProductGrid1/GUIBaseProduct");
             Assert.Contains("EXT_Text \"Buy this product?\"", screen);
             // The answer refreshes the user's contents and says what was bought.
             screen = Run(player, "tap EXT_OKButton");
@@ -56,7 +56,7 @@ namespace Tests
         {
             using var server = new GameServerProcess(AnswersWith("/Shop/PurchaseNormalShop", "{ \"ErrorCode\": 1, \"Version\": \"\" }"));
             var player = InLobby(server);
-            string screen = Run(player, "tap ShopBtn", "tap EXT_Tab1", "tap EXT_ProductGrid1/EXT_BaseProductPrefab", "tap EXT_OKButton");
+            string screen = Run(player, "tap Shop_Btn", "tap EXT_Tab1", "tap EXT_ProductGrid1/GUIBaseProduct", "tap EXT_OKButton");
             Assert.Contains("EXT_Text \"An error occurred.\"", screen);
         }
 
@@ -65,14 +65,14 @@ namespace Tests
         {
             using var server = new GameServerProcess(Answers);
             var player = InLobby(server);
-            string screen = Run(player, "tap ShopBtn", "tap EXT_Tab2", "tap EXT_ProductGrid2/EXT_BaseProductPrefab", "tap EXT_OKButton");
+            string screen = Run(player, "tap Shop_Btn", "tap EXT_Tab2", "tap EXT_ProductGrid2/GUIBaseProduct", "tap EXT_OKButton");
             // The payload came and billing answered "canceled": the market is back, its processing block hidden again.
             Assert.Contains("GUIMarket", screen);
             Assert.EndsWith("\nGUICashProcessBlock\n", screen);
 
             // A good whose limited group the server lists as bought is shown bought out and is not offered again.
             using var bought = new GameServerProcess(AnswersWith("/Shop/PurchasedLimitedProductList", "{ \"ErrorCode\": 0, \"Version\": \"\", \"ListLimitPurchaseGroup\": [1] }"));
-            screen = Run(InLobby(bought), "tap ShopBtn", "tap EXT_Tab2", "tap EXT_ProductGrid2/EXT_BaseProductPrefab");
+            screen = Run(InLobby(bought), "tap Shop_Btn", "tap EXT_Tab2", "tap EXT_ProductGrid2/GUIBaseProduct");
             Assert.Contains("EXT_ProductText \"1100\"\n      EXT_IconList5\n      EXT_LimitedEnd\n", screen.Replace("\r", ""));
             Assert.DoesNotContain("Buy this product?", screen);
         }
@@ -82,7 +82,7 @@ namespace Tests
         {
             using var server = new GameServerProcess(Answers);
             var player = InLobby(server);
-            string screen = Run(player, "tap ShopBtn", "tap EXT_ProductGrid0/EXT_BaseProductPrefab", "tap EXT_OKButton");
+            string screen = Run(player, "tap Shop_Btn", "tap EXT_ProductGrid0/GUIBaseProduct", "tap EXT_OKButton");
             Assert.Contains("7000_HatchAnimation", screen);
             Assert.Contains("EXT_Name \"Agumon\"", screen);
             // The drawn monster is in the DigiVice once the hatch is closed.
@@ -96,7 +96,7 @@ namespace Tests
             using var server = new GameServerProcess(AnswersWith("/Market/PurchaseGacha", "{ \"ErrorCode\": 0, \"Version\": \"\", \"GroupID\": 1, "
                 + "\"DraderexIndexList\": [1001, 1002, 1001, 1002, 1001, 1002, 1001, 1002, 1001, 1002], \"DraderexIDList\": [21, 22, 23, 24, 25, 26, 27, 28, 29, 30] }"));
             var player = InLobby(server);
-            string screen = Run(player, "tap ShopBtn", "tap EXT_ProductGrid0/EXT_BaseProductPrefab", "tap EXT_OKButton", "frames 60", "tap EXT_SkipHatchButton");
+            string screen = Run(player, "tap Shop_Btn", "tap EXT_ProductGrid0/GUIBaseProduct", "tap EXT_OKButton", "frames 60", "tap EXT_SkipHatchButton");
             Assert.Contains("EXT_DraderexTenIcon9 [button]\n      EXT_icon sprite=Face_Gabumon", screen.Replace("\r", ""));
             screen = Run(player, "tap EXT_CloseHatchButton", "tap Close", "tap DGVice_Btn");
             Assert.DoesNotContain("EXT_UIEggHatchAnimation", screen);
