@@ -25,7 +25,7 @@ namespace Game.Network
 				return;
 			}
 			IManager<GUIManager>.Instance.GetGUIElement<Game.Lobby.GUICoupon>().Hide();
-			MessageBox.ShowOK(GameText.GetText(9600001), null, null);
+			MessageBox.ShowOK(GameText.GetText(9700001), null, null);
 		}
 	}
 }
