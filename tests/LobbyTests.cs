@@ -290,7 +290,7 @@ namespace Tests
             // Each skill has its own button; the answer spends the three points on the second skill, and every button shuts.
             screen = Run(player, "tap EXT_Skill2Root/SkillButton", "tap EXT_OKButton");
             skillUp = Section(screen, "GUISkillUp");
-            Assert.Contains("EXT_Skill2Root\n    SkillName \"\"\n    SkillLevel \"Lv.3\"\n    SkillButton [button disabled]", skillUp);
+            Assert.Contains("EXT_Skill2Root\n    SkillName \"Blue Blaster\"\n    SkillLevel \"Lv.3\"\n    SkillButton [button disabled]", skillUp);
             Assert.Contains("SkillName \"Courage\"\n    SkillLevel \"Lv.0\"\n    SkillButton [button disabled]", skillUp);
             Assert.Contains("EXT_RemainPoint \"0\"", skillUp);
             Assert.Contains("EXT_Money \"1500\"", Section(screen, "GUIInformation"));

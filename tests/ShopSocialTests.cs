@@ -86,7 +86,7 @@ namespace Tests
             Assert.Contains("7000_HatchAnimation", screen);
             Assert.Contains("EXT_Name \"Agumon\"", screen);
             // The drawn monster is in the DigiVice once the hatch is closed.
-            screen = Run(player, "frames 60", "tap EXT_UIEggHatchAnimation", "tap Close", "tap DGVice_Btn");
+            screen = Run(player, "frames 60", "tap EXT_UIEggHatchAnimation", "tap 4910_Hide", "tap DGVice_Btn");
             Assert.Contains("EXT_ColletionCount \"[3/40]\"", screen);
         }
 
@@ -98,7 +98,7 @@ namespace Tests
             var player = InLobby(server);
             string screen = Run(player, "tap Shop_Btn", "tap EXT_ProductGrid0/GUIBaseProduct", "tap EXT_OKButton", "frames 60", "tap EXT_SkipHatchButton");
             Assert.Contains("EXT_DraderexTenIcon9 [button]\n      EXT_icon sprite=Face_Gabumon", screen.Replace("\r", ""));
-            screen = Run(player, "tap EXT_CloseHatchButton", "tap Close", "tap DGVice_Btn");
+            screen = Run(player, "tap EXT_CloseHatchButton", "tap 4910_Hide", "tap DGVice_Btn");
             Assert.DoesNotContain("EXT_UIEggHatchAnimation", screen);
             Assert.Contains("EXT_ColletionCount \"[12/40]\"", screen);
         }
