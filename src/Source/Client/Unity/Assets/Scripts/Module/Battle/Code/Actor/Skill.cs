@@ -9,6 +9,7 @@ namespace Game.Battle
 
         TurnSkillData[] m_skills = new TurnSkillData[0];
         int m_reserveIndex = INVALID_INDEX;
+        int m_turn = 0;   // 마지막으로 센 전투 턴(GameFlow.TurnNow)
 
         public int UnitSkillCount
         {
@@ -74,15 +75,19 @@ namespace Game.Battle
             }
         }
 
+        /// 재사용 대기 시간은 턴(TurnCount)으로 센다: 매 프레임(GameFlow.OnUpdate) 그 사이 넘어간 전투 턴만큼 줄인다.
         public void UpdateSkillCooldown(float deltaTime)
         {
-            if (Parent.ActorState == E_ActorState.DEATH)
+            int turn = IManager<LogicManager>.Instance.Get<GameFlow>().TurnNow;
+            int passed = turn - m_turn;
+            m_turn = turn;
+            if (Parent.ActorState == E_ActorState.DEATH || passed <= 0)
                 return;
 
             foreach (TurnSkillData data in m_skills)
             {
                 if (data != null)
-                    data.CoolDownTime -= deltaTime;
+                    data.CoolDownTime -= passed;
             }
         }
     }

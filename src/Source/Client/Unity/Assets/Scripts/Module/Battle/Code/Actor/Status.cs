@@ -93,8 +93,8 @@ namespace Game.Battle
             FormationInfluence formation = Parent.GetElement<FormationInfluence>();
             if (formation != null)
             {
-                atkMul += formation.Attack;
-                defMul += formation.Defense;
+                atkMul += formation.Attack / 100f;   // 진형 표의 값은 1/100 % (GUITeamSetting: FrontATK / 100 %)
+                defMul += formation.Defense / 100f;
             }
 
             PassiveSkill passive = Parent.GetElement<PassiveSkill>();
