@@ -98,7 +98,7 @@ namespace Tests
             using var server = new GameServerProcess(Answers());
             var player = InLobby(server);
             ToStageZone(player);
-            string result = player.Run("tap GUIStageZone/EXT_StagePrefab#1", "tap StartBtn", "tap AutoButton", "frames 3000");
+            string result = player.Run("tap GUIStageZone/EXT_StagePrefab#1", "tap StartBtn", "tap AutoButton", "frames 8000");
             Assert.Contains("9900_GameRewardResult", result);
             Assert.Contains("EXT_NextButton [button]", result);   // won: the next stage is open
 
@@ -113,7 +113,8 @@ namespace Tests
             using var server = new GameServerProcess(Answers(weakTeam: true));
             var player = InLobby(server);
             ToStageZone(player);
-            string result = player.Run("tap GUIStageZone/EXT_StagePrefab#1", "tap StartBtn", "frames 3000");
+            // Stage 10101's first wave is two level-1 monsters (the lone Agumon beats stage 10102's Gabumon by type).
+            string result = player.Run("tap GUIStageZone/EXT_StagePrefab#0", "tap StartBtn", "frames 1500", "tap GUISceneDialogue/Touch", "frames 6000");
             Assert.Contains("EXT_NextButton [button disabled]", result);   // lost: no next stage
             Assert.Contains("EXT_LobbyButton [button]", result);
 
@@ -206,7 +207,7 @@ namespace Tests
         {
             // The match user's FormationType 1 is TeamBatch 5, the enemy side's layout (GameState_Loading adds 4).
             using var server = new GameServerProcess(Answers());
-            string result = InLobby(server).Run("tap BattleStartBtn", "tap PvPBtn", "tap PvPReadyBtn", "tap PvPStartBtn", "frames 3000");
+            string result = InLobby(server).Run("tap BattleStartBtn", "tap PvPBtn", "tap PvPReadyBtn", "tap PvPStartBtn", "frames 14000");
             Assert.Contains("9900_GamePVPRewardResult\n  EXT_TotalPvPPoint \"1225\"", result.Replace("\r", ""));   // after /PvP/End
         }
     
@@ -257,7 +258,7 @@ namespace Tests
         {
             // GameState_Result sends /PvP/End with the match token; its answer gives the points gained and the new total.
             using var server = new GameServerProcess(Answers());
-            string result = InLobby(server).Run("tap BattleStartBtn", "tap PvPBtn", "tap PvPReadyBtn", "tap PvPStartBtn", "frames 3000").Replace("\r", "");
+            string result = InLobby(server).Run("tap BattleStartBtn", "tap PvPBtn", "tap PvPReadyBtn", "tap PvPStartBtn", "frames 14000").Replace("\r", "");
             Assert.Contains("EXT_TotalPvPPoint \"1225\"", result);
             Assert.Contains("EXT_PrevPvPPoint \"1200\"", result);
             Assert.Contains("EXT_RewardPvpPoint \"25\"", result);

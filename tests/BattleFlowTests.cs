@@ -27,9 +27,33 @@ namespace Tests
             Assert.Contains("EXT_Text \"Tamer! The Native Forest's monsters are coming.\"\n      EXT_Name \"Gomamon\"", held);
             Assert.Contains("EXT_GetMoney \"\"", held);   // the wave waits: no result yet
 
-            string after = player.Run("tap GUISceneDialogue/Touch", "tap AutoButton", "frames 3000").Replace("\r", "");
+            string after = player.Run("tap GUISceneDialogue/Touch", "tap AutoButton", "frames 20000").Replace("\r", "");
             Assert.DoesNotContain("monsters are coming", after);
             Assert.Contains("EXT_GetMoney \"150\"", after);   // the battle ran to its end (/Stage/End)
+        }
+
+        [Fact]
+        public void AStrongerTeamWinsTheStageForItsTurnsAreNotAllTakenByTheEnemysSkills()
+        {
+            // Gabumon Lv10 and Agumon Lv4 against stage 10101's level-1 waves: a used skill waits its TurnCount in the battle's
+            // turns, so the enemy's skills no longer win every pick (GameProcess.PlayerSelect) and the team gets its turns.
+            JsonNode answers = JsonNode.Parse(Answers());
+            answers["/Draderex/DraderexInfo"]["ListDraderex"][0]["Level"] = 4;
+            answers["/Draderex/DraderexInfo"]["ListDraderex"][1]["Level"] = 10;
+            using var server = new GameServerProcess(answers.ToJsonString());
+            string result = new PlayerProcess.Session(server).Run("tap AdvStart_Btn", "tap EXT_ButtonPanel/EXT_SectionButtonPrefab",
+                "tap GUIStageZone/EXT_StagePrefab#0", "tap StartBtn", "frames 1500", "tap GUISceneDialogue/Touch", "tap AutoButton", "frames 12000");
+            Assert.Contains("EXT_NextButton [button]\n", result.Replace("\r", ""));   // won: a lost stage disables Next
+        }
+
+        [Fact]
+        public void TwoBattlesInOneRunBothPlayToTheirResult()
+        {
+            // The result's Retry goes back to the stage starter; the second battle starts from its own stage's logic.
+            using var server = new GameServerProcess(Answers());
+            string second = new PlayerProcess.Session(server).Run("tap AdvStart_Btn", "tap EXT_ButtonPanel/EXT_SectionButtonPrefab",
+                "tap GUIStageZone/EXT_StagePrefab#1", "tap StartBtn", "tap AutoButton", "frames 8000", "tap EXT_RetryButton", "tap StartBtn", "frames 8000");
+            Assert.Contains("EXT_GetMoney \"150\"", second);   // the second battle's /Stage/End
         }
 
         [Fact]

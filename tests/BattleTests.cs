@@ -145,13 +145,21 @@ namespace Tests
             Assert.Equal(slot.Data.TurnCount, slot.CoolDownTime);
             Assert.False(slot.IsZeroTurn());
 
-            skill.UpdateSkillCooldown(slot.Data.TurnCount - 1);
+            // Each frame (GameFlow.OnUpdate) takes off the battle's turns that passed (GameFlow.TurnNow), not the frame's seconds.
+            GameFlow flow = IManager<LogicManager>.Instance.Get<GameFlow>();
+            flow.TurnNow = 0;
+            skill.UpdateSkillCooldown(100f);
+            Assert.Equal(slot.Data.TurnCount, slot.CoolDownTime);
+            flow.TurnNow += slot.Data.TurnCount - 1;
+            skill.UpdateSkillCooldown(0.1f);
             Assert.False(slot.IsZeroTurn());
             agumon.ActorState = E_ActorState.DEATH; // a dead actor's cooldown stands still
-            skill.UpdateSkillCooldown(100);
+            flow.TurnNow += 100;
+            skill.UpdateSkillCooldown(0.1f);
             Assert.False(slot.IsZeroTurn());
             agumon.ActorState = E_ActorState.LIVE;
-            skill.UpdateSkillCooldown(1);
+            flow.TurnNow += 1;
+            skill.UpdateSkillCooldown(0.1f);
             Assert.True(slot.IsZeroTurn());
 
             skill.SetGlobalCool(2);                 // every slot waits at least the global cool
@@ -163,7 +171,7 @@ namespace Tests
             using var server = new GameServerProcess(GameServerProcess.Answers);
             var player = new PlayerProcess.Session(server);
             string result = player.Run("tap AdvStart_Btn", "tap EXT_ButtonPanel/EXT_SectionButtonPrefab", "tap GUIStageZone/EXT_StagePrefab#1",
-                "tap StartBtn", "tap AutoButton", "frames 3000");
+                "tap StartBtn", "tap AutoButton", "frames 8000");
             Assert.Contains("EXT_GetMoney \"150\"", result);   // /Stage/End: GetMoney 150, GetExp 30, rank 3
             Assert.Contains("EXT_GetEXP \"30\"", result);
             Assert.Contains("EXT_LevelUpRank \"3\"", result);
