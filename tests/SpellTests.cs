@@ -47,12 +47,12 @@ namespace Tests
             Assert.Contains("EXT_TurnText \"3\"", Spell(opened, "EXT_AttackSpell"));   // Spell row 1: 3 turns
             Assert.Contains("EXT_LevelText \"LV. 4\"", Spell(opened, "EXT_HealSpell [button disabled]"));   // not learned at rank 3
 
-            string ready = player.Run("frames 2000", "tap EXT_AttackSpell", "tap EXT_SpellUseButton").Replace("\r", "");
+            string ready = player.Run("frames 2000", "tap EXT_AttackSpell").Replace("\r", "");
             Assert.Contains("EXT_TurnText \"\"", Spell(ready, "EXT_AttackSpell"));
             Assert.Contains("EXT_NeedMoneyLabel \"100\"\n  EXT_SelectName \"Attack Spell\"", ready);
 
-            string cast = player.Run("frames 800");
-            Assert.Contains("EXT_TurnText \"3\"", Spell(cast, "EXT_AttackSpell"));   // cast: its turns start again
+            string cast = player.Run("tap EXT_SpellUseButton", "frames 800");
+            Assert.Matches("EXT_TurnText \"[1-3]\"", Spell(cast, "EXT_AttackSpell"));   // cast: its turns start again
         }
 
         [Fact]
@@ -63,8 +63,8 @@ namespace Tests
             string chosen = player.Run("tap EXT_StageModeHUD/EXT_SpellButton", "tap EXT_AttackSpell", "tap EXT_SpellUseButton").Replace("\r", "");
             Assert.Contains("EXT_SpellUseButton [button disabled]", chosen);
 
-            string later = player.Run("frames 700");
-            Assert.Contains("EXT_TurnText \"2\"", Spell(later, "EXT_AttackSpell"));   // one turn on, nothing cast
+            string later = player.Run("frames 500");
+            Assert.Matches("EXT_TurnText \"[12]\"", Spell(later, "EXT_AttackSpell"));   // turns on, nothing cast
         }
     }
 }

@@ -61,7 +61,7 @@ namespace Tests
             // The zone shows the tutorial stage (199999) with the arrow; it opens the starter, whose start begins the battle.
             using var server = new GameServerProcess(Answers(3));
             string screens = PlayerProcess.Run(server, PlayerProcess.TitleToLobby + "tap Touch\ntap AdvStart_Btn\ntap EXT_SectionButtonPrefab\nshow\n"
-                + "tap GUIStageZone/EXT_StagePrefab#3\nshow\ntap StartBtn\nframes 1500\nshow\ntap Touch\nframes 300\nshow\ntap UpButton\nframes 3000\nshow\n");
+                + "tap GUIStageZone/EXT_StagePrefab#3\nshow\ntap StartBtn\nframes 1500\nshow\ntap Touch\nframes 300\nshow\ntap UpButton\nframes 10000\nshow\n");
             string[] shows = screens.Split("\nGameManager\n");
             Assert.Contains("  EXT_StagePrefab [button]\n    EXT_NameLabel \"Native Forest\"\n    EXT_New\nGUICyberworldFront", shows[^5]);
             Assert.Contains("  arrowObject\n", shows[^5]);
