@@ -142,6 +142,8 @@ namespace Tests
             Assert.Contains("EXT_TitleLabel \"3F\"", tower);
             string team = LobbyTests.Section(new PlayerProcess.Session(server).Run("tap BattleStartBtn", "tap InfinityBtn", "tap TeamSettingBtn"), "1100_TeamSetting");
             Assert.Contains("EXT_TeamSlot0\n    EXT_LeaderBackground\n    EXT_Icon sprite=Face_Greymon", team);   // its team button opens the tower's team
+            string reset = new PlayerProcess.Session(server).Run("tap BattleStartBtn", "tap InfinityBtn", "tap ResetBtn", "tap EXT_OKButton");
+            Assert.Contains("EXT_Cash \"40\"", reset);   // its reset button asks, sends /InfinityTower/Reset and takes the answer's carats
 
             // The tower's team is the mature Draderex at its highest level that /InfinityTower/Info names.
             string battle = player.Run("tap EXT_CenterBox", "tap StartBtn");
