@@ -18,6 +18,8 @@ namespace UnityEngine
         readonly Task task;
         byte[] data;
         volatile bool done;
+        // A local file, as Unity reads it, is done on a frame after the one that asked for it, never at once.
+        readonly Func<bool> laterFrame;
         public string url { get; private set; }
         public string error { get; private set; }
         public Dictionary<string, string> responseHeaders { get; } = new Dictionary<string, string>();
@@ -28,6 +30,7 @@ namespace UnityEngine
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url;
+            if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase)) laterFrame = Engine.NextFrame();
             Interlocked.Increment(ref pending);
             task = Task.Run(async () =>
             {
@@ -55,7 +58,7 @@ namespace UnityEngine
             });
         }
 
-        public bool isDone { get { return done; } }
+        public bool isDone { get { return done && (laterFrame == null || laterFrame()); } }
         public float progress { get { return done ? 1f : 0f; } }
         public float uploadProgress { get { return done ? 1f : 0f; } }
         public byte[] bytes { get { return done ? data ?? new byte[0] : new byte[0]; } }
