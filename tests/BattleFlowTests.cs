@@ -44,6 +44,7 @@ namespace Tests
             string result = new PlayerProcess.Session(server).Run("tap AdvStart_Btn", "tap EXT_ButtonPanel/EXT_SectionButtonPrefab",
                 "tap GUIStageZone/EXT_StagePrefab#0", "tap StartBtn", "frames 1500", "tap GUISceneDialogue/Touch", "tap AutoButton", "frames 12000");
             Assert.Contains("EXT_NextButton [button]\n", result.Replace("\r", ""));   // won: a lost stage disables Next
+            Assert.Contains("EXT_GetMoney \"150\"", result);   // ended (/Stage/End): the result shows Next enabled while the battle runs
         }
 
         [Fact]
