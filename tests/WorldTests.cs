@@ -65,7 +65,8 @@ namespace Tests
             Assert.Contains("GUIDailyDungeon\n  EXT_DungeonButton [button]\n", daily);   // today's day: open
             Assert.Contains("EXT_parentGrid\n    EXT_ItemPrefab [button]", daily);
             // Another day's toggle shows that day blocked, its start disabled; today's toggle opens today again.
-            int today = (int)SynchronizationTime.GetSysDate().DayOfWeek, other = (today + 1) % 7;
+            // The game's day is the answer's server time (/User/Info), not this machine's.
+            int today = (int)DateTime.Parse((string)System.Text.Json.Nodes.JsonNode.Parse(GameServerProcess.Answers)["/User/Info"]["ServerTime"]).DayOfWeek, other = (today + 1) % 7;
             daily = player.Run("tap EXT_Toggle" + other).Replace("\r", "");
             Assert.Contains("GUIDailyDungeon\n  EXT_DungeonButton [button disabled]\n", daily);
             Assert.Contains("EXT_Toggle" + other + " [button] toggle=on", daily);
