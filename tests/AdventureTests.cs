@@ -199,11 +199,12 @@ namespace Tests
             using var server = new GameServerProcess(Answers());
             var player = InLobby(server);
             ToStageZone(player);
-            string reserved = player.Run("tap GUIStageZone/EXT_StagePrefab#1", "tap StartBtn", "frames 400", "tap m_unitSkills0/EXT_Slots0/EXT_Button").Replace("\r", "");
-            Assert.Contains("m_unitSkills0\n    EXT_Slots0\n      EXT_Button [button]\n      EXT_Icon sprite=Skill_101\n      EXT_TurnText \"\"\n      EXT_ReserveText \"1\"", reserved);
+            // Agumon's skill is ready and waits, unused, until it is tapped (auto is off).
+            string ready = player.Run("tap GUIStageZone/EXT_StagePrefab#1", "tap StartBtn", "frames 400").Replace("\r", "");
+            Assert.Contains("m_unitSkills0\n    EXT_Slots0\n      EXT_Button [button]\n      EXT_Icon sprite=Skill_101\n      EXT_TurnText \"\"\n      EXT_ReserveText \"\"", ready);
 
-            // Agumon's turn uses it: the slot waits out the skill's turns (UnitSkill 101: 3).
-            string used = player.Run("frames 150").Replace("\r", "");
+            // Tapped, it is reserved and Agumon's turn uses it: the slot waits out the skill's turns (UnitSkill 101: 3).
+            string used = player.Run("tap m_unitSkills0/EXT_Slots0/EXT_Button", "frames 150").Replace("\r", "");
             Assert.Matches("m_unitSkills0\n    EXT_Slots0\n      EXT_Button \\[button disabled\\]\n      EXT_Icon sprite=Skill_101\n      EXT_TurnText \"[1-3]\"\n      EXT_ReserveText \"\"", used);
         }
 

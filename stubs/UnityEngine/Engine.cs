@@ -58,6 +58,8 @@ namespace UnityEngine
 
         /// <summary>True while something waits on the network or a scene load.</summary>
         public static bool Busy { get { return WWW.Pending > 0 || Application.LoadPending; } }
+        /// <summary>True while a request is out on the network.</summary>
+        public static bool Requesting { get { return WWW.Pending > 0; } }
 
         /// <summary>Drops the loaded scene's objects and builds the named one (Application.LoadLevel).</summary>
         internal static void LoadScene(string name)

@@ -57,6 +57,8 @@ namespace UnityPlayer
         public int MaxFrames { get; set; } = 2000;
         /// <summary>Real milliseconds slept after a frame while the engine is busy, so that real HTTP can complete.</summary>
         public int BusySleepMs { get; set; } = 10;
+        /// <summary>Real milliseconds that a frame waits at most for a request out on the network.</summary>
+        public int RequestWaitMs { get; set; } = 35000;
         /// <summary>True after `quit` or the game's Application.Quit.</summary>
         public bool Quit { get; private set; }
 
@@ -139,9 +141,12 @@ namespace UnityPlayer
                 if (!Equals(urlBase.GetValue(http), Server)) urlBase.SetValue(http, Server);
         }
 
-        /// <summary>One frame (the server address set first); an exception in the game's code is logged once, as Unity would.</summary>
+        /// <summary>One frame (the server address set first); an exception in the game's code is logged once, as Unity would.
+        /// A request out on the network is answered before the frame (at most RequestWaitMs): the game's time stands still
+        /// meanwhile, so that a run plays the same however busy the machine and the server are.</summary>
         public void Frame()
         {
+            for (var wait = System.Diagnostics.Stopwatch.StartNew(); Engine.Requesting && wait.ElapsedMilliseconds < RequestWaitMs; ) Thread.Sleep(1);
             try { PointHttp(); Engine.Frame(); }
             catch (Exception e) { Report(e); }
             if (Application.quitRequested && !quitAtStart) Quit = true;
