@@ -33,13 +33,7 @@ namespace Game.Network
 			team.CreateTeamInformation(eTeamUseType.TS_COMMON);
 			foreach (Share.Packet.TeamInfo info in packet.ListTeam)
 			{
-				team.SetTeamID(eTeamUseType.TS_COMMON, info.TeamIndex, (int)info.TeamID);
-				team.SetBatch(eTeamUseType.TS_COMMON, info.TeamIndex, info.BatchIndex);
-				team.SetLeaderSlot(eTeamUseType.TS_COMMON, info.TeamIndex, info.LeaderSlotIndex);
-				foreach (var slot in info.DictionarySlotDraderex)
-				{
-					team.SetDraderex(eTeamUseType.TS_COMMON, info.TeamIndex, slot.Key, inventory.GetItem(E_Type.DRADEREX, slot.Value) as DraderexItem);
-				}
+				TeamPacket.SetTeam(team, inventory, info);
 			}
 		}
 

@@ -31,17 +31,24 @@ namespace Game.Network
 			var inventory = IManager<UserManager>.Instance.Get<Game.User.Inventory>();
 			foreach (TeamInfo info in packet.ListTeamInfo)
 			{
-				team.SetTeamID(eTeamUseType.TS_COMMON, info.TeamIndex, (int)info.TeamID);
-				team.SetBatch(eTeamUseType.TS_COMMON, info.TeamIndex, info.BatchIndex);
-				team.SetLeaderSlot(eTeamUseType.TS_COMMON, info.TeamIndex, info.LeaderSlotIndex);
-				// 서버에 저장된 슬롯의 드라덱스로 바꾼다
-				for (int slot = 0; slot < (int)eSlot.OPEN_DECK_COUNT; ++slot)
-				{
-					if (team.IsAvaliable(eTeamUseType.TS_COMMON, info.TeamIndex, slot))
-						team.RemoveDraderex(eTeamUseType.TS_COMMON, info.TeamIndex, slot);
-					if (info.DictionarySlotDraderex.ContainsKey(slot))
-						team.SetDraderex(eTeamUseType.TS_COMMON, info.TeamIndex, slot, inventory.GetItem(E_Type.DRADEREX, info.DictionarySlotDraderex[slot]) as Game.User.DraderexItem);
-				}
+				SetTeam(team, inventory, info);
+			}
+		}
+
+		// 서버에 저장된 팀(팀 ID, 진형, 리더, 슬롯의 드라덱스)을 유저 팀에 반영한다
+		public static void SetTeam(Game.User.Team team, Game.User.Inventory inventory, TeamInfo info)
+		{
+			team.SetTeamID(eTeamUseType.TS_COMMON, info.TeamIndex, (int)info.TeamID);
+			team.SetBatch(eTeamUseType.TS_COMMON, info.TeamIndex, info.BatchIndex);
+			team.SetLeaderSlot(eTeamUseType.TS_COMMON, info.TeamIndex, info.LeaderSlotIndex);
+			for (int slot = 0; slot < (int)eSlot.OPEN_DECK_COUNT; ++slot)
+			{
+				if (team.IsAvaliable(eTeamUseType.TS_COMMON, info.TeamIndex, slot))
+					team.RemoveDraderex(eTeamUseType.TS_COMMON, info.TeamIndex, slot);
+			}
+			foreach (var slot in info.DictionarySlotDraderex)
+			{
+				team.SetDraderex(eTeamUseType.TS_COMMON, info.TeamIndex, slot.Key, inventory.GetItem(E_Type.DRADEREX, slot.Value) as Game.User.DraderexItem);
 			}
 		}
 
