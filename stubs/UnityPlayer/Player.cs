@@ -55,8 +55,6 @@ namespace UnityPlayer
         public int QuietFrames { get; set; } = 30;
         /// <summary>At most this many frames after a command.</summary>
         public int MaxFrames { get; set; } = 2000;
-        /// <summary>Real milliseconds slept after a frame while the engine is busy, so that real HTTP can complete.</summary>
-        public int BusySleepMs { get; set; } = 10;
         /// <summary>Real milliseconds that a frame waits at most for a request out on the network.</summary>
         public int RequestWaitMs { get; set; } = 35000;
         /// <summary>True after `quit` or the game's Application.Quit.</summary>
@@ -152,14 +150,10 @@ namespace UnityPlayer
             if (Application.quitRequested && !quitAtStart) Quit = true;
         }
 
-        /// <summary>Runs n frames, sleeping a little while the network works.</summary>
+        /// <summary>Runs n frames.</summary>
         public void Frames(int n)
         {
-            for (int i = 0; i < n && !Quit; i++)
-            {
-                Frame();
-                if (Engine.Busy) Thread.Sleep(BusySleepMs);
-            }
+            for (int i = 0; i < n && !Quit; i++) Frame();
         }
 
         /// <summary>Runs frames until the game is idle (see QuietFrames) or MaxFrames have run.</summary>
@@ -170,7 +164,7 @@ namespace UnityPlayer
             for (int i = 0; i < MaxFrames && !Quit; i++)
             {
                 Frame();
-                if (Engine.Busy) { quiet = 0; Thread.Sleep(BusySleepMs); continue; }
+                if (Engine.Busy) { quiet = 0; continue; }
                 string screen = Screen();
                 if (screen == last) quiet++;
                 else { quiet = 0; last = screen; }
