@@ -50,6 +50,20 @@ namespace Tests
         }
 
         [Fact]
+        public void AMonsterPlacedOnTheTeamStaysThereAfterTheTeamScreenCloses()
+        {
+            // Patamon (ID 9) placed in the fourth slot; the answer saves the team, so closing the screen keeps it for the starter.
+            JsonNode answers = JsonNode.Parse(GameServerProcess.Answers);
+            answers["/Draderex/DraderexInfo"]["ListDraderex"].AsArray().Add(JsonNode.Parse(
+                @"{""DraderexID"":9,""DraderexIndex"":1006,""Level"":1,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1}"));
+            using var server = new GameServerProcess(answers.ToJsonString());
+            string starter = LobbyTests.Section(new PlayerProcess.Session(server).Run("tap DGVice_Btn", "tap EXT_DispositionButton",
+                "tap 4000_Inventory/EXT_parentGrid/0002", "tap EXT_CharacterSettingButton3/EXT_PositionSelectButton", "tap EXT_PosModifyOKButton",
+                "tap 540_HideTeamSetting", "tap AdvStart_Btn", "tap EXT_ButtonPanel/EXT_SectionButtonPrefab", "tap GUIStageZone/EXT_StagePrefab#0"), "GUIStarterStage");
+            Assert.Contains("EXT_TeamSlot3\n    EXT_Bakcground\n    EXT_Icon sprite=Face_Patamon", starter);
+        }
+
+        [Fact]
         public void TheDraderexAnswerGivesTheTeamItsIDForItsNextSetting()
         {
             FrameworkTests.StartedGame();

@@ -65,7 +65,7 @@ namespace Tests
                 + "frames 1500\ntap Touch\nframes 300\ntap UpButton\nframes 3000\nshow\ntap Touch\nshow\ntap D_LobbyButton\nframes 300\nshow\n");
             string[] shows = screens.Split("\nGameManager\n");
             Assert.Contains("EXT_Text \"Agumon grew stronger! Now tap Evolution.\"", shows[^8]);   // the compose saved step 4
-            Assert.Contains("EXT_Text \"Your monster has evolved!", shows[^7]);   // step 5
+            Assert.Contains("EXT_Text \"Your monster has evolved! Tap Complete, then go back to the village.\"", shows[^7]);   // step 5
             // The detail closed, the arrow is on the team's close button; then the shop's free egg.
             Assert.Contains("  540_HideTeamSetting [button]\n", shows[^6]);
             Assert.Contains("  arrowObject\n", shows[^6]);

@@ -42,6 +42,7 @@ public class LogicManager : Game.IManager<LogicManager>
         foreach (GameLogicIElement element in m_elements.Values)
         {
             element.RemoveElement();
+            Object.DestroyImmediate(element);   // 새 씬은 새 상태로 시작한다
         }
         m_elements.Clear();
     }
@@ -57,11 +58,10 @@ public class LogicManager : Game.IManager<LogicManager>
         if (m_elements.ContainsKey(key))
             return m_elements[key] as T;
         T element = this.MyObject.GetComponent<T>();
-        if (element != null)
+        if (element == null)
         {
-            Object.DestroyImmediate(element);   // 지난 씬이 남긴 것(RemoveAllElements): 새 씬은 새 상태로 시작한다
+            element = this.MyObject.AddComponent<T>();
         }
-        element = this.MyObject.AddComponent<T>();
      
         m_elements.Add(key, element);
    

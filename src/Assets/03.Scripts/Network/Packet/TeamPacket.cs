@@ -21,9 +21,10 @@ namespace Game.Network
 
 		public void OnTeamSetting(Share.Packet.StoC.TeamSettingDraderex packet)
 		{
+			TeamSetting teamSetting = LogicManager.Instance.Get<TeamSetting>();
 			if (packet.ErrorCode != E_ErrorCode.SUCCESS)
 			{
-				RecvErrorProcess.ErrorDialog(packet.ErrorCode);
+				RecvErrorProcess.ErrorDialog_A(packet.ErrorCode, () => teamSetting.RestoreTeamSettingAll(eTeamUseType.TS_COMMON));
 				return;
 			}
 
@@ -33,6 +34,7 @@ namespace Game.Network
 			{
 				SetTeam(team, inventory, info);
 			}
+			teamSetting.SaveCurrentTeamSetting(eTeamUseType.TS_COMMON);
 		}
 
 		// 서버에 저장된 팀(팀 ID, 진형, 리더, 슬롯의 드라덱스)을 유저 팀에 반영한다

@@ -100,6 +100,7 @@ namespace Game.Lobby
 				
 				//--[STEP]팀별 편성변경 정보 업데이트
 				//--[HISTORY] 2014-01-27 팀 UnitUseType기반 팀편성 분리
+				ServerTeamData.SetTeamID(UseType, info.TeamIndex, (int)info.TeamID);
 				ServerTeamData.SetBatch(UseType, info.TeamIndex, info.BatchIndex);
 				ServerTeamData.SetLeaderSlot(UseType, info.TeamIndex, info.LeaderSlotIndex);
 				
