@@ -102,9 +102,19 @@ namespace Tests
             Assert.Contains("9900_GameRewardResult", result);
             Assert.Contains("EXT_NextButton [button]", result);   // won: the next stage is open
 
-            string lobby = player.Run("tap D_LobbyButton");
-            Assert.Contains("GUIMainLobby", lobby);
-            Assert.DoesNotContain("\nPuzzle\n", lobby.Replace("\r", ""));
+            // Back in the lobby, then the world map again: its screens are new copies of their prefabs, with their own pools.
+            string[] screens = player.Run("tap D_LobbyButton", "show", "tap AdvStart_Btn", "tap EXT_ButtonPanel/EXT_SectionButtonPrefab", "show",
+                "tap GUIStageZone/EXT_StagePrefab#1").Replace("\r", "").Split("GameManager\n", StringSplitOptions.RemoveEmptyEntries);
+            Assert.Contains("GUIMainLobby", screens[0]);
+            Assert.DoesNotContain("\nPuzzle\n", screens[0]);
+            string zone = LobbyTests.Section(screens[1], "GUIStageZone");
+            Assert.Equal(3, zone.Split("\n  EXT_StagePrefab [button]").Length - 1);   // its three stages, no template
+            Assert.DoesNotContain("EXT_NameLabel \"\"", zone);
+            Assert.DoesNotContain("EXT_NextRoad", zone);
+            Assert.DoesNotContain("EXT_SectionPrefab", LobbyTests.Section(screens[1], "GUICyberworld"));
+            string starter = LobbyTests.Section(screens[2], "GUIStarterStage");
+            Assert.Contains("EXT_MonsterList0 sprite=Face_Gabumon\n  EXT_MonsterList1 sprite=\n", starter);   // stage 10102's own
+            Assert.DoesNotContain("EXT_PvPBuffPrefabItem", starter);
         }
 
         [Fact]

@@ -215,8 +215,11 @@ namespace UnityEngine
                     object v = f.GetValue(c);
                     if (v == null) continue;
                     if (map.TryGetValue(v, out object nv)) f.SetValue(c, nv);
-                    // A field that Unity doesn't serialize isn't copied: the copy's own collection starts empty, as its initializer made it.
-                    else if (t.Assembly != typeof(GameObject).Assembly && !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && v is ICollection && !(v is Array) && v.GetType().GetConstructor(Type.EmptyTypes) != null)
+                    // A field that Unity doesn't serialize isn't copied: the copy's own collection starts empty, and its own object of a
+                    // class without [Serializable] (a GUI's pool) starts new, as its initializer made it.
+                    else if (t.Assembly != typeof(GameObject).Assembly && !(f.IsPublic || f.IsDefined(typeof(SerializeField), true))
+                        && (v is ICollection && !(v is Array) || v.GetType().IsClass && !v.GetType().IsSerializable && !(v is Object) && !(v is Delegate))
+                        && v.GetType().GetConstructor(Type.EmptyTypes) != null)
                         f.SetValue(c, Activator.CreateInstance(v.GetType()));
                     else if (v is Array arr && typeof(Object).IsAssignableFrom(arr.GetType().GetElementType()))
                     {
