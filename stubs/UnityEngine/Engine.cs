@@ -57,7 +57,7 @@ namespace UnityEngine
         }
 
         /// <summary>True while something waits on the network or a scene load.</summary>
-        public static bool Busy { get { return WWW.Pending > 0 || Application.LoadPending; } }
+        public static bool Busy { get { return Requesting || Application.LoadPending; } }
         /// <summary>True while a request is out on the network.</summary>
         public static bool Requesting { get { return WWW.Pending > 0; } }
 
