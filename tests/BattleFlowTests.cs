@@ -25,7 +25,8 @@ namespace Tests
             string held = player.Run("tap AdvStart_Btn", "tap EXT_ButtonPanel/EXT_SectionButtonPrefab", "tap GUIStageZone/EXT_StagePrefab#0",
                 "tap StartBtn", "frames 1500").Replace("\r", "");
             Assert.Contains("EXT_Text \"Tamer! The Native Forest's monsters are coming.\"\n      EXT_Name \"Gomamon\"", held);
-            Assert.Contains("EXT_GetMoney \"\"", held);   // the wave waits: no result yet
+            Assert.DoesNotContain("EXT_GetMoney", held);   // the wave waits: the result window stays hidden
+            Assert.DoesNotContain("EXT_PVPTImeLimitLabel", held);   // a stage battle shows no PvP parts
 
             string after = player.Run("tap GUISceneDialogue/Touch", "tap AutoButton", "frames 20000").Replace("\r", "");
             Assert.DoesNotContain("monsters are coming", after);
@@ -44,7 +45,7 @@ namespace Tests
             string result = new PlayerProcess.Session(server).Run("tap AdvStart_Btn", "tap EXT_ButtonPanel/EXT_SectionButtonPrefab",
                 "tap GUIStageZone/EXT_StagePrefab#0", "tap StartBtn", "frames 1500", "tap GUISceneDialogue/Touch", "tap AutoButton", "frames 12000");
             Assert.Contains("EXT_NextButton [button]\n", result.Replace("\r", ""));   // won: a lost stage disables Next
-            Assert.Contains("EXT_GetMoney \"150\"", result);   // ended (/Stage/End): the result shows Next enabled while the battle runs
+            Assert.Contains("EXT_GetMoney \"150\"", result);   // ended (/Stage/End)
         }
 
         [Fact]

@@ -332,6 +332,7 @@ namespace Tests
             // The evolve button sends /Evolution/DraderexUpgrade; its answer turns Agumon into Greymon at level 1, takes
             // the material and sets the money; when the evolution's show ends, the detail shows Greymon.
             string screen = Run(player, "tap DGVice_Btn");
+            Assert.DoesNotContain("7010_CompleteButton", screen);   // the evolution's window waits hidden for an evolution
             screen = Run(player, Slot(screen, "Agumon", 20), "tap 5010_Evolution", "tap 4090_IconFrame",
                 "tap EXT_UIDraderexSelectUI/EXT_parentGrid/EXT_ItemPrefab", "tap 3010_EvolutionButton", "frames 300");
             Assert.Contains("EXT_Money \"9000\"", Section(screen, "GUIInformation"));
