@@ -31,6 +31,10 @@ namespace Tests
                 answers["/Draderex/DraderexInfo"]["ListDraderex"].AsArray().Add(JsonNode.Parse(
                     @"{""DraderexID"":4,""DraderexIndex"":1003,""Level"":20,""LovePoint"":0,""LeaderSkillLevel"":1,""Skill1Level"":1,""Skill2Level"":1}"));
                 answers["/InfinityTower/Info"]["DicSlotDraderex"] = JsonNode.Parse(@"{""0"":4}");
+                // 1F cleared, Greymon at half its HP; winning 2F gives 340 points and 12480 gold.
+                answers["/InfinityTower/Info"]["StageIndex"] = 900001;
+                answers["/InfinityTower/Info"]["InfinityTowerDraderexHpList"] = JsonNode.Parse(@"[{""DraderexID"":4,""HP"":5000}]");
+                answers["/InfinityTower/End"] = JsonNode.Parse(@"{""ErrorCode"":0,""Version"":"""",""StageIndex"":900002,""InfinityPoint"":340,""Money"":12480}");
             }
             answers["/Push/Remove"] ??= JsonNode.Parse(@"{""ErrorCode"":0,""Version"":""""}");
             return answers.ToJsonString();
@@ -95,25 +99,32 @@ namespace Tests
         [Fact]
         public void ABattleIsWonWithTheAutoButtonAndGoesBackToTheLobby()
         {
-            using var server = new GameServerProcess(Answers());
-            var player = InLobby(server);
-            ToStageZone(player);
-            string result = player.Run("tap GUIStageZone/EXT_StagePrefab#1", "tap StartBtn", "tap AutoButton", "frames 8000");
-            Assert.Contains("9900_GameRewardResult", result);
-            Assert.Contains("EXT_NextButton [button]", result);   // won: the next stage is open
+            // /User/BattleStatus answers the login as before, then the ask after the stage's end with 10102 cleared.
+            JsonNode answers = JsonNode.Parse(Answers()), status = answers["/User/BattleStatus"], cleared = status.DeepClone();
+            cleared["ListStage"].AsArray().Add(JsonNode.Parse(@"{""StageIndex"":10102,""isClearCondition1"":true,""isClearCondition2"":true}"));
+            answers["/User/BattleStatus"] = new JsonArray(status.DeepClone(), cleared);
+            using var server = new GameServerProcess(answers.ToJsonString());
+            string[] screens = InLobby(server).Run("tap AdvStart_Btn", "tap EXT_ButtonPanel/EXT_SectionButtonPrefab", "tap GUIStageZone/EXT_StagePrefab#1", "tap StartBtn",
+                "tap AutoButton", "frames 8000", "show", "tap EXT_ConfirmButton", "show", "tap GUIStageZone/EXT_StagePrefab#2").Replace("\r", "").Split("GameManager\n");
+            string result = LobbyTests.Section(screens[^3], "9900_GameRewardResult");
+            // won: the next stage is open; a stage's buttons, not the tower's
+            Assert.Contains("EXT_NextButtonObject\n      EXT_RetryButton [button]\n      EXT_NextButton [button]\n      D_LobbyButton [button]\n      EXT_ConfirmButton [button]\n", result);
+            Assert.DoesNotContain("EXT_InfinityMenuButtonObject", result);
+            // The stages cleared are asked for again once the server has taken the end.
+            Assert.Matches("/Stage/End [^\n]*\n/User/BattleStatus ", server.Log);
 
-            // Back in the lobby, then the world map again: its screens are new copies of their prefabs, with their own pools.
-            string[] screens = player.Run("tap D_LobbyButton", "show", "tap AdvStart_Btn", "tap EXT_ButtonPanel/EXT_SectionButtonPrefab", "show",
-                "tap GUIStageZone/EXT_StagePrefab#1").Replace("\r", "").Split("GameManager\n", StringSplitOptions.RemoveEmptyEntries);
-            Assert.Contains("GUIMainLobby", screens[0]);
-            Assert.DoesNotContain("\nPuzzle\n", screens[0]);
-            string zone = LobbyTests.Section(screens[1], "GUIStageZone");
+            // Confirm goes back to the lobby and the zone's map, made again: a new copy of its prefab, with its own pool.
+            Assert.DoesNotContain("\nPuzzle\n", screens[^2]);
+            string zone = LobbyTests.Section(screens[^2], "GUIStageZone");
             Assert.Equal(3, zone.Split("\n  EXT_StagePrefab [button]").Length - 1);   // its three stages, no template
             Assert.DoesNotContain("EXT_NameLabel \"\"", zone);
             Assert.DoesNotContain("EXT_NextRoad", zone);
-            Assert.DoesNotContain("EXT_SectionPrefab", LobbyTests.Section(screens[1], "GUICyberworld"));
-            string starter = LobbyTests.Section(screens[2], "GUIStarterStage");
-            Assert.Contains("EXT_MonsterList0 sprite=Face_Gabumon\n  EXT_MonsterList1 sprite=\n", starter);   // stage 10102's own
+            Assert.DoesNotContain("EXT_SectionPrefab", LobbyTests.Section(screens[^2], "GUICyberworld"));
+            // 10102 is cleared now and 10103 open, as the second answer says: its own starter opens.
+            Assert.Contains("EXT_Clear\n    EXT_Stars0\n    EXT_Stars1\n    EXT_Stars2\n", zone);
+            Assert.DoesNotContain("EXT_Lock", zone);
+            string starter = LobbyTests.Section(screens[^1], "GUIStarterStage");
+            Assert.Contains("EXT_MonsterList0 sprite=Face_Agumon\n  EXT_MonsterList1 sprite=Face_Gabumon\n  EXT_MonsterList2 sprite=\n", starter);   // stage 10103's own
             Assert.DoesNotContain("EXT_PvPBuffPrefabItem", starter);
         }
 
@@ -148,7 +159,7 @@ namespace Tests
             var player = InLobby(server);
             string tower = player.Run("tap BattleStartBtn", "tap InfinityBtn");
             Assert.Contains("EXT_TitleLabel \"1F\"", tower);
-            Assert.Contains("EXT_TitleLabel \"2F\"", tower);
+            Assert.Contains("EXT_CenterBox [button]\n    EXT_CloseSprite\n    EXT_TitleLabel \"2F\"", tower.Replace("\r", ""));
             Assert.Contains("EXT_TitleLabel \"3F\"", tower);
             string team = LobbyTests.Section(new PlayerProcess.Session(server).Run("tap BattleStartBtn", "tap InfinityBtn", "tap TeamSettingBtn"), "1100_TeamSetting");
             Assert.Contains("EXT_TeamSlot0\n    EXT_LeaderBackground\n    EXT_Icon sprite=Face_Greymon", team);   // its team button opens the tower's team
@@ -159,7 +170,21 @@ namespace Tests
             string battle = player.Run("tap EXT_CenterBox", "tap StartBtn");
             Assert.Contains("\nPuzzle\n", battle.Replace("\r", ""));
             Assert.Contains("FRIENDLY_0_1003", battle);
-            Assert.Contains("ENEMY_0_1001", battle);
+            Assert.Contains("ENEMY_0_1002", battle);   // 2F's
+
+            // Won, the floor's end goes to the server once, with Greymon's HP left (half, as it began: unhurt).
+            string[] screens = player.Run("tap AutoButton", "frames 8000", "show", "tap EXT_InfinityTowerButton").Replace("\r", "").Split("GameManager\n");
+            Assert.Single(server.Log.Split("/InfinityTower/End ").Skip(1));
+            Assert.Contains("/InfinityTower/End {\"StageIndex\":900002,\"Token\":\"tower-token-1\",\"IsClear\":true,\"InfinityTowerDraderexHpList\":[{\"DraderexID\":4,\"HP\":500", server.Log);
+            string result = LobbyTests.Section(screens[^2], "9900_GameRewardResult");
+            Assert.Contains("EXT_InfinityMenuButtonObject\n      EXT_InfityNextButton [button]\n      EXT_InfinityTowerButton [button]\n", result);
+            Assert.DoesNotContain("EXT_NextButtonObject", result);
+            // The tower button opens the tower again: 2F cleared, 3F in the centre, the answer's points and gold.
+            string again = screens[^1];
+            Assert.Contains("EXT_StageList4 [button]\n    EXT_OepnSprite\n    EXT_TitleLabel \"2F\"", again);
+            Assert.Contains("EXT_CenterBox [button]\n    EXT_CloseSprite\n    EXT_TitleLabel \"3F\"", again);
+            Assert.Contains("EXT_InfinityPointLabel \"X 340\"", again);
+            Assert.Contains("EXT_Money \"12480\"", again);
         }
 
         [Fact]
@@ -183,6 +208,12 @@ namespace Tests
 
             string battle = player.Run("tap GUITrial/EXT_HideObject/m_ScrollViewObject/m_Grid/0000", "tap StartBtn");
             Assert.Contains("\nPuzzle\n", battle.Replace("\r", ""));
+
+            // Won, its end goes to the server as a stage's; the result's Confirm goes back to the trial.
+            string[] screens = player.Run("tap AutoButton", "frames 14000", "show", "tap EXT_ConfirmButton").Replace("\r", "").Split("GameManager\n");
+            Assert.Contains("/Stage/End {\"StageIndex\":800001,\"Token\":\"stage-token-1\",\"IsClear\":true", server.Log);
+            Assert.Contains("EXT_GetMoney \"150\"", screens[^2]);
+            Assert.Contains("\nGUITrial\n", screens[^1]);
         }
 
         [Fact]

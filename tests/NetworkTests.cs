@@ -54,8 +54,12 @@ namespace Tests
             string line = process.StandardOutput.ReadLine();
             if (line == null || !line.Contains("listening"))
                 Assert.Fail("GameServer did not start: " + line + process.StandardError.ReadToEnd());
-            process.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
+            System.Threading.Tasks.Task.Run(() => { for (string l; (l = process.StandardOutput.ReadLine()) != null;) lock (log) log.AppendLine(l); });
         }
+
+        readonly StringBuilder log = new StringBuilder();
+        /// <summary>The requests so far, one a line: URL, decrypted JSON, status.</summary>
+        public string Log { get { lock (log) return log.ToString(); } }
 
         /// <summary>stubs/GameServer's program, from the build of the same configuration as the tests (built here if missing).</summary>
         static string ServerDll()

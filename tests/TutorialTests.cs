@@ -76,7 +76,7 @@ namespace Tests
             // The first battle won, the tutorial's end is saved (step 7): its talk, then the arrow on the lobby button.
             Assert.Contains("EXT_Text \"Well done Tamer! Your first battle is won. Tap Lobby to return to the village.\"", shows[^3]);
             Assert.DoesNotContain("  arrowObject\n", shows[^3]);
-            Assert.Contains("    D_LobbyButton [button]\n", shows[^2]);
+            Assert.Contains("      D_LobbyButton [button]\n", shows[^2]);
             Assert.Contains("  arrowObject\n", shows[^2]);
             Assert.Contains("GUIMainLobby", shows[^1]);
             Assert.DoesNotContain("  arrowObject\n", shows[^1]);

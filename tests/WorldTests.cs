@@ -74,6 +74,12 @@ namespace Tests
             Assert.Contains("\n  EXT_Block\n", LobbyTests.Section(daily, "GUIDailyDungeon"));
             string battle = player.Run("tap EXT_Toggle" + today, "tap GUIDailyDungeon/EXT_parentGrid/EXT_ItemPrefab", "tap EXT_DungeonButton", "tap StartBtn");
             Assert.Contains("\nPuzzle\n", battle.Replace("\r", ""));   // the stage starter's /Stage/Start
+
+            // Won, its end goes to the server as a stage's, the result shows the answer's gold, and Confirm goes back to the daily dungeon.
+            string[] screens = player.Run("tap AutoButton", "frames 14000", "show", "tap EXT_ConfirmButton").Replace("\r", "").Split("GameManager\n");
+            Assert.Contains("/Stage/End {\"StageIndex\":60000" + today + ",\"Token\":\"stage-token-1\",\"IsClear\":true", server.Log);
+            Assert.Contains("EXT_GetMoney \"150\"", screens[^2]);
+            Assert.Contains("\nGUIDailyDungeon\n  EXT_DungeonButton [button]\n", screens[^1]);
         }
     }
 }

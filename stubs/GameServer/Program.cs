@@ -1,6 +1,8 @@
 // Stand-in for the game's server: listens on 127.0.0.1 only, decrypts each request with the player's key
 // (Share.Const_Secret), and answers with the JSON object kept for the request's URL in the answers file,
 // its SerialNo set to the request's, encrypted the same way. A URL with no answer gets 404. It keeps no game rules.
+// A URL may keep a list of objects instead: its requests get them in turn, the last one again once the list is used up.
+// Each request is printed with its URL, its decrypted JSON and the status that it got.
 using System;
 using System.IO;
 using System.Net;
@@ -55,7 +57,7 @@ namespace GameServer
             string body;
             using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
             int status = Reply(context.Request.Url.AbsolutePath, body, out string reply);
-            Console.WriteLine(context.Request.Url.AbsolutePath + " -> " + status);
+            Console.WriteLine(context.Request.Url.AbsolutePath + " " + Const_Secret.SecetDecrypt(body, key, iv) + " -> " + status);
             context.Response.StatusCode = status;
             if (context.Request.Url.AbsolutePath == "/Login") context.Response.Headers.Add("Set-Cookie", "session=" + Guid.NewGuid().ToString("N"));
             byte[] data = Encoding.UTF8.GetBytes(reply);
@@ -69,7 +71,13 @@ namespace GameServer
             encryptedReply = "";
             string json = Const_Secret.SecetDecrypt(encryptedRequest, key, iv);
             if (string.IsNullOrEmpty(json)) return 400;
-            if (!(answers[url] is JObject answer)) return 404;
+            JToken kept = answers[url];
+            if (kept is JArray list && list.Count > 0)
+            {
+                kept = list[0];
+                if (list.Count > 1) list.RemoveAt(0);
+            }
+            if (!(kept is JObject answer)) return 404;
             var reply = (JObject)answer.DeepClone();
             reply["SerialNo"] = JObject.Parse(json)["SerialNo"];
             encryptedReply = Const_Secret.SecetEncrypt(reply.ToString(Newtonsoft.Json.Formatting.None), key, iv);

@@ -39,9 +39,10 @@ namespace Game.Table
             return Stage_type == StageType.SuddenlyDungeon;
         }
 
+        // 스테이지 번호로 찾는다 (결과 화면, LobbyFrame 의 다시하기, GUITrial)
         public override long GetKey(IKeyGenerator generator)
         {
-            return generator.Generate(this.Index);
+            return generator.Generate(this.StageID);
         }
 
         public static ITableItem Parse(int line, ITableReader reader)

@@ -46,6 +46,8 @@ namespace Game.Network
 			info.SetUserInfo(packet.Money, E_InformationType.Money);
 			info.SetUserInfo(packet.Rank, E_InformationType.Rank);
 			info.SetUserInfo(packet.Exp, E_InformationType.Exp);
+			// 클리어한 스테이지와 행동력을 다시 받는다(UserPacket.OnBattleStatus)
+			Http.Instance.Send(new Share.Packet.CtoS.UserBattleStatus(), true, null);
 
 			Game.Battle.GUIGameReward uiReward = IManager<GUIManager>.Instance.GetGUIElement<Game.Battle.GUIGameReward>();
 			if (uiReward == null)

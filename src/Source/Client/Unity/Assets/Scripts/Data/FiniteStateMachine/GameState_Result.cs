@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Game.Battle;
 using Game.GUI;
 using Game.User;
@@ -107,13 +108,34 @@ namespace Game
             }
             uiReward.SetButtonEnable(isWin);
 
-            // 스테이지: 서버에 결과를 보내고, 받은 보상을 결과 화면에 보인다(StagePacket.OnStageEnd)
+            // 무한의 탑: 층의 결과와 팀의 남은 체력을 보낸다(InfinityPacket.InfinityTowerEnd)
+            // 그 밖의 스테이지: 서버에 결과를 보내고, 받은 보상을 결과 화면에 보인다(StagePacket.OnStageEnd)
             Relation.Manager relation = IManager<Relation.Manager>.Instance;
-            if (relation.StageType == E_StageType.MAIN)
+            if (relation.StageType == E_StageType.INFINITYTOWER)
+                Network.Http.Instance.Send(new Share.Packet.CtoS.InfinityTowerEnd { StageIndex = relation.PVEStageIndex, Token = relation.InfinityToken, IsClear = isWin, InfinityTowerDraderexHpList = GetInfinityHPList() }, true, null);
+            else
                 Network.Http.Instance.Send(new Share.Packet.CtoS.StageEnd(relation.PVEStageIndex, relation.GetPvEToken(), isWin), true, null);
 
             // 튜토리얼 전투의 끝: 튜토리얼 종료 단계를 저장하고 로비 버튼을 가리킨다
             TutorialFunctions.EndTutorial();
+        }
+
+        // 무한의 탑 팀의 드라덱스마다 남은 체력의 누적 피해 비율 (쓰러진 드라덱스는 전투에서 빠져 체력 0)
+        private List<Share.Packet.InfinityTowerDraderexHpInfo> GetInfinityHPList()
+        {
+            List<Share.Packet.InfinityTowerDraderexHpInfo> hpList = new List<Share.Packet.InfinityTowerDraderexHpInfo>();
+            Team team = IManager<UserManager>.Instance.Get<Team>();
+            int teamIndex = team.GetSelectTeamIndex(Lobby.eTeamUseType.TS_INFINITY);
+            for (int i = 0; i < 5; i++)
+            {
+                DraderexItem draderex = team.GetDraderex(Lobby.eTeamUseType.TS_INFINITY, teamIndex, i);
+                if (draderex == null)
+                    continue;
+                Actor actor = m_ModeBaseClass.Friendly.GetActor<Actor>(i);
+                Status status = actor == null ? null : actor.GetElement<Status>();
+                hpList.Add(new Share.Packet.InfinityTowerDraderexHpInfo { DraderexID = draderex.ID, HP = InfinityTownInfo.ConvertInfinityAccRatio(status == null ? 0f : status.HP, status == null ? 1f : status.HPMax) });
+            }
+            return hpList;
         }
 
         // 무한의 탑: 서버가 결과(점수, 골드, 체력)를 확정하면 결과 화면의 버튼을 연다
