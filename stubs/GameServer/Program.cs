@@ -56,8 +56,9 @@ namespace GameServer
         {
             string body;
             using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
-            int status = Reply(context.Request.Url.AbsolutePath, body, out string reply);
-            Console.WriteLine(context.Request.Url.AbsolutePath + " " + Const_Secret.SecetDecrypt(body, key, iv) + " -> " + status);
+            string json = Const_Secret.SecetDecrypt(body, key, iv);
+            int status = Reply(context.Request.Url.AbsolutePath, json, out string reply);
+            Console.WriteLine(context.Request.Url.AbsolutePath + " " + json + " -> " + status);
             context.Response.StatusCode = status;
             if (context.Request.Url.AbsolutePath == "/Login") context.Response.Headers.Add("Set-Cookie", "session=" + Guid.NewGuid().ToString("N"));
             byte[] data = Encoding.UTF8.GetBytes(reply);
@@ -65,11 +66,10 @@ namespace GameServer
             context.Response.Close();
         }
 
-        /// <summary>The encrypted answer to an encrypted request for a URL, and its HTTP status.</summary>
-        public int Reply(string url, string encryptedRequest, out string encryptedReply)
+        /// <summary>The encrypted answer to a request for a URL (its decrypted JSON), and its HTTP status.</summary>
+        public int Reply(string url, string json, out string encryptedReply)
         {
             encryptedReply = "";
-            string json = Const_Secret.SecetDecrypt(encryptedRequest, key, iv);
             if (string.IsNullOrEmpty(json)) return 400;
             JToken kept = answers[url];
             if (kept is JArray list && list.Count > 0)
