@@ -324,7 +324,7 @@ namespace Game
             }
             public AudioSource PlayBackground(AudioClip clip, bool loop = true)
             {
-                if ((null != m_background.clip) && (clip.name == m_background.clip.name))
+                if ((null != m_background.clip) && m_background.isPlaying && (clip.name == m_background.clip.name))
                 {
                     return null;
                 }
