@@ -63,7 +63,7 @@ namespace Game
                 {
                     return;
                 }
-                IManager<Manager>.Instance.PlaySound(clip);
+                IManager<Manager>.Instance.PlayBackground(clip, bLoop);
             }
 
             private static AudioClip getAudioClip(string path)
