@@ -71,7 +71,7 @@ namespace Game.User
 
                 if (Table.Manager.ContainsKey<Table.LeaderSkill>(LeaderSkillID, m_leaderSkillLevel) == false)
                 {
-                    Table.Manager.Get<Table.LeaderSkill>(LeaderSkillID, 0);
+                    return Table.Manager.Get<Table.LeaderSkill>(LeaderSkillID, 0);
                 }
                 return Table.Manager.Get<Table.LeaderSkill>(LeaderSkillID, m_leaderSkillLevel);
             }
@@ -85,7 +85,7 @@ namespace Game.User
 
                 if (Table.Manager.ContainsKey<Table.UnitSkill>(Skill1ID, m_skill1Level) == false)
 				{
-					Table.Manager.Get<Table.UnitSkill>(Skill1ID, 0);
+					return Table.Manager.Get<Table.UnitSkill>(Skill1ID, 0);
                 }
                 return Table.Manager.Get<Table.UnitSkill>(Skill1ID, m_skill1Level);
             }
@@ -97,7 +97,7 @@ namespace Game.User
                 if (Skill2ID == 0) return null;
                 if (Table.Manager.ContainsKey<Table.UnitSkill>(Skill2ID, m_skill2Level) == false)
                 {
-                    Table.Manager.Get<Table.UnitSkill>(Skill2ID, 0);
+                    return Table.Manager.Get<Table.UnitSkill>(Skill2ID, 0);
                 }
                 return Table.Manager.Get<Table.UnitSkill>(Skill2ID, m_skill2Level);
             }
