@@ -202,7 +202,7 @@ namespace Game.Battle
             }
             
             // Hack : Data
-            SkillOption targetOption = target.GetElement<SkillOption>();
+            SkillOption targetOption = actor.GetElement<SkillOption>();
             SkillOptionData criUpData = targetOption.GetSkillOption(SKILL_OPTION_TYPE.CRI_UP);
             if (criUpData != null)
             {
