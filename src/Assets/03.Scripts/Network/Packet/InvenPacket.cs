@@ -217,7 +217,12 @@ namespace Game.Network
 			}
 			Game.Lobby.Inventory inventory = LogicManager.Instance.Get<Game.Lobby.Inventory>();
 			inventory.SettingProcedure();
-			IItem item = inventory.GetItem(Share.E_Type.DRADEREX, eggLock.EggID);
+			IItem item = inventory.GetItem(Share.E_Type.EGG, eggLock.EggID);
+			if (item == null)
+			{
+				Debug.LogError("InvenEggLock  inventory.GetItem is NULL");
+				return;
+			}
 			Share.E_DraderexState lockState = (!eggLock.IsLock) ? Share.E_DraderexState.NONE : Share.E_DraderexState.LOCKED;
 			item.LockState = lockState;
 		}
