@@ -182,7 +182,9 @@ namespace Game.User
 
         public FriendData GetFriend(int id)
         {
-            return m_friendList[id];
+            FriendData data;
+            m_friendList.TryGetValue(id, out data);
+            return data;
         }
 
         public void SetFriend(int id)
