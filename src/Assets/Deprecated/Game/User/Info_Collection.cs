@@ -153,7 +153,9 @@ namespace Game.User
                 m_draderexCollection[type].IsCollection = true;
             }
 
-            foreach (var kv in m_typeToGroup)
+            m_completeGroupCount = 0;
+
+            foreach (var kv in m_pageGroup)
             {
                 foreach (CollectionGroup group in kv.Value)
                 {
