@@ -13,7 +13,7 @@ namespace Game.Battle
 		{
 			foreach (var item in m_effects.Values)
 			{
-				item.Animation.gameObject.SetActive(enable);
+				if (item != null) item.Animation.gameObject.SetActive(enable);
 			}
 		}
 
@@ -65,7 +65,7 @@ namespace Game.Battle
 						Actor.ActorState = E_ActorState.UNUSUAL_CONDITION;
 						Actor.SetEnable(false);
 
-						identity.Animation.gameObject.SetActive(true);
+						if (identity != null) identity.Animation.gameObject.SetActive(true);
 					}
 					else
 					{
