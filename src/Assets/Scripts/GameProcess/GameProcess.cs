@@ -190,13 +190,13 @@ namespace Game.Battle
 				}
 			}
 
-			if( playerReadySkill != null)
+			else if( playerReadySkill != null)
 			{
 				readySkill = playerReadySkill;
 				m_gameFlow.IsSkillFirst = false;
 			}
 
-			if( enemyReadySkill != null)
+			else if( enemyReadySkill != null)
 			{
 				readySkill = enemyReadySkill;
 				m_gameFlow.IsSkillFirst = true;
@@ -345,14 +345,14 @@ namespace Game.Battle
 
 				if ( turnData1 != null && 
 					turnData1.IsZeroTurn() &&
-					CheckSkillEnable(turnData1.Data, m_friendly, m_enemy)
+					CheckSkillEnable(turnData1.Data, attacker, target)
 					)
 				{
 					liveActorList.Add(new ReadySkill(enemy, 0, turnData1.Data)); 
 				}
 				if (turnData2 != null && 
 					turnData2.IsZeroTurn() &&
-					CheckSkillEnable(turnData2.Data, m_friendly, m_enemy)
+					CheckSkillEnable(turnData2.Data, attacker, target)
 					)
 				{
 					liveActorList.Add(new ReadySkill(enemy, 1, turnData2.Data));
