@@ -43,7 +43,10 @@ namespace Game
             Artifact artifact = Manager.Get<Artifact>(info.ArtifactID);
 
             if (artifact == null)
+            {
                 Debug.LogError( info.ArtifactID );
+                return;
+            }
 
             if (EXT_Icon != null)
             {

@@ -49,7 +49,7 @@ namespace Game.Lobby
                 {
                     var artifact            = Manager.Get<Artifact>(m_batchArtifact[i].ArtifactID);
                     EXT_Artifact[i].SetInfo(m_batchArtifact[i]);
-                    EXT_FormationIcon[i].sprite2D    = IconResource.CreateIconSprite(artifact.IconRes);
+                    EXT_FormationIcon[i].sprite2D    = artifact != null ? IconResource.CreateIconSprite(artifact.IconRes) : null;
                 }
                 else
                 {
