@@ -21,20 +21,31 @@ namespace TORROVEL
 		{
 			List<int> headerList = new List<int>();
 			List<DataChunk> dataList = new List<DataChunk>();
+			string[] headerItems = new string[0];
 			
 			Action<int,string[]> lineAction = delegate(int line, string[] items)
 			{
 				if(line == 0)
 				{
+					headerItems = items;
 					if(parseHeader(items,headerList) == false)
 					{
 					}
 				}
 				else
 				{
+					int column = 0;
 					for(int i = 0; i < items.Length; ++i)
 					{
-						E_CSVType type = (E_CSVType)headerList.ElementAt(i);
+						if(i < headerItems.Length && string.IsNullOrEmpty(headerItems[i]))
+						{
+							continue;
+						}
+						if(column >= headerList.Count)
+						{
+							break;
+						}
+						E_CSVType type = (E_CSVType)headerList.ElementAt(column++);
 						int size = 0;
 						if(items[i].Length == 0 || items[i] == string.Empty)
 						{
