@@ -293,6 +293,7 @@ namespace Game.GUI
 
             CallbackIdentity idenity = box.GetComponent<CallbackIdentity>();
             idenity.OK = null;
+            idenity.Cancel = null;
 
             box.transform.parent = m_root.transform;
             box.transform.position = Vector3.zero;
