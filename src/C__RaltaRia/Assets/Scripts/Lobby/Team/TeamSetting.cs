@@ -204,7 +204,7 @@ namespace Game.Lobby
 			{
 				TeamInformation info = GetTeam(UseType, i);
 				
-				if (info.SlotInfo[i] == null) continue;
+				if (System.Array.Find(info.SlotInfo, a => a != null) == null) continue;
 				if (m_CurUnitInfo.ContainsKey(i))
 				{
 					for(int j=0;j<6;j++)
