@@ -75,6 +75,8 @@ namespace Game.Lobby
 				willLove = item.LovePointMax;
 			}
 			Love willLovePoint = Manager.Get<Love>(willLove);
+			if (willLovePoint == null)
+				willLovePoint = lovePoint;
 
 			if (lovePoint == null && willLovePoint == null)
 			{
