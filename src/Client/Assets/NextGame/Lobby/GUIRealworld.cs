@@ -20,6 +20,7 @@ namespace Game.Lobby
 		public GUILobbyUnitSlot[] EXT_UnitSlot = new GUILobbyUnitSlot[5];
 		public GameObject[] EXT_Indicator;
 		public AnimationBind[] EXT_Animations;
+		private System.Collections.Generic.HashSet<int> m_EmptySlots = new System.Collections.Generic.HashSet<int>();
 
 		void Start()
 		{
@@ -39,9 +40,11 @@ namespace Game.Lobby
 			GUILobbyUnitSlot guiUnitSlot = EXT_UnitSlot[index];
 			if (draderexItem == null)
 			{
+				m_EmptySlots.Add(index);
 				guiUnitSlot.Hide();
 				return;
 			}
+			m_EmptySlots.Remove(index);
 
 			SkeletonDataAsset dataAsset = IManager<AssetManager>.Instance.Load<SkeletonDataAsset>(draderexItem.Data.UnitPath);
 			guiUnitSlot.Show();
@@ -106,7 +109,11 @@ namespace Game.Lobby
 				}
 			}
 
-			AllShowUnitSlot();
+			for (int i = 0; i < EXT_UnitSlot.Length; ++i)
+			{
+				if (!m_EmptySlots.Contains(i))
+					ShowUnitSlot(i);
+			}
 			ShowLobbyMenu();
 		}
 
