@@ -22,5 +22,19 @@ namespace Tests
             Assert.Contains("EXT_Text \"An error occurred.\"", screen);   // the server's answer to the exchange came back
             Assert.Contains("GUIInfinityMain", player.Run("tap EXT_ConfirmButton", "tap Close"));
         }
+
+        [Fact]
+        public void APurchasesUserInfoWithMoreExperienceUpdatesTheLobbysInformation()
+        {
+            var answers = Newtonsoft.Json.Linq.JObject.Parse(GameServerProcess.Answers);
+            var after = (Newtonsoft.Json.Linq.JObject)answers["/User/Info"].DeepClone();
+            after["Exp"] = 55;
+            after["Money"] = 11700;
+            answers["/User/Info"] = new Newtonsoft.Json.Linq.JArray(answers["/User/Info"], after);
+            using var server = new GameServerProcess(answers.ToString());
+            string screen = new PlayerProcess.Session(server).Run("tap BattleStartBtn", "tap InfinityBtn", "tap ExchangeMarketBtn",
+                "tap EXT_ProductGrid0/EXT_ExchangeMarketItemPrefab", "tap EXT_OKButton");
+            Assert.Contains("EXT_Money \"11700\"", screen);   // the purchase's /User/Info, its Exp changed too
+        }
     }
 }

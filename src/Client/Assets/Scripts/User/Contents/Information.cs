@@ -549,8 +549,7 @@ namespace Game.User
 			m_informationFunc[(int)type]();
 			if(type == E_InformationType.Exp)
 			{
-				ActionInformationValue(E_InformationType.Exp);	// 비변하는 exp가 변경되면 스테이지 참가 가능 갯수도 변경되도록.
-				ActionInformationValue(E_InformationType.StageStamina); 
+				ActionInformationValue(E_InformationType.StageStamina);	// 비변하는 exp가 변경되면 스테이지 참가 가능 갯수도 변경되도록.
 			}
 		}
 
