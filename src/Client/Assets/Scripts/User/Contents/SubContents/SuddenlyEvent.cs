@@ -76,7 +76,7 @@ namespace Game.User
 
 			foreach( Data data in eventIds )
 			{
-				Remove(Find( data.StageIndex ));
+				Remove( data );
 			}
 			eventIds.Clear();
 		}
