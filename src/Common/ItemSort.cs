@@ -371,15 +371,22 @@ namespace Game
             }
 
             List<Game.User.IItem> lItem = new List<Game.User.IItem>();
+            List<Game.User.IItem> lOther = new List<Game.User.IItem>();
             foreach (var item1 in itemList)
             {
                 if (item1.Type == Share.E_Type.EGG)
                 {
                     continue;
                 }
+                if (item1.Type != Share.E_Type.DRADEREX)
+                {
+                    lOther.Add(item1);
+                    continue;
+                }
                 lItem.Add(item1);
             }           
             lItem.Sort(itemIndex);
+            lItem.AddRange(lOther);
             return lItem;
         }
 
@@ -411,7 +418,7 @@ namespace Game
             IItem item = itemList.ElementAt(0);
             if (item.Type == E_Type.EGGROOM_OVERPERCENT || item.Type == E_Type.EGGROOM_TIME)
             {
-                return itemList;
+                return new List<IItem>();
             }
 
             List<Game.User.IItem> lItem = new List<Game.User.IItem>();
