@@ -99,9 +99,10 @@ public class GUIEventShop : GameGUIIElement
 		foreach (KeyValuePair<long, ITableItem> element in Manager.GetTable<WorldEventReward>().Elements)
 		{
 			WorldEventReward table = (WorldEventReward)element.Value;
-			if (table != null)
+			if (table != null && table.IsOpen == 1)
 			{
 				EXT_EventChangeButton.isEnabled = data.EventPoint >= table.Cost;
+				break;
 			}
 		}
 	}
