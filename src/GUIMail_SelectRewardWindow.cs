@@ -127,7 +127,7 @@ namespace Game.Lobby
 
         void SetGrade( int grade )
         {
-            for ( int i = 0; i < grade; ++i )
+            for ( int i = 0; i < EXT_NowGradeStar.Length; ++i )
             {
                 if ( grade == i + 1 )
                 {
