@@ -19,14 +19,14 @@ public class LogicManager : Game.IManager<LogicManager>
     }
     public override void OnFixedUpdate()
     {
-        foreach (GameLogicIElement element in m_elements.Values)
+        foreach (GameLogicIElement element in m_elements.Values.Distinct())
         {
             element.OnUpdate();
         }
     }
     public override void OnEnd()
     {
-        foreach (GameLogicIElement element in m_elements.Values)
+        foreach (GameLogicIElement element in m_elements.Values.Distinct())
         {
             element.OnEnd();
         }
@@ -39,12 +39,13 @@ public class LogicManager : Game.IManager<LogicManager>
     public void RemoveAllElements()
     {
         this.OnEnd();
-        foreach (GameLogicIElement element in m_elements.Values)
+        foreach (GameLogicIElement element in m_elements.Values.Distinct())
         {
             element.RemoveElement();
             Object.DestroyImmediate(element);   // 새 씬은 새 상태로 시작한다
         }
         m_elements.Clear();
+        m_logicList.Clear();
     }
     
     public override void OnNextScene()
