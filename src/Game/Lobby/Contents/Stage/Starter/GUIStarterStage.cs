@@ -118,7 +118,7 @@ namespace Game.Lobby
 			{
 				EXT_Skill_Bg.SetActive(false);
 				EXT_Skill.SetActive(false);
-				EXT_ConditionBtn.SetActive(false);
+				EXT_ConditionBtn.SetActive(stageData.Reward_1 != 0);
 			}
 			else 
 			{
