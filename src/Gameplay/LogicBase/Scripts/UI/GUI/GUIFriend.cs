@@ -199,14 +199,12 @@ namespace Game.Lobby
         {
             SetShowSearchResult(true);
             var unit = Manager.Get<Unit>(data.DraderexIndex);
-            if (unit == null)
-                return;
-            string strName = unit.FaceName;
+            string strName = unit != null ? unit.FaceName : "Data/GUI/Icon/Face/guest_bar.png";
             EXT_FindIcon.sprite2D = IconResource.CreateIconSprite(strName);
             EXT_FindRank.text = data.FriendLevel.ToString();  //친구 등급 받아오기
             EXT_FindName.text = data.NickName.ToString();     //친구 이름 받아오기
-            EXT_FindDraderexLevel.text = data.DraderexLevel.ToString();     //디지몬 레벨 받아오기
-            EXT_FindDraderexName.text = GameText.GetText(unit.NameStringIndex);     //디지몬 이름 받아오기
+            EXT_FindDraderexLevel.text = unit != null ? data.DraderexLevel.ToString() : "0";     //디지몬 레벨 받아오기
+            EXT_FindDraderexName.text = GameText.GetText(unit != null ? unit.NameStringIndex : 30000040);     //디지몬 이름 받아오기
 
             //DB 넘버가 필요해서
             SearchDBIndex = nDBIndex;
