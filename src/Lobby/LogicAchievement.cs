@@ -288,6 +288,8 @@ namespace Game.Lobby
                 Table.Achievement Data = item.Value as Table.Achievement;
                 // 성능향상을 위해 기존 방식대신 Archive 처리
                 var pack = FindPackList(Data.PackageGroupID);
+                if (pack == null)
+                    continue;
 
                 // 업적 최대값과 업적 조건
                 Game.User.E_MaxCount_table nVal = Li_achievenment.parsingMaxCountValue(Data.Type);
