@@ -253,7 +253,10 @@ namespace Game.Lobby
 
             // 맵 정보가 없으면 기본 맵의 정보로 스왑한다.
             if (null == stageZone)
+            {
+                index = 0;
                 stageZone = Manager.Get<WorldZone>(0);
+            }
 
             m_uiStageZone.DrawStageZone(stageZone.BackgroundPath, GameText.GetText(stageZone.NameStringIndex));
 
@@ -261,9 +264,12 @@ namespace Game.Lobby
                 (pair) => { return (Stage)pair.Value; }).Where(
                 (stageData) => { return stageData.Difficult == difficult && stageData.ZoneIndex == index; }).ToList();
 
-            Stage stage = stageList[0];
-            roadStartV.x = stage.PosX;
-            roadStartV.y = stage.PosY;
+            Stage stage = stageList.FirstOrDefault();
+            if (stage != null)
+            {
+                roadStartV.x = stage.PosX;
+                roadStartV.y = stage.PosY;
+            }
 
             var logicMainLobby = IManager<LogicManager>.Instance.Get2<LogicMainLobby>();
             logicMainLobby.ShowSceneInfo(stageZone.NameStringIndex, (int)E_ShowSceneInfoTypes.Common);
