@@ -56,6 +56,7 @@ namespace Game.GUI
 				return;
 			}		
 			m_cache			= m_pools[identity];
+			m_cacheIndex	= identity;
 			m_cache.Release();
 		}
 	}
