@@ -463,6 +463,8 @@ namespace Game.User
             // 팀원이 있는 팀을 하나 몽창 복사해 오자...
             for (int nTeamIndex = 0; nTeamIndex < (int)eTeamArraySize.ETAS_Max; ++nTeamIndex)
             {
+                if (false == allTeam.ContainsKey(nTeamIndex)) continue;
+
                 for (int nSlotIndex = 0; nSlotIndex < 5; ++nSlotIndex)
                 {
                     if (null == allTeam[nTeamIndex].SlotInfo[nSlotIndex]) continue; // 자리가 비였다...
@@ -478,6 +480,9 @@ namespace Game.User
         {
             var allTeam = GetTeamData(UseType);
             if (null == allTeam)
+                return false;
+
+            if (false == allTeam.ContainsKey(teamIndex))
                 return false;
 
             for(int slotIndex = 0 ; slotIndex < 5 ; slotIndex++)
