@@ -39,8 +39,8 @@ namespace Game.Lobby
 
         public void Show()
         {
-            EXT_SelectDraderex.gameObject.SetActive(false);
-            EXT_EvolutionDraderex.gameObject.SetActive(false);
+            EXT_SelectDraderex.gameObject.SetActive(true);
+            EXT_EvolutionDraderex.gameObject.SetActive(true);
         }
 
         public void Hide()
