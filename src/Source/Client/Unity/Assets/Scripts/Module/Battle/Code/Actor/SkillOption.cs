@@ -118,6 +118,7 @@ namespace Game.Battle
         public void ClearSkillOption()
         {
             m_options.Clear();
+            Parent.GetElement<Status>().UpdateStatus();
         }
 
         public override void OnRelease()
