@@ -58,7 +58,7 @@ namespace Game.User
                 return category;
             }
 
-            return (E_Ach_Category)m_AchList[nIndex].Categoty;
+            return default(E_Ach_Category);
         }
 
         public void CompareCurrentValue(int nIndex, int nCurrent)
