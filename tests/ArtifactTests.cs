@@ -133,6 +133,15 @@ namespace Tests
         }
 
         [Fact]
+        public void AnArtifactEquippedOnAnOccupiedSlotSendsTheSlotsArtifactBackToTheBag()
+        {
+            using var server = new GameServerProcess(Answers(("/User/ArtifactInfo.ArtifactList", ThreeArtifacts), ("/Artifact/ArtifactEquip.ArtifactSlot", "0")));
+            string screen = new PlayerProcess.Session(server).Run(OpenArtifacts.Concat(new[] { "tap EXT_Artifact0", "tap 008/EXT_EquipButton#0" }).ToArray());
+            Assert.Contains("EXT_Artifact0 [button]\n    EXT_UnequipButton [button]\n    EXT_Text \"Attack +3%\"", LobbyTests.Section(screen, "GUIFormation"));
+            Assert.Contains("EXT_Text \"Attack +5%\"", LobbyTests.Section(screen, "GUIArtifact"));   // 501, unequipped
+        }
+
+        [Fact]
         public void AnArtifactIsSoldAndTwoAreMixedIntoTheAnswersNewOne()
         {
             using var server = new GameServerProcess(Answers(("/User/ArtifactInfo.ArtifactList", ThreeArtifacts.Replace(@"""BatchIndex"":1", @"""BatchIndex"":0"))));

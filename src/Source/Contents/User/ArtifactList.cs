@@ -38,7 +38,8 @@ namespace Game.User
 
 		public void EquitChangeArtifact(long ArtifactIdx, long newBatchIndex, int newArtifactSlot)
 		{
-			RemoveArtifact(newBatchIndex, newArtifactSlot);
+			long prevArtifactIdx = FindArtifact(newBatchIndex, newArtifactSlot);
+			if (prevArtifactIdx != 0 && prevArtifactIdx != ArtifactIdx) UnEquitChangeArtifact(prevArtifactIdx);
 
 			if(m_artifactList.ContainsKey(ArtifactIdx))
 			{
