@@ -388,13 +388,6 @@ public class InfiniteScrollView : MonoBehaviour
 						m_Childs[m_Childs.Count - 1].name = string.Format("{0:D4}",sortname - 1);
 						m_Childs[m_Childs.Count - 1].transform.localPosition = new Vector3(localpos , m_Childs[m_Childs.Count - 1].transform.localPosition.y );
 					}
-					if(sortname - 1 >= 0){
-						m_lastupdateLeftOrUp = LeftOrUp;
-						m_StartPosition = sortname - 1;
-						ChildCallBack( m_Childs[i] , m_StartPosition );
-						m_Childs[l].name = string.Format("{0:D4}",sortname - 1);
-						m_Childs[l].transform.localPosition = new Vector3( localpos , m_Childs[l].transform.localPosition.y );
-					}
 
 				}else{
 					sortname = ObjectSortName(false);
@@ -407,6 +400,7 @@ public class InfiniteScrollView : MonoBehaviour
 					}else if( sortname + 1 < m_MaxPerDataNum ){
 						m_lastupdateLeftOrUp = LeftOrUp;
 						m_StartPosition = sortname + 1;
+						ChildCallBack( m_Childs[0] , m_StartPosition );
 						m_Childs[0].name = string.Format("{0:D4}",sortname + 1);
 						m_Childs[0].transform.localPosition = new Vector3( localpos , m_Childs[0].transform.localPosition.y );
 					}
