@@ -120,7 +120,6 @@ namespace Game.Lobby
             }
             else
             {
-                ++count;
                 EXT_ColletionCount.text = "[" + count + "/" + inventory.ArtifactSlotCount.ToString() + "]";
             }
         }
