@@ -110,10 +110,11 @@ namespace Game.Lobby
 
             itemInfo.SetIconInfo(sel);
 
-            if (!m_IconList.ContainsKey(sel.DraderexID))
+            foreach (var key in m_IconList.Where(p => p.Value == obj).Select(p => p.Key).ToList())
             {
-                m_IconList.Add(sel.DraderexID, obj);
+                m_IconList.Remove(key);
             }
+            m_IconList[sel.DraderexID] = obj;
            
 
             return itemInfo;
