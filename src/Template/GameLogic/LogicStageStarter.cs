@@ -304,7 +304,7 @@ namespace Game.Lobby
 			m_uiTeamSetting.AllHideLeaderMark();
 
 			Game.User.Team team = IManager<UserManager>.Instance.GetTeam();
-			TeamInformation information = team.GetTeam(eTeamUseType.TS_COMMON, m_selectTeamIndex);
+			TeamInformation information = team.GetTeam(m_stageData.StageType == E_StageType.INFINITYTOWER ? eTeamUseType.TS_INFINITY : eTeamUseType.TS_COMMON, m_selectTeamIndex);
 
 			for (int i = 0; i < 5; ++i)
 				m_uiTeamSetting.SetActiveLeaderMark(i, information.IsLeader(i));
