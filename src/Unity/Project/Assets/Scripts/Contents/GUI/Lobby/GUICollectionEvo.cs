@@ -195,6 +195,7 @@ namespace Game.Lobby
             EXT_Skill1Icon.gameObject.SetActive(true);
             EXT_Skill1Name.gameObject.SetActive(true);
             EXT_Skill1Exp.gameObject.SetActive(true);
+            EXT_Skill1Cool.gameObject.SetActive(true);
 
             Sprite skillIcon = IconResource.CreateSkillIconSprite(unit.SkillIndex[0]);
             EXT_Skill1Icon.sprite2D = skillIcon;
