@@ -121,7 +121,7 @@ namespace Game.Lobby
             if (pvpUpdateTime.Year == 1 && pvpUpdateTime.Month == 1 && pvpUpdateTime.Day == 1)
                 return;
 
-            staminaInfo = information.StaminaContainer.GetStaminaCount(Const_Stamina.E_StaminaType.PVP_STAMINA) + value1;
+            staminaInfo = information.StaminaContainer.GetStaminaCount(Const_Stamina.E_StaminaType.PVP_STAMINA);
             information.StaminaContainer.SetStamina(Const_Stamina.E_StaminaType.PVP_STAMINA, pvpUpdateTime, staminaInfo, ref now);
         }
 
