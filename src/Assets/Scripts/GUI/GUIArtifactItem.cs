@@ -83,6 +83,7 @@ namespace Game
             if (artifactTable == null)
             {
                 Debug.LogError(info.ArtifactID);
+                return null;
             }
             ArtifactIndex = info.ArtifactIndex;
             if (EXT_Icon != null)

@@ -180,6 +180,8 @@ namespace Game.Lobby
                 m_slotList.Add(artifactInfo.ArtifactIndex, item);
 
             }
+            if (artifactTable == null)
+                return;
 
             if (mixArtifact)
             {
