@@ -252,7 +252,7 @@ namespace Game.Lobby
                 else
                 {
                     Artifact artifact = Game.Table.Manager.Get<Artifact>(artifactInfo.ArtifactID);
-                    m_itemInfo[i].SetArtifactInfo(artifact.IconRes);
+                    m_itemInfo[i].SetArtifactInfo(artifact != null ? artifact.IconRes : string.Empty);
                 }
             }
         }

@@ -41,7 +41,7 @@ namespace Game.Lobby
                 else
                 {
                     Artifact artifactInfo_table = Manager.Get<Artifact>(artifactInfo.ArtifactID);
-                    if (string.IsNullOrEmpty(artifactInfo_table.IconRes))
+                    if (artifactInfo_table == null || string.IsNullOrEmpty(artifactInfo_table.IconRes))
                         iconSpr[i].sprite2D = null;
                     else
                         iconSpr[i].sprite2D = Game.SceneUtility.IconResource.CreateIconSprite(artifactInfo_table.IconRes);
