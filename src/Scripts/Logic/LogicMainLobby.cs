@@ -403,6 +403,8 @@ namespace Game.Lobby
             foreach (var item in Manager.GetTable<WorldEventReward>().Elements)
             {
                 m_uiMainLobby.ShowWorldEvent( ((WorldEventReward)item.Value).IsOpen == 1 );
+                if (((WorldEventReward)item.Value).IsOpen == 1)
+                    break;
             }
 
             Table.Shop shoplist = Manager.Get<Table.Shop>(5);
