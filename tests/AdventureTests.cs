@@ -1,4 +1,4 @@
-// The adventure (issue 6) and the battle (issue 7) as a player sees them: the player's process runs the game
+// The adventure and the battle as a player sees them: the player's process runs the game
 // against the GameServer process, from the main lobby to the world map, a stage, the stage starter and the battle
 // scene, to the battle's result and back to the lobby; then a rule of the battle through the game's own classes.
 using System;

@@ -1,4 +1,4 @@
-// Issue 4's inventory remainder (sorting), emblems and artifacts as a player sees them: the player's process against the
+// The inventory's sorting, emblems and artifacts as a player sees them: the player's process against the
 // GameServer process, from the title to the DigiVice screen (4000_Inventory, 1100_TeamSetting).
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// The stage battle's flow (issue 7) as a player sees it: a wave's scene dialogue (the Wave table's DialogueStartIndex,
+// The stage battle's flow as a player sees it: a wave's scene dialogue (the Wave table's DialogueStartIndex,
 // LogicWorld -> ModeFunction.ShowSceneDialogue -> SceneDialogue) holds the wave until the player taps it away.
 using System;
 using System.IO;

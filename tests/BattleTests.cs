@@ -1,4 +1,4 @@
-// The battle's rules (issue 7) through the game's own classes, in-process: actors made as the battle makes them
+// The battle's rules through the game's own classes, in-process: actors made as the battle makes them
 // (ActorFactory, as RenderActors does, from the Unit, TeamBatch and formation tables), then damage, critical and
 // type matchup (ActionControl/CombatCalculate), targeting (TargetControl), buffs (Buff) and skill cooldowns (Skill).
 using System.Collections.Generic;

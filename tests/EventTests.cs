@@ -1,4 +1,4 @@
-// Issue 5's achievement, collection, option and event jobs as a player sees them (the player's process against the
+// The achievement, collection, option and event jobs as a player sees them (the player's process against the
 // GameServer process, from the title to the main lobby and on); then the rules they rest on.
 using System;
 using System.IO;

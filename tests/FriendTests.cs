@@ -1,4 +1,4 @@
-// Friends beyond the list, the egg hatch to its end and a coupon (issue 5, jobs 2, 3 and 5), as a player sees them: the player's
+// Friends beyond the list, the egg hatch to its end and a coupon, as a player sees them: the player's
 // process against the GameServer process, from the title to the main lobby and on.
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// Growth (issue 4, job 5): compose and favor from the monster's detail to the server's answer applied, and what each refuses.
+// Growth: compose and favor from the monster's detail to the server's answer applied, and what each refuses.
 using System;
 using System.IO;
 using System.Text.Json.Nodes;

@@ -1,4 +1,4 @@
-// The lobby's jobs (issue 4) as a player sees them: the player's process runs the game against the GameServer
+// The lobby's jobs as a player sees them: the player's process runs the game against the GameServer
 // process, from the title to the main lobby and on to its screens; then the rules they rest on.
 using System;
 using System.IO;

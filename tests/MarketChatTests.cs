@@ -1,4 +1,4 @@
-// The exchange market (issue 5) as a player reaches it: from the infinity tower's exchange button, against the GameServer process.
+// The exchange market as a player reaches it: from the infinity tower's exchange button, against the GameServer process.
 using System.IO;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// The lobby's shops and social screens (issue 5) as a player sees them: the player's process runs the game
+// The lobby's shops and social screens as a player sees them: the player's process runs the game
 // against the GameServer process, from the title to the main lobby and on into each screen; then the rules they rest on.
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// A spell in a stage battle (issue 7): the game panel's spell button opens the spell window, a learned spell waits out
+// A spell in a stage battle: the game panel's spell button opens the spell window, a learned spell waits out
 // its turns (GameFlow's turns), then the player readies it and the next turn casts it, and it cools down again.
 using System;
 using System.IO;

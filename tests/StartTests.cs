@@ -1,4 +1,4 @@
-// The start's jobs (issue 3) as a player sees them: the player's process against the GameServer process, from the
+// The start's jobs as a player sees them: the player's process against the GameServer process, from the
 // Title scene to the main lobby; then a rule they rest on (a receiver's update, an error answer's path).
 using System;
 using System.IO;

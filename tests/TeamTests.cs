@@ -1,4 +1,4 @@
-// Issue 4's team remainder as a player sees it: the DigiVice's formation list (1100_TeamSetting), choosing another
+// The team setting as a player sees it: the DigiVice's formation list (1100_TeamSetting), choosing another
 // formation and confirming it (/Team/SettingDraderex), the player's process against the GameServer process.
 using System;
 using System.IO;

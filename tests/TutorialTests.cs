@@ -1,4 +1,4 @@
-// The tutorial (issues 7 and 13) as a new player sees it: the login answer's TutorialStep picks the scene, the lobby's
+// The tutorial as a new player sees it: the login answer's TutorialStep picks the scene, the lobby's
 // tutorial talks, then points its arrow at the Digivice, whose tap opens the monsters and the next talk; the first battle;
 // the whole tutorial from its map to its end, each step saved with /Tutorial/SetStep; no arrow for a player past it.
 using System;

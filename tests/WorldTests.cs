@@ -1,4 +1,4 @@
-// The worlds (issue 5) and the daily dungeon (issue 6): the world map as a player sees it, against the GameServer
+// The worlds and the daily dungeon: the world map as a player sees it, against the GameServer
 // process; then the daily dungeon's screen through the game's own classes, as LobbyFrame opens it after a daily battle.
 using System;
 using System.IO;
