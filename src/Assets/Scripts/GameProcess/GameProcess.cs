@@ -403,7 +403,7 @@ namespace Game.Battle
 			}
 
 			PVEBase baseMode = mode as PVEBase;
-			if ( baseMode.GetFSM().GetCurStateID() == 6)
+			if ( baseMode.GetFSM().GetCurStateID() == (int)GameState.E_StateID.EXIT)
 			{
 				return;
 			}
