@@ -202,13 +202,13 @@ namespace Game.Battle
             }
             
             // Hack : Data
-            SkillOption targetOption = actor.GetElement<SkillOption>();
-            SkillOptionData criUpData = targetOption.GetSkillOption(SKILL_OPTION_TYPE.CRI_UP);
+            SkillOption actorOption = actor.GetElement<SkillOption>();
+            SkillOptionData criUpData = actorOption.GetSkillOption(SKILL_OPTION_TYPE.CRI_UP);
             if (criUpData != null)
             {
                 critical += criUpData.Value;
             }
-            SkillOptionData criDownData = targetOption.GetSkillOption(SKILL_OPTION_TYPE.CRI_DOWN);
+            SkillOptionData criDownData = actorOption.GetSkillOption(SKILL_OPTION_TYPE.CRI_DOWN);
             if (criDownData != null)
             {
                 critical -= criDownData.Value;
