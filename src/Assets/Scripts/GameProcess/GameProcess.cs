@@ -320,26 +320,26 @@ namespace Game.Battle
 		{
 			List<ReadySkill> liveActorList = new List<ReadySkill>();
 
-			foreach (Actor enemy in attacker.Handler.Actors)
+			foreach (Actor actor in attacker.Handler.Actors)
 			{
-				if (enemy == null)
+				if (actor == null)
 				{
 					continue;
 				}
 				
-				if( enemy.ActorState == E_ActorState.DEATH)
+				if( actor.ActorState == E_ActorState.DEATH)
 				{
 					continue;
 				}
 
-				SkillOption so = enemy.GetElement<SkillOption>();
+				SkillOption so = actor.GetElement<SkillOption>();
 				SkillOptionData stun = so.GetSkillOption(SKILL_OPTION_TYPE.STUN);
 				if ( stun != null)
 				{
 					continue;
 				}
 
-				Skill s = enemy.GetElement<Skill>();
+				Skill s = actor.GetElement<Skill>();
 				TurnSkillData turnData1 = s.GetTurnSkillData(0);
 				TurnSkillData turnData2 = s.GetTurnSkillData(1);
 
@@ -348,14 +348,14 @@ namespace Game.Battle
 					CheckSkillEnable(turnData1.Data, attacker, target)
 					)
 				{
-					liveActorList.Add(new ReadySkill(enemy, 0, turnData1.Data)); 
+					liveActorList.Add(new ReadySkill(actor, 0, turnData1.Data)); 
 				}
 				if (turnData2 != null && 
 					turnData2.IsZeroTurn() &&
 					CheckSkillEnable(turnData2.Data, attacker, target)
 					)
 				{
-					liveActorList.Add(new ReadySkill(enemy, 1, turnData2.Data));
+					liveActorList.Add(new ReadySkill(actor, 1, turnData2.Data));
 				}
 			}
 
@@ -368,15 +368,15 @@ namespace Game.Battle
 					skillDicionary.Add(skillType, new List<ReadySkill>());
 				}
 
-				foreach (ReadySkill enemy in liveActorList)
+				foreach (ReadySkill ready in liveActorList)
 				{
-					if( enemy.SkillData.skill_type == UnitSkill.SkillType.SKILL_ATTACK_PERCENT_DAMAGE)
+					if( ready.SkillData.skill_type == UnitSkill.SkillType.SKILL_ATTACK_PERCENT_DAMAGE)
 					{
-						skillDicionary[UnitSkill.SkillType.SKILL_ATTACK].Add(enemy);
+						skillDicionary[UnitSkill.SkillType.SKILL_ATTACK].Add(ready);
 					}
 					else
 					{
-						skillDicionary[enemy.SkillData.skill_type].Add(enemy);
+						skillDicionary[ready.SkillData.skill_type].Add(ready);
 					}
 				}
 
