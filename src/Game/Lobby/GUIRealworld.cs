@@ -90,7 +90,8 @@ namespace Game.Lobby
 		{
 			for (int i = 0; i < EXT_UnitSlot.Length; ++i)
 			{
-				ShowUnitSlot(i);
+				if (!m_EmptySlots.Contains(i))
+					ShowUnitSlot(i);
 			}
 		}
 
@@ -109,11 +110,7 @@ namespace Game.Lobby
 				}
 			}
 
-			for (int i = 0; i < EXT_UnitSlot.Length; ++i)
-			{
-				if (!m_EmptySlots.Contains(i))
-					ShowUnitSlot(i);
-			}
+			AllShowUnitSlot();
 			ShowLobbyMenu();
 		}
 
