@@ -50,6 +50,16 @@ namespace Tests
         }
 
         [Fact]
+        public void AMixRowKeepsItsFractionalRate()
+        {
+            var reader = new TextReader();
+            reader.Begin(new[] { "Child", "1", "0", "0.5", "3000" });
+            Mix mix = (Mix)Mix.Parse(1, reader);
+            Assert.Equal(0.5f, mix.Rate);
+            Assert.Equal(3000, mix.NeedMoney);
+        }
+
+        [Fact]
         public void GameTextReadsTheStringTableAndGivesEmptyForAnUnknownId()
         {
             Tables();

@@ -48,6 +48,15 @@ namespace Tests
             Assert.False(gui.EXT_Block.activeSelf);
             Assert.True(gui.EXT_DungeonButton.isEnabled);
 
+            // A reward row of the artifact type (4) shows that artifact's icon.
+            var stage = Game.Table.Manager.Get<Game.Table.Stage>(logic.SelectedStageIndex);
+            var reward = Game.Table.Manager.Get<Game.Table.StageReward>(stage.RewardIndex);
+            var rates = reward.Rates;
+            reward.Rates = new[] { new Game.Table.StageReward.Rate { Type = 4, Value01 = 1 } };
+            gui.SetDungeonRewardInfo(stage);
+            reward.Rates = rates;
+            Assert.Equal("Icon_Artifact01", Assert.Single(gui.EXT_RewardGrid.GetComponentsInChildren<GUIRewardItem>()).EXT_ItemIcon.sprite2D.name);
+
             int other = (today + 1) % 7;
             logic.SetDailyDungeon(other);
             Assert.True(gui.EXT_Block.activeSelf);

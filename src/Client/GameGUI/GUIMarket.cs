@@ -22,7 +22,7 @@ public class GUIMarket : GameGUIIElement , GUIMarketBase
     public GameObject EXT_BaseProductPrefab;
     public GameObject EXT_EggPrefab;
     public GameObject EXT_BoosterPrefab;
-    Subscription m_subscription;
+    [SerializeField] Subscription m_subscription;
     bool m_setuipool = false;
 
     List<GameObject> m_productList = new List<GameObject>();

@@ -203,8 +203,11 @@ namespace Game.Effect
 				return;
 			
 			SkeletonAnimation SA = identity.Animation;
+			AnimationEvent evt = SA.GetComponent<AnimationEvent>();
 			
+			SA.state.End -= evt.EndAnimation;
 			SA.state.ClearTrack(0);
+			SA.state.End += evt.EndAnimation;
 			SA.state.SetAnimation(0, name, loop);
 			SA.gameObject.SetActive(true);
 			

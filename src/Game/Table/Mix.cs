@@ -22,7 +22,7 @@ namespace Game.Table
             {
                 Grade = reader.GetInt(line, column++),
                 DraderexIndex = reader.GetInt(line, column++),
-                Rate = reader.GetInt(line, column++),
+                Rate = reader.GetFloat(line, column++),
                 NeedMoney = reader.GetInt(line, column++),
             }
             ;

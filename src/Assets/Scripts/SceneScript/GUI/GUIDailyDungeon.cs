@@ -204,7 +204,7 @@ namespace Game.Lobby
                         m_RewardList.Add("Data/GUI/Icon/Item/info_icon2.png");
                         m_ObjList.Add(obj);
                     }
-                    else if (rewardTable.Rates[i].Type == 3)
+                    else if (rewardTable.Rates[i].Type == 4)
                     {
                         Game.Table.Artifact evoitem = Game.Table.Manager.Get<Game.Table.Artifact>(new int[] { rewardTable.Rates[i].Value01 });
                         if (m_RewardList.Contains(evoitem.IconRes))
